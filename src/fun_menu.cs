@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Guide screen: moves on after m_ReadyTime seconds or on any touch or held left mouse button.
+/// </summary>
+public class fun_menu : MonoBehaviour
+{
+    private float m_fStartTime;
+    public float m_ReadyTime = 5.0f;
+
+    // Use this for initialization
+    void Start()
+    {
+        m_fStartTime = Time.time;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Time.time - m_fStartTime >= m_ReadyTime || Input.touchCount > 0 || Input.GetMouseButton(0))
+        {
+            SceneManager.LoadScene("fun_menu2");
+        }
+    }
+}
