@@ -1,0 +1,53 @@
+using UnityEngine;
+
+namespace ObnoTro
+{
+    /// <summary>
+    /// The game's settings store. Init must run first (SplashUI.Awake); every value is kept through
+    /// PlayerPrefs under the given key.
+    /// </summary>
+    public static class SecurityPlayerPrefs
+    {
+        static string s_SecretKey;
+
+        public static void Init(string secretKey)
+        {
+            s_SecretKey = secretKey;
+        }
+
+        public static int GetInt(string key, int defaultValue)
+        {
+            return PlayerPrefs.GetInt(key, defaultValue);
+        }
+
+        public static void SetInt(string key, int value)
+        {
+            PlayerPrefs.SetInt(key, value);
+        }
+
+        public static float GetFloat(string key, float defaultValue)
+        {
+            return PlayerPrefs.GetFloat(key, defaultValue);
+        }
+
+        public static void SetFloat(string key, float value)
+        {
+            PlayerPrefs.SetFloat(key, value);
+        }
+
+        public static string GetString(string key, string defaultValue)
+        {
+            return PlayerPrefs.GetString(key, defaultValue);
+        }
+
+        public static void SetString(string key, string value)
+        {
+            PlayerPrefs.SetString(key, value);
+        }
+
+        public static void DelKey(string key)
+        {
+            PlayerPrefs.DeleteKey(key);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for Unity's UnityEngine.Debug (the engine is not here): every log line goes to stdout.
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        static string Text(object message) => message == null ? "Null" : message.ToString();
+
+        public static void Log(object message) => Console.WriteLine(Text(message));
+        public static void LogWarning(object message) => Console.WriteLine("Warning: " + Text(message));
+        public static void LogError(object message) => Console.WriteLine("Error: " + Text(message));
+        public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
+        public static void LogFormat(string format, params object[] args) => Console.WriteLine(string.Format(format, args));
+    }
+}
