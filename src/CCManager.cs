@@ -5,6 +5,10 @@ using com.kleberswf.lib.core;
 
 public class CCManager : MonoBehaviour
 {
+    // Unit names the play UIs compare with the CCEnv_GetUnit* getters, so typed as the GolfParameter enums.
+    public static class _UNIT_LENGTH { public const GolfParameter.UNIT_LENGTH UNIT_METER = GolfParameter.UNIT_LENGTH.UL_METTER; }
+    public static class _UNIT_SPEED { public const GolfParameter.UNIT_SPEED UNIT_METERPERSEC = GolfParameter.UNIT_SPEED.UW_SPEED_MSEC; }
+    public static class UNIT_SPEED_KIND { public const GolfParameter.UNIT_SPEED UNIT_MS = GolfParameter.UNIT_SPEED.UW_SPEED_MSEC; }
     /// <summary>
     /// This is found by object name in Init. MoveBall depends on it, so Init has to run before
     /// MoveBall.

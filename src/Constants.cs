@@ -2,6 +2,58 @@ using UnityEngine;
 using System;
 
 public class Constants : MonoBehaviour {
+    // QuaveVex game types and targets as QuaveVexInfo.NextPlayer names them; the same numbers as
+    // QUAVEVEX_MAIN_GAME_TYPE, QUAVEVEX_SUB_GAME_TYPE and QuaveVex_Type.QUAVEVEX_TARGET_INDEX.
+    public enum QUAVEVEX_MAIN_GAME_TYPE
+    {
+        FGMINGAME_TARGETZONE = (int)global::QUAVEVEX_MAIN_GAME_TYPE.FMGT_TARGET_BATTLE,
+        FGMINGAME_PUTTING = (int)global::QUAVEVEX_MAIN_GAME_TYPE.FMGT_PUTTING,
+        FGMINGAME_DARTZONE = (int)global::QUAVEVEX_MAIN_GAME_TYPE.FMGT_GOLFDART,
+    }
+    public enum QUAVEVEX_TARGET_GAME_TYPE
+    {
+        FGTARGETZONE_TARGET_HIGHSCORE = (int)QUAVEVEX_SUB_GAME_TYPE.FSGT_TARGET_BATTLE_TARGET_ZONE_1,
+        FGTARGETZONE_TARGET_ALLCOLOR = (int)QUAVEVEX_SUB_GAME_TYPE.FSGT_TARGET_BATTLE_ALL_COLOR,
+        FGTARGETZONE_TARGET_ALLIN = (int)QUAVEVEX_SUB_GAME_TYPE.FSGT_TARGET_BATTLE_ALL_IN,
+        FGTARGETZONE_TARGET_DRIVETOTILE = (int)QUAVEVEX_SUB_GAME_TYPE.FSGT_TARGET_BATTLE_DRIVE_TO_TILE,
+        FGTARGETZONE_TARGET_STRAIGHT = (int)QUAVEVEX_SUB_GAME_TYPE.FSGT_TARGET_BATTLE_STRAIGHT,
+    }
+    public enum QUAVEVEX_PUTTING_GAME_TYPE
+    {
+        FGPUTTING_HOLEINONE = (int)QUAVEVEX_SUB_GAME_TYPE.FSGT_PUTTING_GAME1_HOLEINONE,
+        FGPUTTING_OKZONE = (int)QUAVEVEX_SUB_GAME_TYPE.FSGT_PUTTING_GAME2_OKZONE,
+        FGPUTTING_BULLSEYE = (int)QUAVEVEX_SUB_GAME_TYPE.FSGT_PUTTING_GAME3_BULLSEYE,
+    }
+    public enum QUAVEVEX_DARTZONE_GAME_TYPE
+    {
+        FGDARTZONE_HIGHSCORE = (int)QUAVEVEX_SUB_GAME_TYPE.FSGT_GOLFDART_101SCORE,
+        FGDARTZONE_101SCORE = (int)QUAVEVEX_SUB_GAME_TYPE.FSGT_GOLFDART_BEYOND101,
+    }
+    public enum QUAVEVEX_TARGET
+    {
+        FGTARGET_GOLD1 = (int)QuaveVex_Type.QUAVEVEX_TARGET_INDEX.FT_INDEX_RED_RIGHT,
+        FGTARGET_GOLD2 = (int)QuaveVex_Type.QUAVEVEX_TARGET_INDEX.FT_INDEX_RED_CENTER,
+        FGTARGET_GOLD3 = (int)QuaveVex_Type.QUAVEVEX_TARGET_INDEX.FT_INDEX_RED_LEFT,
+        FGTARGET_SILVER1 = (int)QuaveVex_Type.QUAVEVEX_TARGET_INDEX.FT_INDEX_GOLD_RIGHT,
+        FGTARGET_SILVER2 = (int)QuaveVex_Type.QUAVEVEX_TARGET_INDEX.FT_INDEX_GOLD_LEFT,
+        FGTARGET_BRONZE = (int)QuaveVex_Type.QUAVEVEX_TARGET_INDEX.FT_INDEX_GREEN,
+        FGTARGET_TIN = (int)QuaveVex_Type.QUAVEVEX_TARGET_INDEX.FT_INDEX_BLUE,
+        FGTARGET_WOOD = (int)QuaveVex_Type.QUAVEVEX_TARGET_INDEX.FT_INDEX_PINK,
+    }
+    // Target colour slot of each target group above (Play_QuaveVex.SetColorTargetIndex).
+    public enum QUAVEVEX_TARGET_COLOR
+    {
+        FGTARGETCOLOR_YELLOW = 0,   // GOLD1 to GOLD3
+        FGTARGETCOLOR_RED,          // SILVER1, SILVER2
+        FGTARGETCOLOR_GREEN,        // BRONZE
+        FGTARGETCOLOR_BLUE,         // TIN
+        FGTARGETCOLOR_BLACK,        // WOOD
+    }
+    // What the NextPlayer_* helpers return when a next shooter was found; 0 means none.
+    public enum RESULT_CODE
+    {
+        RESULT_SUCCESS = 1,
+    }
     /// <summary>
     /// Hidden fields are still serialized, so saved scene data can differ from these initializers
     /// until Init runs.

@@ -118,7 +118,20 @@ public class GameModeMana : SingletonMonoBehaviour<GameModeMana>
         /// </summary>
         TT_LAST_INDEX,
         TT_MAX = 999,
+
+        // Names the trophy screens use for the group bounds above (ObnoTro.TROPHY_IDX numbering).
+        TT_NETWORKGAME_1 = TT_NETWORK_1, TT_NETWORKGAME_7 = TT_NETWORK_7,
+        TT_FIRST_SUJECTIVE = TT_NETWORK_1, TT_END_COURSE_AVERAGE_SCORE = TT_NETWORK_7,
+        TT_FAST_PLAY_GAME = TT_NORMAL_1, TT_WEAK_WIND = TT_NORMAL_10,
+        TT_FIRST_HOLE_IN_ONE = TT_SPECIAL_1, TT_FIFTEENTH_HOLE_IN_ONE = TT_SPECIAL_3,
+        TT_WORLD_CHAMPIONSHIP_1 = TT_WORLDCHAMP_1, TT_WORLD_CHAMPIONSHIP_10 = TT_WORLDCHAMP_10,
+        TT_EASY_SWING_TROPHY = TT_WORLDCHAMP_1, TT_PERFECT_TROPHY = TT_WORLDCHAMP_10,
+        TT_CLUB_CHAMPIONSHIP_1 = TT_CLUBCHAMP_1, TT_CLUB_CHAMPIONSHIP_10 = TT_CLUBCHAMP_10,
+        TT_HOLT_PAUL = TT_CLUBCHAMP_1, TT_BIKINI = TT_CLUBCHAMP_10,
     }
+    // Mission names compared with GetMissionKind(), so typed as GolfParameter.MISSION_KIND.
+    public static class MISSION_KIND { public const GolfParameter.MISSION_KIND MK_NORMAL = GolfParameter.MISSION_KIND.MK_NULL; }
+    public static class DEF_MIDX_KIND { public const GolfParameter.MISSION_KIND DEF_DEFAULT = GolfParameter.MISSION_KIND.MK_NULL; }
     /// <summary>
     /// The flags are ints holding 0 or 1 because SecurityPlayerPrefs stores them with SetInt.
     /// </summary>

@@ -89,6 +89,7 @@ public class GolfParameter : MonoBehaviour
 		TBT_BLUE,
 		TBT_BLACK,
 		TBT_MAX,
+		TBOX_TYPE_R_REG = TBT_RED, TBOX_TYPE_MAX = TBT_MAX,
 	};
 
 	public enum TERRAIN_MATERIAL
@@ -136,14 +137,17 @@ public class GolfParameter : MonoBehaviour
 		UL_YARD,
 		UL_FEET,
 		UL_MAX,
+		UL_METER = UL_METTER, UL_M = UL_METTER,
 	};
 
 	public enum UNIT_SPEED
 	{
 		UW_SPEED_MSEC,		
 		UW_SPEED_MPH,
-		UW_MAX
+		UW_MAX,
+		US_METER = UW_SPEED_MSEC,
 	};
+	public static class CONSTANTS_UNIT_SPEED { public const UNIT_SPEED CUS_MPS = UNIT_SPEED.UW_SPEED_MSEC; }
 
 	public enum UNIT_WIND
 	{
@@ -229,6 +233,18 @@ public class GolfParameter : MonoBehaviour
 
 		// 챌린지 모드
 		MK_CHALLENGE_MODE,
+		MK_NONE = MK_NULL, MK_TODAY_NONE = MK_NULL, MK_BASIC = MK_NULL,
+	};
+
+	// The QuaveVex main game type as QuaveVexInfo stores it (m_nCurPlayMainType, nMainGameType).
+	public enum _GAME_TYPE_2
+	{
+		GT2_TARGETGAME_0 = (int)QUAVEVEX_MAIN_GAME_TYPE.FMGT_TARGET_BATTLE,
+		GT2_SCORING_0 = GT2_TARGETGAME_0,
+		GT2_PUTTINGGAME_27 = (int)QUAVEVEX_MAIN_GAME_TYPE.FMGT_PUTTING,
+		GT2_DARTZONE_101_28 = (int)QUAVEVEX_MAIN_GAME_TYPE.FMGT_GOLFDART,
+		GT2_MAX,
+		GT2_NONE = (int)QUAVEVEX_MAIN_GAME_TYPE.FMGT_NONE,
 	};
 
 	public enum LANGUAGE_TYPE
@@ -303,6 +319,7 @@ public class GolfParameter : MonoBehaviour
 		HAND_RIGHT,
 		HAND_LEFT,
 		HAND_MAX,
+		HAND_CNT = HAND_MAX,
 	}
 
 	public enum GREEN_HEIGHT_COLOR_TIME

@@ -224,7 +224,7 @@ public class MemberInfo_AppSetting : MonoBehaviour
         string strMsg = string.Format("{0} - {1}", StringTable.Instance.GetString(567), StringTable.Instance.GetString(568));
         string strTitle = StringTable.Instance.GetString(565);
 
-        FenneRio.DefaultAndroidPlugin.Instance.SendMessageOtherApp(strUrl, strMsg, strTitle, true);
+        FenneRio.DefaultAndroidPlugin.Instance.SendMessageOtherApp(strUrl, strMsg, strTitle, true, null);
     }
 
     //고객센터

@@ -110,7 +110,7 @@ public class MemberInfo_BuyCCInfoView : MonoBehaviour
                     comList.transform.localScale = Vector3.one;
 
                     //데이터 셋팅하기.
-                    comList.SetCCMembershipBaseInfo(CCData.Instance.m_CCMembershipBaseInfoList[i], bSelectable);
+                    comList.SetCCMembershipBaseInfo(CCData.Instance.m_CCMembershipBaseInfoList[i], bSelectable, null);
                 }
                 ++index;
             }

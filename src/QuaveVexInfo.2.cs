@@ -135,7 +135,7 @@ public partial class QuaveVexInfo : MonoBehaviour {
 					// The colour order is read from the game type selection screen, not per
 					// player, so all players get the same order. Any other sub type 2 value leaves
 					// the target list empty.
-					switch (m_comGameProc.GetComPointer().GetQuaveVex_Select_GameType_Pointer().GetPlayQuaveVexSubGame2Type())
+					switch ((short)m_comGameProc.GetComPointer().GetQuaveVex_Select_GameType_Pointer().GetPlayQuaveVexSubGame2Type())
 					{
 					case (short)QuavevexDefine.QUAVEVEX_COLORCHASING_TYPE.ASCENDING:
 						stPlayInfoStraight.vecTargetColorList.Add((short)QuavevexDefine.CLUB_COLOR.RED);

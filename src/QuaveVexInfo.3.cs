@@ -173,7 +173,7 @@ public partial class QuaveVexInfo : MonoBehaviour {
 					// nSuccessCnt is used as the position in vecTargetColorList. The next colour
 					// is therefore the one after the last success, and the list needs more than
 					// nSuccessCnt entries.
-					nTargetColor2	= m_oQuaveVexPlayInfo [nNextPlayerIdx].oTargetGame.vecStraight [nStraightIdx].vecTargetColorList [nSuccessCnt];
+					nTargetColor2	= (byte)m_oQuaveVexPlayInfo [nNextPlayerIdx].oTargetGame.vecStraight [nStraightIdx].vecTargetColorList [nSuccessCnt];
 
 					switch (nTargetColor2) {
 					case (byte)Constants.QUAVEVEX_TARGET_COLOR.FGTARGETCOLOR_YELLOW:

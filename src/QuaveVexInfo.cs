@@ -3,6 +3,12 @@ using UnityEngine;
 
 public partial class QuaveVexInfo : MonoBehaviour
 {
+	// Game types as Ball_Mana reads them: the same numbers as QUAVEVEX_MAIN_GAME_TYPE and QUAVEVEX_SUB_GAME_TYPE.
+	public enum _Funny_Golf_Play_Type { FGT_TARGETZONE = (int)TYPE_QUAVEVEX_MAIN.TARGET, FGT_BULLSEYE = (int)TYPE_QUAVEVEX_MAIN.PUTTING, FGT_DARTZONE = (int)TYPE_QUAVEVEX_MAIN.DART }
+	public enum _Funny_Golf_Play_TargetZone_SubType { FGTT_HIGHSCORE = (int)TYPE_QUAVEVEXTARGET_SUB.HIGHSCORE, FGTT_ALLCOLOR = (int)TYPE_QUAVEVEXTARGET_SUB.ALLCOLOR, FGTT_ALLIN = (int)TYPE_QUAVEVEXTARGET_SUB.ALLIN, FGTT_DRIVETOTILE = (int)TYPE_QUAVEVEXTARGET_SUB.DRIVETOTILE, FGTT_STRAIGHT = (int)TYPE_QUAVEVEXTARGET_SUB.STRAIGHT }
+	public enum _Funny_Golf_Play_PuttingBullsEye_SubType { FGPBT_HOLEINONE = (int)TYPE_QUAVEVEXPUTTING_SUB.HOLEINONE }
+	// Where a target-zone ball stopped: the colour slot 0 to 4 (red, gold, green, blue, pink), or the tile.
+	public enum _Funny_Golf_Result { FGR_NO = 0, FGR_GLOD, FGR_GREEN, FGR_BLUE, FGR_PINK, FGR_IN }
 	//quaveVex Target info
 	private List<QUAVEVEX_TARGET_LIST> m_oQuaveVexTarget;						//funGoolf Target Info
 

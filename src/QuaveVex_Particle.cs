@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class QuaveVex_Particle : MonoBehaviour {
     const byte QUAVEVEX_PARTICLE_COUNT = 6;
+    // Indexes of QuaveVex_Particle_Exp1 to Exp6.
+    public enum _QUAVEVEX_PARTICLE { FP_Px_DART_GOD = 0, FP_Px_DART_MISS, FP_Px_DART_RING, FP_Px_DART_SMALLDRING, FP_Px_DART_INNER, FP_Px_DART_DOUBLE }
     GameObject  m_comParticleRoot;
     GameObject[]  m_comParticleList;
     AudioSource[] m_comAudioSource;
@@ -31,7 +33,7 @@ public class QuaveVex_Particle : MonoBehaviour {
         }   
     }
 
-    public void ShowQuaveVex_Particle(byte showIndex, Vector3 showPosi)
+    public void ShowQuaveVex_Particle(short showIndex, Vector3 showPosi)
     {
         // Every effect is hidden before one is shown, so only a single effect is visible at a
         // time.
@@ -39,7 +41,7 @@ public class QuaveVex_Particle : MonoBehaviour {
         for (byte nCount = 0; nCount < QUAVEVEX_PARTICLE_COUNT; ++nCount) {
             m_comParticleList[nCount].SetActive(false);
         }
-        // showIndex is a byte, so the 0 check is always true; only the upper bound limits it.
+        // A negative or too large showIndex shows nothing.
         if (0 <= showIndex && showIndex < m_comParticleList.Length) {
             m_comParticleRoot.SetActive(true);
             m_comParticleList[showIndex].SetActive(true);

@@ -68,6 +68,9 @@ namespace UnityStandIn
             PhysicsStep = null;
             Time.Reset();
             Platform.Reset();
+            Phone.Reset();
+            Billing.Reset();
+            SignIn.Reset();
         }
 
         internal static void Report(Exception e)
