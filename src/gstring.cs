@@ -1,12 +1,50 @@
 /// <summary>
-/// StringTable positions of the login-type page's texts (InitApp_1_1_SelectLoginType).
+/// StringTable positions of the InitApp pages' texts (InitApp_1_1_SelectLoginType and the
+/// InitApp_2_1..9 page components).
 /// </summary>
 public enum gstring
 {
+    AccessTerms = 2,
+    Agree = 3,
+    PersonalInfoCollectionAgreement = 4,
+    SignUp = 5,
+    ID = 6,
+    IDDuplicationCheck = 7,
+    Password = 8,
+    ConfirmPassword = 9,
+    PasswordGuide = 10,
+    Nickname = 11,
+    NicknameDuplicateCheck = 12,
+    Gender = 13,
+    Female = 14,
+    Male = 15,
+    Join = 16,
+    InputMemberInfoStateLine = 17,
+    Login = 19,
+    AutoLogin = 20,
+    InputLoginStateLine = 22,
+    DisconnectServer = 23,
+    Reconnect = 24,
+    Confirm = 168,
+    Cancel = 299,
+    ConfirmEMailGuide = 411,
+    ConfirmEMailTitle = 412,
+    RequestConfirmEMail = 413,
+    JoinSuccess = 462,
+    JoinCongratulation = 463,
+    ConfirmMailSent = 464,
+    ConfirmMailTimeLimit = 465,
+    ConfirmMailSpam = 466,
+    ThankYou = 467,
     GoogleLogin = 477,
     FacebookLogin = 478,
     QuaveVexLogin = 479,
     StateLine = 480,
+    FindPasswordTitle = 505,
+    Find = 507,
+    FindPasswordStateLine = 508,
     SelectLoginTypeWaitMsg = 532,
+    ChangeLoginType = 602,
+    FindPassword = 603,
     WeChatLogin = 845,      // downloaded table: between "WeChat" (844) and the WeChat login errors (846-851)
 }

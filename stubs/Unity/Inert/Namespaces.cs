@@ -9,3 +9,9 @@ namespace UnityEngine.SocialPlatforms.GameCenter
 {
     static class NamespacePlaceholder { }
 }
+
+// A store SDK's namespace that GameModeMana.cs imports and takes nothing from.
+namespace Stores
+{
+    static class NamespacePlaceholder { }
+}

@@ -16,7 +16,7 @@ namespace UnityEngine
         PhysicMaterial m_Instance;
         float m_ContactOffset = 0.01f;
         [NonSerialized] TriangleSet m_Cache;
-        [NonSerialized] Pose m_CachePose;
+        [NonSerialized] PoseKey m_Pose = new PoseKey();
         [NonSerialized] int m_CacheVersion = -1;
         [NonSerialized] internal int m_Version;
 
@@ -85,11 +85,10 @@ namespace UnityEngine
         internal TriangleSet Triangles()
         {
             if (!LocalShape(out Vector3[] verts, out int[] tris)) return null;
-            Pose pose = Pose.Of(transform);
-            if (m_Cache == null || m_CacheVersion != m_Version || !m_CachePose.Equals(pose))
+            if (m_Cache == null || m_CacheVersion != m_Version || !m_Pose.Same(transform))
             {
                 m_Cache = new TriangleSet(verts, tris, transform);
-                m_CachePose = pose;
+                m_Pose.Store(transform);
                 m_CacheVersion = m_Version;
             }
             return m_Cache;

@@ -53,22 +53,42 @@ namespace UnityStandIn.PhysicsStandIn
         public int triangle;
     }
 
-    /// <summary>The world pose a cached shape was built for.</summary>
-    internal struct Pose : IEquatable<Pose>
+    /// <summary>The local poses of a transform and its parents when a cached shape was built:
+    /// comparing them is cheaper than computing the world pose.</summary>
+    internal sealed class PoseKey
     {
-        public Vector3 position, scale;
-        public Quaternion rotation;
-
-        public static Pose Of(Transform t)
+        struct Link
         {
-            return new Pose { position = t.position, rotation = t.rotation, scale = t.lossyScale };
+            public Transform transform;
+            public Vector3 position, scale;
+            public Quaternion rotation;
         }
 
-        public bool Equals(Pose o)
+        Link[] m_Chain = new Link[0];
+
+        public bool Same(Transform t)
         {
-            return position.x == o.position.x && position.y == o.position.y && position.z == o.position.z
-                && scale.x == o.scale.x && scale.y == o.scale.y && scale.z == o.scale.z
-                && rotation.x == o.rotation.x && rotation.y == o.rotation.y && rotation.z == o.rotation.z && rotation.w == o.rotation.w;
+            Link[] chain = m_Chain;
+            int i = 0;
+            for (; t != null; t = t.m_Parent, i++)
+            {
+                if (i >= chain.Length || !ReferenceEquals(chain[i].transform, t)) return false;
+                Vector3 p = t.localPosition, s = t.localScale;
+                Quaternion r = t.localRotation;
+                ref Link l = ref chain[i];
+                if (l.position.x != p.x || l.position.y != p.y || l.position.z != p.z) return false;
+                if (l.scale.x != s.x || l.scale.y != s.y || l.scale.z != s.z) return false;
+                if (l.rotation.x != r.x || l.rotation.y != r.y || l.rotation.z != r.z || l.rotation.w != r.w) return false;
+            }
+            return i == chain.Length;
+        }
+
+        public void Store(Transform t)
+        {
+            List<Link> list = new List<Link>();
+            for (; t != null; t = t.m_Parent)
+                list.Add(new Link { transform = t, position = t.localPosition, scale = t.localScale, rotation = t.localRotation });
+            m_Chain = list.ToArray();
         }
     }
 
@@ -78,24 +98,17 @@ namespace UnityStandIn.PhysicsStandIn
         public static bool RayBox(D3 o, D3 d, D3 min, D3 max, double maxT, out double t0, out double t1)
         {
             t0 = 0; t1 = maxT;
-            for (int axis = 0; axis < 3; axis++)
-            {
-                double oo = axis == 0 ? o.x : axis == 1 ? o.y : o.z;
-                double dd = axis == 0 ? d.x : axis == 1 ? d.y : d.z;
-                double lo = axis == 0 ? min.x : axis == 1 ? min.y : min.z;
-                double hi = axis == 0 ? max.x : axis == 1 ? max.y : max.z;
-                if (Math.Abs(dd) < 1e-15)
-                {
-                    if (oo < lo || oo > hi) return false;
-                    continue;
-                }
-                double a = (lo - oo) / dd, b = (hi - oo) / dd;
-                if (a > b) { double s = a; a = b; b = s; }
-                if (a > t0) t0 = a;
-                if (b < t1) t1 = b;
-                if (t0 > t1) return false;
-            }
-            return true;
+            return Slab(o.x, d.x, min.x, max.x, ref t0, ref t1) && Slab(o.y, d.y, min.y, max.y, ref t0, ref t1) && Slab(o.z, d.z, min.z, max.z, ref t0, ref t1);
+        }
+
+        static bool Slab(double o, double d, double lo, double hi, ref double t0, ref double t1)
+        {
+            if (Math.Abs(d) < 1e-15) return o >= lo && o <= hi;
+            double a = (lo - o) / d, b = (hi - o) / d;
+            if (a > b) { double s = a; a = b; b = s; }
+            if (a > t0) t0 = a;
+            if (b < t1) t1 = b;
+            return t0 <= t1;
         }
 
         /// <summary>Möller–Trumbore, front faces only. d need not be unit length; t is in units of d.</summary>

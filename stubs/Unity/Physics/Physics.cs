@@ -34,7 +34,8 @@ namespace UnityEngine
             for (int i = 0; i < all.Count; i++)
             {
                 Collider c = all[i];
-                if (!c.Live || ((1 << (c.gameObject.layer & 31)) & layerMask) == 0) continue;
+                GameObject go = c.m_GameObject;
+                if (ReferenceEquals(go, null) || ((1 << (go.layer & 31)) & layerMask) == 0 || !c.Live) continue;
                 if (c.RaycastShape(o, d, ref best)) found = c;
             }
             if (found == null) return false;

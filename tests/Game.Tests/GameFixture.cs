@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using GameHost;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandIn;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// One run of the program the way the host starts it: the engine stand-in booted on the host's
+    /// scene lists and assets, and (unless asked otherwise) the game server stand-in in-process on a
+    /// free loopback port, named by GAME_SERVER.
+    /// </summary>
+    public sealed class GameRun : IDisposable
+    {
+        public GameServer.Server Server { get; }
+        public StringWriter Output { get; } = new StringWriter();
+
+        public GameRun(bool withServer = true, ushort appVersion = 1)
+        {
+            Runner.Boot();
+            if (withServer)
+            {
+                Server = new GameServer.Server(new GameServer.ServerOptions { Port = 0, AppVersion = appVersion });
+                Server.Start();
+                Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + Server.Port);
+            }
+            else
+            {
+                Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + FreePort());
+            }
+        }
+
+        static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        public void Start(string scene = "intro") { Runner.Start(scene); }
+
+        /// <summary>Runs frames (letting the network thread work between them) until the condition holds.</summary>
+        public bool RunUntil(Func<bool> condition, float maxSeconds = 30f)
+        {
+            int frames = (int)(maxSeconds / Engine.Step);
+            for (int i = 0; i < frames; i++)
+            {
+                if (condition()) return true;
+                Engine.Frame();
+                Thread.Sleep(1);
+            }
+            return condition();
+        }
+
+        public void Run(float seconds) { RunUntil(() => false, seconds); }
+
+        /// <summary>A host input line (call, type, wait, show).</summary>
+        public void Do(string line) { Runner.Execute(line, Output); }
+
+        public static GameObject Find(string name) { return GameObject.Find(name); }
+
+        /// <summary>The text of the active object's Text widget, or null.</summary>
+        public static string TextOf(string name)
+        {
+            GameObject go = GameObject.Find(name);
+            Text t = go == null ? null : go.GetComponent<Text>();
+            return t == null ? null : t.text;
+        }
+
+        public static bool Active(string name) { return GameObject.Find(name) != null; }
+
+        public void Dispose()
+        {
+            ObnoTro.MobileClient client = Object.FindObjectOfType<ObnoTro.MobileClient>();
+            if (client != null) client.Shutdown(string.Empty);
+            Engine.Reset();
+            Server?.Stop();
+        }
+    }
+}

@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using GameHost;
+using GameServer;
+using Lidgren.Network;
+using ObnoTro;
+using UnityStandIn;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The client side of the network: MobileClient against the server stand-in, started in this
+    /// process on a free loopback port that GAME_SERVER points at, with frames pumped.
+    /// </summary>
+    public class NetworkTests : IDisposable
+    {
+        Server _server;
+
+        public NetworkTests()
+        {
+            Runner.Boot();
+        }
+
+        public void Dispose()
+        {
+            MobileClient.Instance.Shutdown(string.Empty);
+            if (_server != null) _server.Stop();
+            Environment.SetEnvironmentVariable("GAME_SERVER", null);
+        }
+
+        void StartServer()
+        {
+            _server = new Server(new ServerOptions { Port = 0 });
+            _server.Start();
+            Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + _server.Port);
+        }
+
+        /// <summary>Runs frames until done, for at most ten seconds of real time.</summary>
+        static bool PumpUntil(Func<bool> done)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!done())
+            {
+                if (clock.Elapsed > TimeSpan.FromSeconds(10)) return false;
+                Engine.Frame();
+                Thread.Sleep(1);
+            }
+            return true;
+        }
+
+        /// <summary>The address passed in is not the one dialled: GAME_SERVER is.</summary>
+        static void Connect()
+        {
+            MobileClient.Instance.Startup("192.0.2.1", 1, string.Empty);
+            Assert.True(PumpUntil(() => MobileClient.Instance.ClientStatus == ClientStatus.Connected));
+        }
+
+        [Fact]
+        public void JoinAnswersWithTheAckOfTheServersMembers()
+        {
+            StartServer();
+            Connect();
+
+            List<int> acks = new List<int>();
+            ClientPacketHelper.Instance.RequestPlayerJoin("kim@example.com", "pw", "Kim", 0, "en", ack => acks.Add(ack));
+            Assert.True(PumpUntil(() => acks.Count == 1));
+            ClientPacketHelper.Instance.RequestPlayerJoin("kim@example.com", "pw", "Kim2", 0, "en", ack => acks.Add(ack));
+            Assert.True(PumpUntil(() => acks.Count == 2));
+
+            // ACK_SUCCESS, then ACK_PLAYER_JOIN_ID_OVERLAP.
+            Assert.Equal(new[] { 1, 2 }, acks);
+        }
+
+        [Fact]
+        public void LoginAnswersWithTheMembersData()
+        {
+            StartServer();
+            Member member = _server.State.AddMember("park@example.com", "secret", "Park");
+            Connect();
+
+            int ack = -1;
+            PacketUserData user = null;
+            ClientPacketHelper.Instance.RequestUserLogin("park@example.com", "wrong", "Park", 0, (a, guid, u, events) => { ack = a; user = u; });
+            Assert.True(PumpUntil(() => ack >= 0));
+            Assert.Equal(8, ack); // ACK_PLAYER_LOGIN_INVALID_PASS
+            Assert.Null(user);
+
+            ack = -1;
+            ClientPacketHelper.Instance.RequestUserLogin("park@example.com", "secret", "Park", 0, (a, guid, u, events) => { ack = a; user = u; });
+            Assert.True(PumpUntil(() => ack >= 0));
+            Assert.Equal(5, ack); // ACK_PLAYER_LOGIN_SUCCESS
+            Assert.Equal(member.Guid, user.dwUID);
+            Assert.Equal("park@example.com", user.szID);
+            Assert.Equal("Park", user.szNick);
+        }
+
+        [Fact]
+        public void ExamJoinInfoAnswersWithTheMembersExamList()
+        {
+            StartServer();
+            Member member = _server.State.AddMember("lee@example.com", "pw", "Lee");
+            Connect();
+
+            bool answered = false;
+            bool success = false;
+            ulong answeredGuid = 0;
+            List<PacketTodayEventExam> exams = null;
+            ClientPacketHelper.Instance.RequestTodayExamJoinInfo(member.Guid, (s, guid, list) => { answered = true; success = s; answeredGuid = guid; exams = list; });
+            Assert.True(PumpUntil(() => answered));
+
+            Assert.True(success);
+            Assert.Equal(member.Guid, answeredGuid);
+            Assert.Equal(new[] { 2, 3, 4, 5 }, exams.Select(e => e.eventType));
+            Assert.All(exams, e => Assert.False(e.todayCompleted));
+        }
+
+        [Fact]
+        public void StatusesFollowTheConnection()
+        {
+            int freePort;
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            freePort = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + freePort);
+            List<ClientStatus> seen = new List<ClientStatus>();
+            MobileClient.Instance.AddMobileClientStatusDelegate(s => seen.Add(s));
+
+            MobileClient.Instance.Startup("192.0.2.1", 1, string.Empty);
+            Assert.True(PumpUntil(() => MobileClient.Instance.ClientStatus == ClientStatus.Disconnected));
+            Assert.Equal(DisconnectReason.FailConnect, MobileClient.Instance.DisconnectedReason);
+
+            StartServer();
+            MobileClient.Instance.Reconnect("retry");
+            Assert.True(PumpUntil(() => MobileClient.Instance.ClientStatus == ClientStatus.Connected));
+
+            _server.Stop();
+            Assert.True(PumpUntil(() => MobileClient.Instance.ClientStatus == ClientStatus.Disconnected));
+            Assert.Equal(DisconnectReason.LostConnection, MobileClient.Instance.DisconnectedReason);
+            // ClientPacketHelper was told: a request is refused (id 0) while disconnected.
+            Assert.Equal(0UL, ClientPacketHelper.Instance.RequestCourseInfoList((ok, list) => { }));
+
+            Assert.Equal(new[] { ClientStatus.Connecting, ClientStatus.Disconnected, ClientStatus.Reconnecting, ClientStatus.Connected, ClientStatus.Disconnected }, seen);
+        }
+
+        [Fact]
+        public void UnknownOpcodesAreDroppedAndTheNextAnswerIsRead()
+        {
+            NetServer raw = new NetServer(new NetPeerConfiguration(ServerOptions.DefaultAppIdentifier));
+            raw.Start();
+            TextWriter stdout = Console.Out;
+            StringWriter log = new StringWriter();
+            try
+            {
+                Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + raw.Port);
+                List<ushort> versions = null;
+                ClientPacketHelper.Instance.SetCallbackAnswerAppUiVersion(v => versions = v);
+                Connect();
+                Assert.True(PumpUntil(() => raw.ConnectionsCount == 1));
+                NetConnection connection = raw.Connections[0];
+
+                // 99 is past the table, 7 (player point info) has no registered handler.
+                foreach (int opcode in new[] { 99, 7 })
+                {
+                    NetOutgoingMessage unknown = raw.CreateMessage();
+                    unknown.Write(opcode);
+                    unknown.Write(123456789);
+                    raw.SendMessage(unknown, connection, NetDeliveryMethod.ReliableOrdered);
+                }
+                NetOutgoingMessage appUiVersion = raw.CreateMessage();
+                appUiVersion.Write(35);
+                for (int i = 0; i < 21; i++) appUiVersion.Write((ushort)(100 + i));
+                raw.SendMessage(appUiVersion, connection, NetDeliveryMethod.ReliableOrdered);
+
+                Console.SetOut(log);
+                Assert.True(PumpUntil(() => versions != null));
+                Console.SetOut(stdout);
+
+                Assert.Equal(Enumerable.Range(100, 21).Select(v => (ushort)v), versions);
+                Assert.Equal(ClientStatus.Connected, MobileClient.Instance.ClientStatus);
+                Assert.Contains("invalid packet index:7", log.ToString());
+                Assert.DoesNotContain("invalid packet index:99", log.ToString());
+                Assert.Empty(Engine.Exceptions);
+            }
+            finally
+            {
+                Console.SetOut(stdout);
+                raw.Shutdown(string.Empty);
+            }
+        }
+    }
+}
