@@ -3,15 +3,15 @@ using UnityEngine.UI;
 
 public class InitApp_8_ResultRegistrationMember : MonoBehaviour {
 
-	public Text TitleText;
-	public Text CongratulationText;
-	public Text IDText;
-	public Text NicknameText;
-	public Text ConfirmMailSentText;
-	public Text ConfirmMailTimeLimitText;
-	public Text ConfirmMailSpamText;
-	public Text ThankYouText;
-	public Text LoginText;
+	public Text ResultTitleText;
+	public Text ResultCongratulationText;
+	public Text ResultIDText;
+	public Text ResultNicknameText;
+	public Text ResultConfirmMailSentText;
+	public Text ResultConfirmMailTimeLimitText;
+	public Text ResultConfirmMailSpamText;
+	public Text ResultThankYouText;
+	public Text ResultLoginText;
 
 	public Text RegistrationIDText;
 	public Text RegistrationNicknameText;
@@ -24,17 +24,21 @@ public class InitApp_8_ResultRegistrationMember : MonoBehaviour {
 		SetText();
 	}
 
+	/// <summary>
+	/// InitApp does not refill this page after the string table download; it is shown only once a
+	/// member has joined.
+	/// </summary>
 	public void SetText()
 	{
-		TitleText.text = StringTable.Instance.GetString((int)gstring.JoinSuccess);
-		CongratulationText.text = StringTable.Instance.GetString((int)gstring.JoinCongratulation);
-		IDText.text = StringTable.Instance.GetString((int)gstring.ID);
-		NicknameText.text = StringTable.Instance.GetString((int)gstring.Nickname);
-		ConfirmMailSentText.text = StringTable.Instance.GetString((int)gstring.ConfirmMailSent);
-		ConfirmMailTimeLimitText.text = StringTable.Instance.GetString((int)gstring.ConfirmMailTimeLimit);
-		ConfirmMailSpamText.text = StringTable.Instance.GetString((int)gstring.ConfirmMailSpam);
-		ThankYouText.text = StringTable.Instance.GetString((int)gstring.ThankYou);
-		LoginText.text = StringTable.Instance.GetString((int)gstring.Login);
+		ResultTitleText.text = StringTable.Instance.GetString((int)gstring.JoinSuccess);
+		ResultCongratulationText.text = StringTable.Instance.GetString((int)gstring.JoinCongratulation);
+		ResultIDText.text = StringTable.Instance.GetString((int)gstring.ID);
+		ResultNicknameText.text = StringTable.Instance.GetString((int)gstring.Nickname);
+		ResultConfirmMailSentText.text = StringTable.Instance.GetString((int)gstring.ConfirmMailSent);
+		ResultConfirmMailTimeLimitText.text = StringTable.Instance.GetString((int)gstring.ConfirmMailTimeLimit);
+		ResultConfirmMailSpamText.text = StringTable.Instance.GetString((int)gstring.ConfirmMailSpam);
+		ResultThankYouText.text = StringTable.Instance.GetString((int)gstring.ThankYou);
+		ResultLoginText.text = StringTable.Instance.GetString((int)gstring.Login);
 	}
 
 	/// <summary>

@@ -2,7 +2,9 @@
 // a prefab or an asset bundle, and the loader that builds it.
 //
 //   # comment
-//   include <file>                        (another file of the same folder, without extension)
+//   include <file>                        (another file of the same folder, without extension;
+//                                          its objects stand where the line stands, so an indented
+//                                          include puts them under the object above it)
 //   <name> | <Component>, <Component> | key=value key="value with spaces"
 //     <child> | ...                        (two more spaces of indent per level)
 //
@@ -79,9 +81,10 @@ namespace UnityStandIn
             return roots;
         }
 
-        static void Parse(string text, string folder, List<GameObject> roots, List<GameObject> all, List<(GameObject, string, string)> fields)
+        static void Parse(string text, string folder, List<GameObject> roots, List<GameObject> all, List<(GameObject, string, string)> fields,
+            List<(int indent, GameObject go)> stack = null, int baseIndent = 0)
         {
-            List<(int indent, GameObject go)> stack = new List<(int, GameObject)>();
+            stack = stack ?? new List<(int, GameObject)>();
             foreach (string raw in text.Replace("\r", "").Split('\n'))
             {
                 string line = raw.TrimEnd();
@@ -90,10 +93,10 @@ namespace UnityStandIn
                 if (trimmed.StartsWith("include "))
                 {
                     string inc = Path.Combine(folder ?? ".", trimmed.Substring(8).Trim() + ".txt");
-                    Parse(File.ReadAllText(inc), folder, roots, all, fields);
+                    Parse(File.ReadAllText(inc), folder, roots, all, fields, stack, baseIndent + line.Length - trimmed.Length);
                     continue;
                 }
-                int indent = line.Length - trimmed.Length;
+                int indent = baseIndent + line.Length - trimmed.Length;
                 string[] parts = trimmed.Split('|');
                 GameObject go = new GameObject(parts[0].Trim());
                 all.Add(go);

@@ -1,0 +1,146 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// The current hole's cup, on "GameProcess". Init runs for each hole (ComponentPointer.NextHole)
+/// and reads the course objects of the active hole: the cup marker "HoleCupPosi" at the bottom of
+/// the cup, every cup of the hole (objects named "..._HoleCupPosi"; a putting zone has several, one
+/// of which SelectHolecupIndex picks) and the QuaveVex target zones ("TargetZone_" + the
+/// QUAVEVEX_TARGET_INDEX name). The top position is the cup's rim (bottom + cup height), where the
+/// pole and the shot aim. The driving range places the cup itself through SetHolecupPosi and
+/// SetHolecupTopPosi.
+/// </summary>
+public class Holecup : MonoBehaviour
+{
+	private GameProcess m_comGameProc				= null;
+	private Transform m_transHolecup				= null;
+	private Vector3 m_vHolecupTopPosi				= Vector3.zero;
+	private List<Transform> m_listHolecup			= null;
+	private short m_nHolecupIndex					= 0;
+	private Transform[] m_transTargetZone			= null;
+
+	public void Init()
+	{
+		m_comGameProc		= GameObject.Find("GameProcess").GetComponent<GameProcess>();
+		m_listHolecup		= new List<Transform>();
+		m_nHolecupIndex		= 0;
+
+		GameObject goTerrain = GameObject.Find("Terrain");
+		if (goTerrain)
+		{
+			foreach (Transform trans in goTerrain.GetComponentsInChildren<Transform>())
+			{
+				if (trans.name.EndsWith("_HoleCupPosi"))
+				{
+					m_listHolecup.Add(trans);
+				}
+			}
+		}
+
+		GameObject goHolecup = GameObject.Find("HoleCupPosi");
+		if (goHolecup)
+		{
+			SetHolecupBottom(goHolecup.transform);
+		}
+		else if (m_listHolecup.Count > 0)
+		{
+			SetHolecupBottom(m_listHolecup[0]);
+		}
+		else
+		{
+			// A course without a cup: the cup is the GameProcess object itself.
+			SetHolecupBottom(transform);
+		}
+
+		int nTargetCount = System.Enum.GetValues(typeof(QuaveVex_Type.QUAVEVEX_TARGET_INDEX)).Length;
+		m_transTargetZone = new Transform[nTargetCount];
+		for (int i = 0; i < nTargetCount; i++)
+		{
+			GameObject goTarget = GameObject.Find("TargetZone_" + (QuaveVex_Type.QUAVEVEX_TARGET_INDEX)i);
+			m_transTargetZone[i] = goTarget ? goTarget.transform : null;
+		}
+	}
+
+	// The cup with its bottom at trans: the rim is one cup height above it.
+	private void SetHolecupBottom(Transform trans)
+	{
+		m_transHolecup		= trans;
+		m_vHolecupTopPosi	= trans.position;
+		m_vHolecupTopPosi.y	+= m_comGameProc.GetComPointer().GetConstants_Pointer().m_HoleCupHeight;
+	}
+
+	public Transform GetHolecupPosi()
+	{
+		return m_transHolecup;
+	}
+
+	public void SetHolecupPosi(Transform trans)
+	{
+		m_transHolecup = trans;
+	}
+
+	public Vector3 GetHolecupTopPosi()
+	{
+		return m_vHolecupTopPosi;
+	}
+
+	public void SetHolecupTopPosi(Vector3 vPosi)
+	{
+		m_vHolecupTopPosi = vPosi;
+	}
+
+	/// <summary>
+	/// The transform of a QuaveVex target zone, or the cup when the course has no such zone.
+	/// </summary>
+	public Transform GetHolecupPosi_QuaveVexTargetZone(QuaveVex_Type.QUAVEVEX_TARGET_INDEX nIndex)
+	{
+		if (m_transTargetZone != null && (int)nIndex >= 0 && (int)nIndex < m_transTargetZone.Length && m_transTargetZone[(int)nIndex] != null)
+		{
+			return m_transTargetZone[(int)nIndex];
+		}
+		return m_transHolecup;
+	}
+
+	/// <summary>
+	/// Makes one of the hole's cups, picked at random, the current cup; returns its index.
+	/// </summary>
+	public short SelectHolecupIndex()
+	{
+		if (m_listHolecup == null || m_listHolecup.Count == 0)
+		{
+			return 0;
+		}
+		return SelectHolecupIndex((byte)Random.Range(0, m_listHolecup.Count));
+	}
+
+	/// <summary>
+	/// Makes the hole's cup of that index the current cup (an index out of range keeps the cup).
+	/// </summary>
+	public short SelectHolecupIndex(byte nIndex)
+	{
+		if (m_listHolecup != null && nIndex < m_listHolecup.Count)
+		{
+			m_nHolecupIndex = nIndex;
+			SetHolecupBottom(m_listHolecup[nIndex]);
+		}
+		return m_nHolecupIndex;
+	}
+
+	/// <summary>
+	/// Resizes the cup (and the green around it) to the radius of the putting level chosen in the
+	/// game settings, through the course's ChangeHolecupSize when it has one.
+	/// </summary>
+	public void PlayGameChangeHolecupSize()
+	{
+		GameObject goTerrain = GameObject.Find("Terrain");
+		ChangeHolecupSize comChangeSize = goTerrain ? goTerrain.GetComponent<ChangeHolecupSize>() : null;
+		if (comChangeSize == null)
+		{
+			return;
+		}
+
+		Constants comConstants = m_comGameProc.GetComPointer().GetConstants_Pointer();
+		float fRadius = comConstants.GetPuttingLevelHolecupRaidus(CCEnv.Instance.GetPuttingLevel());
+		comChangeSize.RechangeHolecupGreenSize(m_transHolecup, comConstants.GetBaseHolecupRadius(), fRadius, comConstants.m_HoleCupHeight);
+	}
+}
