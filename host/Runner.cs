@@ -78,7 +78,7 @@ namespace GameHost
                 case "quit":
                     return false;
                 case "wait":
-                    Engine.Run(p.Count > 1 ? float.Parse(p[1], CultureInfo.InvariantCulture) : Engine.Step);
+                    Wait(p.Count > 1 ? float.Parse(p[1], CultureInfo.InvariantCulture) : Engine.Step);
                     return true;
                 case "show":
                     output.Write(Show());
@@ -94,6 +94,17 @@ namespace GameHost
                 default:
                     output.WriteLine("unknown command: " + p[0]);
                     return true;
+            }
+        }
+
+        /// <summary>Runs frames for the given seconds, giving the network thread a moment between them.</summary>
+        public static void Wait(float seconds)
+        {
+            int frames = (int)Math.Ceiling(seconds / Engine.Step - 1e-4);
+            for (int i = 0; i < frames; i++)
+            {
+                Engine.Frame();
+                System.Threading.Thread.Sleep(1);
             }
         }
 

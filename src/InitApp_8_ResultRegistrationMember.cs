@@ -25,8 +25,8 @@ public class InitApp_8_ResultRegistrationMember : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// InitApp does not refill this page after the string table download; it is shown only once a
-	/// member has joined.
+	/// Public like the other pages' SetText, though InitApp holds no field for this page and so does
+	/// not refill it after the string table download.
 	/// </summary>
 	public void SetText()
 	{
