@@ -21,12 +21,12 @@ namespace Game.Tests
         public GameServer.Server Server { get; }
         public StringWriter Output { get; } = new StringWriter();
 
-        public GameRun(bool withServer = true, ushort appVersion = 1)
+        public GameRun(bool withServer = true, ushort appVersion = 1, string assetsDir = null)
         {
             Runner.Boot();
             if (withServer)
             {
-                Server = new GameServer.Server(new GameServer.ServerOptions { Port = 0, AppVersion = appVersion });
+                Server = new GameServer.Server(new GameServer.ServerOptions { Port = 0, AppVersion = appVersion, AssetsDir = assetsDir });
                 Server.Start();
                 Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + Server.Port);
             }
@@ -64,6 +64,43 @@ namespace Game.Tests
 
         /// <summary>A host input line (call, type, wait, show).</summary>
         public void Do(string line) { Runner.Execute(line, Output); }
+
+        static bool InState(InitApp.INIT_APP_STATE state)
+        {
+            GameObject initApp = GameObject.Find("InitApp");
+            return initApp != null && initApp.GetComponent<InitApp>().GetInitAppState() == state;
+        }
+
+        /// <summary>
+        /// From the start (intro, then InitApp): a member of the server logs in with ID and password
+        /// (the terms were agreed to on an earlier run), and the login sequence loads PatchProcessing.
+        /// </summary>
+        public GameServer.Member LogIn(string id = "kim@example.com", string password = "secret12", string nickname = "Kim")
+        {
+            GameServer.Member member = Server.State.AddMember(id, password, nickname);
+            PlayerPrefs.SetInt("MemberRegistrationQuaveVex", 1);
+            Start();
+            Xunit.Assert.True(RunUntil(() => InState(InitApp.INIT_APP_STATE.IAS_SELECT_LOGIN_TYPE), 30f));
+            Do("call InitApp Click_QuaveVexLogin");
+            Xunit.Assert.True(RunUntil(() => InState(InitApp.INIT_APP_STATE.IAS_INPUT_LOGIN_PAGE), 30f));
+            Do("type InitApp m_4_InputLogin_ID " + id);
+            Do("type InitApp m_4_InputLogin_PW " + password);
+            Do("call InitApp Click_Login");
+            Xunit.Assert.True(RunUntil(() => Engine.CurrentScene == "PatchProcessing", 60f));
+            return member;
+        }
+
+        /// <summary>Logs in from the start, agrees to use mobile data and downloads every pack: the main menu.</summary>
+        public GameServer.Member ReachMainMenu(string id = "kim@example.com", string password = "secret12", string nickname = "Kim")
+        {
+            GameServer.Member member = LogIn(id, password, nickname);
+            MessageBox box = null;
+            Xunit.Assert.True(RunUntil(() => (box = Object.FindObjectOfType<MessageBox>()) != null, 5f));
+            box.OnClick_YESNO_Yes();
+            Xunit.Assert.True(RunUntil(() => Engine.CurrentScene == "MainMenu", 30f));
+            Run(0.1f);
+            return member;
+        }
 
         public static GameObject Find(string name) { return GameObject.Find(name); }
 

@@ -17,40 +17,13 @@ namespace Game.Tests
     public class PatchTests : IDisposable
     {
         GameRun _run;
-        GameServer.Server _server;
         string _tempDir;
 
         public void Dispose()
         {
             MobileClient.Instance.Shutdown(string.Empty);
             _run?.Dispose();
-            _server?.Stop();
             if (_tempDir != null && Directory.Exists(_tempDir)) Directory.Delete(_tempDir, true);
-        }
-
-        static bool InState(InitApp.INIT_APP_STATE state)
-        {
-            GameObject initApp = GameRun.Find("InitApp");
-            return initApp != null && initApp.GetComponent<InitApp>().GetInitAppState() == state;
-        }
-
-        /// <summary>
-        /// From the start (intro, then InitApp): a member of the server logs in with ID and password
-        /// (the terms were agreed to on an earlier run), and the login sequence loads PatchProcessing.
-        /// </summary>
-        GameServer.Member LogInFromTheStart(GameServer.Server server)
-        {
-            GameServer.Member member = server.State.AddMember("kim@example.com", "secret12", "Kim");
-            PlayerPrefs.SetInt("MemberRegistrationQuaveVex", 1);
-            _run.Start();
-            Assert.True(_run.RunUntil(() => InState(InitApp.INIT_APP_STATE.IAS_SELECT_LOGIN_TYPE), 30f));
-            _run.Do("call InitApp Click_QuaveVexLogin");
-            Assert.True(_run.RunUntil(() => InState(InitApp.INIT_APP_STATE.IAS_INPUT_LOGIN_PAGE), 30f));
-            _run.Do("type InitApp m_4_InputLogin_ID kim@example.com");
-            _run.Do("type InitApp m_4_InputLogin_PW secret12");
-            _run.Do("call InitApp Click_Login");
-            Assert.True(_run.RunUntil(() => Engine.CurrentScene == "PatchProcessing", 60f));
-            return member;
         }
 
         /// <summary>The "use mobile data?" box PatchProcessing opens under CanvasSub.</summary>
@@ -67,7 +40,7 @@ namespace Game.Tests
         public void YesDownloadsEveryPackThenMainMenuShowsItsScreen()
         {
             _run = new GameRun();
-            GameServer.Member member = LogInFromTheStart(_run.Server);
+            GameServer.Member member = _run.LogIn();
 
             // The UI bundle is on screen, the loading UI is gone, nothing is downloaded before the answer.
             MessageBox box = WaitForQuestion();
@@ -169,7 +142,7 @@ namespace Game.Tests
         public void NoQuits()
         {
             _run = new GameRun();
-            LogInFromTheStart(_run.Server);
+            _run.LogIn();
 
             WaitForQuestion().OnClick_YESNO_No();
             _run.Run(0.1f);
@@ -196,11 +169,8 @@ namespace Game.Tests
                 File.Copy(file, target);
             }
 
-            _run = new GameRun(withServer: false);
-            _server = new GameServer.Server(new GameServer.ServerOptions { Port = 0, AssetsDir = _tempDir });
-            _server.Start();
-            Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + _server.Port);
-            LogInFromTheStart(_server);
+            _run = new GameRun(assetsDir: _tempDir);
+            _run.LogIn();
 
             WaitForQuestion().OnClick_YESNO_Yes();
             Assert.True(_run.RunUntil(() => Platform.QuitWasRequested, 20f));

@@ -20,9 +20,20 @@ namespace UnityEngine
         {
             this.url = url;
             m_StartFrame = Time.frameCount;
-            if (url.StartsWith("file://")) m_Path = Uri.UnescapeDataString(url.Substring("file://".Length));
+            if (url.StartsWith("file://")) m_Path = FindFile(Uri.UnescapeDataString(url.Substring("file://".Length)));
             if (m_Path == null) error = "Cannot resolve destination host: " + url;
             else if (!File.Exists(m_Path)) error = "Cannot load file " + m_Path + " (404 Not Found)";
+        }
+
+        /// <summary>The platform the stand-in reports is Windows, whose file names ignore case.</summary>
+        static string FindFile(string path)
+        {
+            if (File.Exists(path)) return path;
+            string dir = Path.GetDirectoryName(path);
+            if (!Directory.Exists(dir)) return path;
+            foreach (string f in Directory.GetFiles(dir))
+                if (string.Equals(Path.GetFileName(f), Path.GetFileName(path), StringComparison.OrdinalIgnoreCase)) return f;
+            return path;
         }
 
         public static WWW LoadFromCacheOrDownload(string url, int version)
