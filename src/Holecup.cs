@@ -8,7 +8,7 @@ using System.Collections.Generic;
 /// of which SelectHolecupIndex picks) and the QuaveVex target zones ("TargetZone_" + the
 /// QUAVEVEX_TARGET_INDEX name). The top position is the cup's rim (bottom + cup height), where the
 /// pole and the shot aim. The driving range places the cup itself through SetHolecupPosi and
-/// SetHolecupTopPosi.
+/// SetHolecupTopPosi; a hole without an active "HoleCupPosi" keeps the cup placed last.
 /// </summary>
 public class Holecup : MonoBehaviour
 {
@@ -37,16 +37,18 @@ public class Holecup : MonoBehaviour
 			}
 		}
 
+		// Without an active cup marker (the driving range's short-game drills) the cup placed last
+		// stays: the range moves it itself.
 		GameObject goHolecup = GameObject.Find("HoleCupPosi");
 		if (goHolecup)
 		{
 			SetHolecupBottom(goHolecup.transform);
 		}
-		else if (m_listHolecup.Count > 0)
+		else if (m_transHolecup == null && m_listHolecup.Count > 0)
 		{
 			SetHolecupBottom(m_listHolecup[0]);
 		}
-		else
+		else if (m_transHolecup == null)
 		{
 			// A course without a cup: the cup is the GameProcess object itself.
 			SetHolecupBottom(transform);

@@ -74,10 +74,12 @@ namespace Game.Tests
         /// <summary>
         /// From the start (intro, then InitApp): a member of the server logs in with ID and password
         /// (the terms were agreed to on an earlier run), and the login sequence loads PatchProcessing.
+        /// The optional before gets the server's member first, to set its state from earlier sessions.
         /// </summary>
-        public GameServer.Member LogIn(string id = "kim@example.com", string password = "secret12", string nickname = "Kim")
+        public GameServer.Member LogIn(string id = "kim@example.com", string password = "secret12", string nickname = "Kim", Action<GameServer.Member> before = null)
         {
             GameServer.Member member = Server.State.AddMember(id, password, nickname);
+            before?.Invoke(member);
             PlayerPrefs.SetInt("MemberRegistrationQuaveVex", 1);
             Start();
             Xunit.Assert.True(RunUntil(() => InState(InitApp.INIT_APP_STATE.IAS_SELECT_LOGIN_TYPE), 30f));
@@ -91,9 +93,9 @@ namespace Game.Tests
         }
 
         /// <summary>Logs in from the start, agrees to use mobile data and downloads every pack: the main menu.</summary>
-        public GameServer.Member ReachMainMenu(string id = "kim@example.com", string password = "secret12", string nickname = "Kim")
+        public GameServer.Member ReachMainMenu(string id = "kim@example.com", string password = "secret12", string nickname = "Kim", Action<GameServer.Member> before = null)
         {
-            GameServer.Member member = LogIn(id, password, nickname);
+            GameServer.Member member = LogIn(id, password, nickname, before);
             MessageBox box = null;
             Xunit.Assert.True(RunUntil(() => (box = Object.FindObjectOfType<MessageBox>()) != null, 5f));
             box.OnClick_YESNO_Yes();

@@ -119,6 +119,7 @@ namespace Game.Tests
             _run = new GameRun();
             Platform.SystemLanguage = language;
             GameModeMana.Instance.Init();
+            CCData.Instance.Init();
             GameModeMana.Instance.AnswerCoursePatchPathInfo(_run.Server.PatchUrl, string.Empty, _run.Server.PatchUrl, string.Empty);
             _run.Start(scene);
 
