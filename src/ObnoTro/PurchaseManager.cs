@@ -1262,6 +1262,7 @@ namespace ObnoTro
         public PURCHASE_METHOD PurcahseMethod { get { return _purchaseMethod; } }
         public void Init(PURCHASE_METHOD purchaseMethod, PurchaseUserInfo loginUserInfo, Action<PurchaseManagerInitResult, string> callback)
         {
+            _initCallback = callback;
             if (MobileClient.Instance.ClientStatus != ClientStatus.Connected)
             {
                 DidFinishInitialize(PurchaseManagerInitResult.FailServerDisconnected);

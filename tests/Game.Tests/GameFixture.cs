@@ -74,15 +74,17 @@ namespace Game.Tests
         /// <summary>
         /// From the start (intro, then InitApp): a member of the server logs in with ID and password
         /// (the terms were agreed to on an earlier run), and the login sequence loads PatchProcessing.
-        /// The optional before gets the server's member first, to set its state from earlier sessions.
+        /// The optional before gets the server's member just before the login is sent (the data pushed
+        /// on connect and the store are set up by then), under the server's lock, to set its state from
+        /// earlier sessions or a stand-in's.
         /// </summary>
         public GameServer.Member LogIn(string id = "kim@example.com", string password = "secret12", string nickname = "Kim", Action<GameServer.Member> before = null)
         {
             GameServer.Member member = Server.State.AddMember(id, password, nickname);
-            before?.Invoke(member);
             PlayerPrefs.SetInt("MemberRegistrationQuaveVex", 1);
             Start();
             Xunit.Assert.True(RunUntil(() => InState(InitApp.INIT_APP_STATE.IAS_SELECT_LOGIN_TYPE), 30f));
+            if (before != null) lock (Server.State.Sync) before(member);
             Do("call InitApp Click_QuaveVexLogin");
             Xunit.Assert.True(RunUntil(() => InState(InitApp.INIT_APP_STATE.IAS_INPUT_LOGIN_PAGE), 30f));
             Do("type InitApp m_4_InputLogin_ID " + id);
