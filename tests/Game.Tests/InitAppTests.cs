@@ -456,6 +456,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WithNoStoreProductsTheLoginStillGoesOnWithBuyingOff()
+        {
+            _run = new GameRun();
+            _run.Server.State.Balls.Clear();
+            _run.Server.State.Memberships.Clear();
+            _run.Server.State.Packages.Clear();
+            _run.LogIn();
+
+            Assert.False(ItemManager.Instance.IsPossibleBuyItem());
+            Assert.Equal((ushort)PurchaseManagerInitResult.FailInitProductIdEmpty, ItemManager.Instance.GetInitPurchaseResultCode());
+        }
+
+        [Fact]
         public void PostLoginLoadFillsTheMemberThenLoadsPatchProcessing()
         {
             GameRun run = LoginPage();
