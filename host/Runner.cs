@@ -112,10 +112,13 @@ namespace GameHost
         public static void Call(string objectName, string method, string arg, TextWriter output)
         {
             GameObject go = GameObject.Find(objectName);
-            if (go == null) { output.WriteLine("no active object '" + objectName + "'"); return; }
+            // A button bound in the scene reaches its target while it is hidden too (a popup it opens).
+            if (go == null) foreach (GameObject g in Engine.Objects) if (g.name == objectName) { go = g; break; }
+            if (go == null) { output.WriteLine("no object '" + objectName + "'"); return; }
             foreach (Component c in go.GetComponents<Component>())
             {
-                foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
+                // Non-public too: UnitySendMessage reaches a plugin's private callbacks.
+                foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 {
                     ParameterInfo[] ps = m.GetParameters();
                     if (m.Name != method || ps.Length != (arg == null ? 0 : 1)) continue;
@@ -135,7 +138,9 @@ namespace GameHost
             return Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Types into the InputField held in that field of a component of the object.</summary>
+        /// <summary>Types into the InputField held in that field of a component of the object, or
+        /// into the InputField of the object's child of that name, or picks the option of that text
+        /// in the child's Dropdown (widgets the code finds by name).</summary>
         public static void Type(string objectName, string field, string text, TextWriter output)
         {
             GameObject go = GameObject.Find(objectName);
@@ -147,7 +152,13 @@ namespace GameHost
                 input.text = text;
                 return;
             }
-            output.WriteLine("no InputField " + field + " on '" + objectName + "'");
+            Transform child = go.transform.Find(field);
+            InputField box = child == null ? null : child.GetComponent<InputField>();
+            Dropdown list = child == null ? null : child.GetComponent<Dropdown>();
+            if (box != null) { box.text = text; return; }
+            int option = list == null ? -1 : list.options.FindIndex(o => o.text == text);
+            if (option >= 0) { list.value = option; return; }
+            output.WriteLine("no InputField or Dropdown option " + field + " on '" + objectName + "'");
         }
 
         /// <summary>The screen: the active objects as a tree, with the text of their active Text widgets.</summary>

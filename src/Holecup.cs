@@ -18,6 +18,7 @@ public class Holecup : MonoBehaviour
 	private List<Transform> m_listHolecup			= null;
 	private short m_nHolecupIndex					= 0;
 	private Transform[] m_transTargetZone			= null;
+	private Transform m_transHolecupMarker			= null;
 
 	public void Init()
 	{
@@ -53,6 +54,7 @@ public class Holecup : MonoBehaviour
 			// A course without a cup: the cup is the GameProcess object itself.
 			SetHolecupBottom(transform);
 		}
+		m_transHolecupMarker = m_transHolecup;
 
 		int nTargetCount = System.Enum.GetValues(typeof(QuaveVex_Type.QUAVEVEX_TARGET_INDEX)).Length;
 		m_transTargetZone = new Transform[nTargetCount];
@@ -71,8 +73,25 @@ public class Holecup : MonoBehaviour
 		m_vHolecupTopPosi.y	+= m_comGameProc.GetComPointer().GetConstants_Pointer().m_HoleCupHeight;
 	}
 
+	/// <summary>
+	/// The cup the shot aims at. In a QuaveVex target battle that is the target zone chosen last
+	/// (Play_QuaveVex.ChangeTarget reads it to move the flag there), and in the golf dart the hole's
+	/// cup marker, straight behind the dart; putting keeps the cup SelectHolecupIndex picked.
+	/// </summary>
 	public Transform GetHolecupPosi()
 	{
+		if (m_comGameProc != null && m_comGameProc.GetComPointer().GetGameModeMana_Pointer().GetGameMode() == GolfParameter.PLAYMODE_ENUM.PLAYMODE_QUAVEVEX)
+		{
+			QuaveVexInfo comQuaveVexInfo = m_comGameProc.GetComPointer().GetQuaveVexInfo_Pointer();
+			if (comQuaveVexInfo.GetCurPlayMainType() == (short)QUAVEVEX_MAIN_GAME_TYPE.FMGT_TARGET_BATTLE)
+			{
+				return GetHolecupPosi_QuaveVexTargetZone((QuaveVex_Type.QUAVEVEX_TARGET_INDEX)comQuaveVexInfo.GetCurPlayTargetIdx());
+			}
+			if (comQuaveVexInfo.GetCurPlayMainType() == (short)QUAVEVEX_MAIN_GAME_TYPE.FMGT_GOLFDART)
+			{
+				return m_transHolecupMarker;
+			}
+		}
 		return m_transHolecup;
 	}
 
@@ -92,7 +111,8 @@ public class Holecup : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The transform of a QuaveVex target zone, or the cup when the course has no such zone.
+	/// The transform of a QuaveVex target zone, or the hole's cup marker when the course has no such
+	/// zone (the drive-to-tile target 8: the tiles lie around the marker).
 	/// </summary>
 	public Transform GetHolecupPosi_QuaveVexTargetZone(QuaveVex_Type.QUAVEVEX_TARGET_INDEX nIndex)
 	{
@@ -100,7 +120,7 @@ public class Holecup : MonoBehaviour
 		{
 			return m_transTargetZone[(int)nIndex];
 		}
-		return m_transHolecup;
+		return m_transHolecupMarker;
 	}
 
 	/// <summary>

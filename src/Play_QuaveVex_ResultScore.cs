@@ -159,7 +159,7 @@ public class Play_QuaveVex_ResultScore : MonoBehaviour
                 comScore[i].SetActive(false);
                 // Clearing each text on hide means a later Show never displays a leftover value
                 // from an earlier shot.
-                Text text = comScore[i].GetComponentInChildren<Text>();
+                Text text = comScore[i].GetComponentInChildren<Text>(true);
                 text.text = string.Empty;
             }
 
@@ -220,7 +220,7 @@ public class Play_QuaveVex_ResultScore : MonoBehaviour
             for (byte i = 0; i < Define_Lib.QUAVEVEX_TARGET_GOLOR_MAX + 1; i++)
             {
                 comScore[i].SetActive(false);
-                Text text = comScore[i].GetComponentInChildren<Text>();
+                Text text = comScore[i].GetComponentInChildren<Text>(true);
                 text.text = string.Empty;
             }
 
@@ -280,7 +280,7 @@ public class Play_QuaveVex_ResultScore : MonoBehaviour
             for (byte i = 0; i < Define_Lib.QUAVEVEX_TARGET_GOLOR_MAX + 1; i++)
             {
                 comScore[i].SetActive(false);
-                Text text = comScore[i].GetComponentInChildren<Text>();
+                Text text = comScore[i].GetComponentInChildren<Text>(true);
                 text.text = string.Empty;
             }
 
@@ -455,7 +455,7 @@ public class Play_QuaveVex_ResultScore : MonoBehaviour
             for (byte i = 0; i < Define_Lib.QUAVEVEX_DART_SCORE_ZONE_MAX + 1; i++)
 			{
 				comScore[i].SetActive(false);
-				Text text = comScore[i].GetComponentInChildren<Text>();
+				Text text = comScore[i].GetComponentInChildren<Text>(true);
 				text.text = string.Empty;
 			}
 

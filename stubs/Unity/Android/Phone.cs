@@ -63,6 +63,16 @@ namespace UnityStandIn
         /// <summary>The club the sensor holds (the game's changeClub / swing-detect calls set it).</summary>
         public static string SensorClub => Current.Sensor.Club;
 
+        /// <summary>The swing-detect offsets the sensor holds (the game's swing-detect calls set them).</summary>
+        public static (int BackswingSpeed, int BackswingDiff, float MinimumSpeed, int AddressAngleMin, int AddressAngleMax) SensorSwingDetectOffset
+        {
+            get
+            {
+                TittleSensor s = Current.Sensor;
+                return (s.BackswingSpeed, s.BackswingDiff, s.MinimumSpeed, s.AddressAngleMin, s.AddressAngleMax);
+            }
+        }
+
         /// <summary>TITTLE.SIMULATOR_MODE of the sensor: 0 normal (default: swings come only from
         /// Swing), 1 auto (a simulated swing for the current club follows each ready, after
         /// SimulatedSwingDelay), 2 manual. The game sets it with tittleSetSimulatorMode.</summary>

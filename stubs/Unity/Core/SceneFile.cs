@@ -9,9 +9,10 @@
 //     <child> | ...                        (two more spaces of indent per level)
 //
 // Keys: tag, layer (a name or a number), active=0, pos=x,y,z, rot=x,y,z (Euler degrees),
-// scale=x,y,z, <Component>.<field>=<value> for a public field (a Unity object field takes the name
-// of an object of the same file; an array field takes names separated by commas), and the keys
-// other parts register in Properties (colliders, for example).
+// scale=x,y,z, <Component>.<field>=<value> for a public field or property (a Unity object field
+// takes the name of an object of the same file, an asset field a blank placeholder of that name; an
+// array or list field takes items separated by commas, such as Dropdown.options=Auto,Manual), and
+// the keys other parts register in Properties (colliders, for example).
 // When the objects are built, each public Unity-object field that is still empty is filled as
 // Unity's loader would: a GameObject or built-in widget field with a new child object named after
 // the field (or a descendant of that name), a field of one of the game's component classes with that
@@ -200,6 +201,7 @@ namespace UnityStandIn
             if (type == typeof(Vector3)) return V(value);
             if (type == typeof(GameObject)) return FindIn(all, value);
             if (typeof(Component).IsAssignableFrom(type)) return FindIn(all, value)?.GetComponent(type);
+            if (type == typeof(Material)) return new Material((Shader)null) { name = value };
             if (type.IsArray)
             {
                 string[] items = value.Length == 0 ? new string[0] : value.Split(',');
@@ -207,6 +209,18 @@ namespace UnityStandIn
                 for (int i = 0; i < items.Length; i++) a.SetValue(Convert(items[i].Trim(), type.GetElementType(), all), i);
                 return a;
             }
+            // A list (Dropdown.options) is made from the array of its items.
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+                return Activator.CreateInstance(type, Convert(value, type.GetGenericArguments()[0].MakeArrayType(), all));
+            // An asset (a sprite, a texture): the art is not here, so a blank placeholder of that name.
+            if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
+            {
+                Object asset = (Object)Activator.CreateInstance(type);
+                asset.name = value;
+                return asset;
+            }
+            // A class made from its text (Dropdown.OptionData).
+            if (!type.IsPrimitive && type.GetConstructor(new[] { typeof(string) }) != null) return Activator.CreateInstance(type, value);
             return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }
 
