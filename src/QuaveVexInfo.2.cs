@@ -32,7 +32,6 @@ public partial class QuaveVexInfo : MonoBehaviour {
 		// player loop, so every player in this round gets the same random order.
 		for( idx = 0 ; idx < 5 ; idx++ )
 		{	
-			pIsHave[idx] = false;
 			while(true)
 			{
 				nTemp = (byte)(Random.Range(0, 5));

@@ -32,6 +32,7 @@ namespace GameServer
         public readonly List<int> Memberships = new List<int>();                  // membership indexes
         public readonly List<int> Packages = new List<int>();                     // package indexes bought
         public readonly List<int> BoughtCourses = new List<int>();                // course indexes bought one by one
+        public readonly List<int> StartedGames = new List<int>();                 // course index of each game started
         public readonly Dictionary<short, short> Trophies = new Dictionary<short, short>();
         public readonly HashSet<string> UsedCoupons = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         public readonly List<string> BlackLogs = new List<string>();

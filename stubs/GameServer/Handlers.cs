@@ -536,6 +536,7 @@ namespace GameServer
             int courseIndex = r.ReadInt32();
             Member member = State.FindMember(guid);
             bool ok = member != null && State.CourseByIndex(courseIndex) != null && State.OwnedCourses(member).Contains(courseIndex);
+            if (ok) member.StartedGames.Add(courseIndex);
             if (ok) AckGuid(c, ServerOp.StartGame, Ack.Success, guid);
             else AckOnly(c, ServerOp.StartGame, Ack.Failure);
         }

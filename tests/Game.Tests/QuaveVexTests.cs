@@ -1,20 +1,25 @@
 using System;
 using System.Linq;
-using GameHost;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Game.Tests
 {
+    /// <summary>
+    /// The QuaveVex mini games from the start: a member logs in and the packs download; the main
+    /// menu's QuaveVex button opens SettingPlayerCCInfo, whose player step (with any partners) loads
+    /// the QuaveVex scene, and the today-mission buttons load it 4 s after the click. The course
+    /// bundle terrain_QuaveVex holds the target, putting and dart zones. A menu button bound in the
+    /// scene opens the charging popup; the selector chooses the game. Shots are real flights
+    /// (Ball_Mana.ShotProcess, what a swing ends in) or a ball put at rest where the game's stop
+    /// check finds it (the dart: just in front of the board, flying at it).
+    /// </summary>
     public class QuaveVexTests : IDisposable
     {
         GameRun _run;
-        readonly ITestOutputHelper _out;
-        public QuaveVexTests(ITestOutputHelper o) { _out = o; }
 
         public void Dispose()
         {
@@ -24,11 +29,20 @@ namespace Game.Tests
         static GameProcess Game { get { return GameObject.Find("GameProcess").GetComponent<GameProcess>(); } }
         static ComponentPointer Parts { get { return Game.GetComPointer(); } }
         static Ball_Mana Ball { get { return Parts.GetBall_Mana_Pointer(); } }
+        static QuaveVexInfo Info { get { return Parts.GetQuaveVexInfo_Pointer(); } }
+        static QuaveVexInfo.QUAVEVEX_PLAY_INFO Player(int i) { return Info.m_oQuaveVexPlayInfo[i]; }
         static Ball_Mana.PLAY_STATUS Status { get { return Ball.GetPlayStatus(); } }
 
-        void Show(string title) { var sw = new System.IO.StringWriter(); Runner.Execute("show", sw); _out.WriteLine("==== " + title); _out.WriteLine(sw.ToString()); }
-        void Do(string l) { var sw = new System.IO.StringWriter(); Runner.Execute(l, sw); _out.WriteLine("> " + l + " " + sw); }
+        static bool InScene()
+        {
+            return Engine.CurrentScene == "QuaveVex" && GameObject.Find("GameProcess") != null && Game.IsCompleteLoadAssetsBundle() && Status == Ball_Mana.PLAY_STATUS.PSTATUS_READY;
+        }
 
+        /// <summary>
+        /// From the start to the QuaveVex scene in free play: the main menu's QuaveVex button, then
+        /// the player step with the given partners. The step's screen is issue 9's, so the partners
+        /// join and the scene loads as its Next button (OnQuaveVexPlay) does.
+        /// </summary>
         GameRun EnterQuaveVex(params string[] partners)
         {
             _run = new GameRun();
@@ -36,71 +50,13 @@ namespace Game.Tests
             _run.ReachMainMenu();
             _run.Do("call MainMenu Click_QuaveVex");
             Assert.True(_run.RunUntil(() => Engine.CurrentScene == "SettingPlayerCCInfo", 3f));
-            foreach (string p in partners) InputPlayerMana.Instance.AddPartnerPlayer(p);
+            foreach (string name in partners) InputPlayerMana.Instance.AddPartnerPlayer(name);
             SceneManager.LoadScene("QuaveVex");
-            Assert.True(_run.RunUntil(() => Engine.CurrentScene == "QuaveVex" && GameObject.Find("GameProcess") != null && Game.IsCompleteLoadAssetsBundle() && Status == Ball_Mana.PLAY_STATUS.PSTATUS_READY, 10f));
+            Assert.True(_run.RunUntil(InScene, 10f));
             return _run;
         }
 
-        void Dump(string t) { foreach (var e in Engine.Exceptions.Select(e => e.GetType().Name + " " + e.Message + " " + e.StackTrace.Split('\n')[0]).Distinct()) _out.WriteLine(e); Show(t); }
-
-        [Fact]
-        public void Probe3()
-        {
-            try
-            {
-                EnterQuaveVex();
-                Do("call Set_Charging ShowActive True");
-                Do("call Set_Charging ShowDialog");
-                _out.WriteLine("charge " + Parts.GetQuaveVex_SetCharging_Pointer().GetChargeValue());
-                Do("call Set_Charging OnClickPopup_GameBall_UP_10");
-                _out.WriteLine("charge " + Parts.GetQuaveVex_SetCharging_Pointer().GetChargeValue());
-                Do("call Set_Charging OnClickPopup_QuaveVex_SetChargingEvent_OK");
-                Dump("selector");
-                Do("call Select_QuaveVex_GameType OnClickPopup_TargetBattle");
-                Do("call Select_QuaveVex_GameType OnClickPopup_HighScore");
-                Do("call Select_QuaveVex_GameType OnClickPopup_Challenge_5");
-                _run.RunUntil(() => Status == Ball_Mana.PLAY_STATUS.PSTATUS_READY, 3f);
-                Dump("ready");
-                _out.WriteLine("ball " + Ball.GetBallPosi() + " cup " + Parts.GetHolecup_Pointer().GetHolecupPosi().position + " status " + Status);
-                Do("call Canvas Click_ShotButton");
-                _run.RunUntil(() => Status == Ball_Mana.PLAY_STATUS.PSTATUS_SHOW_SHOT_RESULT, 30f);
-                _out.WriteLine("ball " + Ball.GetBallPosi() + " status " + Status);
-                Dump("result");
-                _run.RunUntil(() => Status == Ball_Mana.PLAY_STATUS.PSTATUS_READY, 10f);
-                Dump("ready2");
-            }
-            finally { Dump("end"); }
-        }
-
-        [Theory]
-        [InlineData(20f, 20f)]
-        [InlineData(25f, 20f)]
-        [InlineData(30f, 15f)]
-        [InlineData(0f, 0f)]
-        public void ProbeDart(float speed, float launch)
-        {
-            try
-            {
-                EnterQuaveVex();
-                Do("call Set_Charging ShowActive True");
-                Do("call Set_Charging OnClickPopup_QuaveVex_SetChargingEvent_OK");
-                Do("call Select_QuaveVex_GameType OnClickPopup_GolfDart");
-                Do("call Select_QuaveVex_GameType OnClickPopup_DartHighScore");
-                Do("call Select_QuaveVex_GameType OnClickPopup_GolfDart_Dist_1");
-                _run.RunUntil(() => Status == Ball_Mana.PLAY_STATUS.PSTATUS_READY, 3f);
-                _out.WriteLine("ball " + Ball.GetBallPosi() + " cup " + Parts.GetHolecup_Pointer().GetHolecupPosi().position + " dart " + GameObject.Find("Dart1").transform.position + " club " + Parts.GetGolfClub_Pointer().GetCurrentSelectClubType());
-                if (speed == 0f) Do("call Canvas Click_ShotButton"); else Ball.ShotProcess(speed, 0f, launch, 3000f, 0f, 0f);
-                float maxy = 0; Vector3 at = Vector3.zero;
-                _run.RunUntil(() => { var p = Ball.GetBallPosi(); if (p.z < 40.5f) at = p; return Status == Ball_Mana.PLAY_STATUS.PSTATUS_SHOW_SHOT_RESULT; }, 30f);
-                _out.WriteLine("at board " + at + " ball " + Ball.GetBallPosi() + " status " + Status);
-                Dump("result");
-            }
-            finally { Dump("end"); }
-        }
-
-        static QuaveVexInfo Info { get { return Parts.GetQuaveVexInfo_Pointer(); } }
-
+        /// <summary>The scene's charge button opens the popup; OK with the balls it shows.</summary>
         void Charge()
         {
             _run.Do("call Set_Charging ShowActive True");
@@ -108,186 +64,678 @@ namespace Game.Tests
             _run.Do("call Set_Charging OnClickPopup_QuaveVex_SetChargingEvent_OK");
         }
 
+        /// <summary>Clicks through the game selector; the game is set up and the first player ready.</summary>
         void Select(params string[] clicks)
         {
-            foreach (string c in clicks) _run.Do("call Select_QuaveVex_GameType " + c);
+            foreach (string click in clicks) _run.Do("call Select_QuaveVex_GameType " + click);
             Assert.True(UntilReady());
         }
 
-        bool UntilReady() { return _run.RunUntil(() => Status == Ball_Mana.PLAY_STATUS.PSTATUS_READY && !Parts.GetQuaveVex_Play_Pointer().IsShowScoreCard(), 10f); }
+        /// <summary>Ready for the next shot: the score card shown after a set has closed itself (3 s).</summary>
+        bool UntilReady()
+        {
+            return _run.RunUntil(() => Status == Ball_Mana.PLAY_STATUS.PSTATUS_READY && !Parts.GetQuaveVex_Play_Pointer().IsShowScoreCard(), 10f);
+        }
+
+        bool UntilResult() { return _run.RunUntil(() => Status == Ball_Mana.PLAY_STATUS.PSTATUS_SHOW_SHOT_RESULT, 30f); }
 
         static Vector3 OnGround(float x, float z)
         {
             int mask = ~(1 << LayerMask.NameToLayer("Ball") | 1 << LayerMask.NameToLayer("Flag") | 1 << LayerMask.NameToLayer("Pole"));
-            Physics.Raycast(new Vector3(x, 50f, z), Vector3.down, out RaycastHit hit, 100f, mask);
+            Assert.True(Physics.Raycast(new Vector3(x, 50f, z), Vector3.down, out RaycastHit hit, 100f, mask));
             return hit.point + Vector3.up * Ball.GetGolfBallRadius();
         }
 
+        /// <summary>
+        /// A shot whose ball comes to rest at (x, z): the shot is made (a ball used, the shot
+        /// counted), then the rolling ball lies still there, where the run's stop check ends it and
+        /// the QuaveVex stop handler scores the zone under it.
+        /// </summary>
         void ShotStopsAt(float x, float z)
         {
             Ball.ShotProcess(20f, 0f, 15f, 3000f, 0f, 0f);
-            _run.RunUntil(() => Status != Ball_Mana.PLAY_STATUS.PSTATUS_SHOT, 1f);
+            Assert.True(_run.RunUntil(() => Status != Ball_Mana.PLAY_STATUS.PSTATUS_SHOT, 1f));
             Ball.SetupBall(OnGround(x, z));
             Ball.SetPlayStatus(Ball_Mana.PLAY_STATUS.PSTATUS_RUN_BALL);
             Assert.True(_run.RunUntil(() => Status == Ball_Mana.PLAY_STATUS.PSTATUS_SHOW_SHOT_RESULT, 5f));
         }
 
-        [Theory]
-        [InlineData("HS", "OnClickPopup_TargetBattle,OnClickPopup_HighScore,OnClickPopup_Challenge_5", "0,70;0,73;30,100;0,230")]
-        [InlineData("HSB", "OnClickPopup_TargetBattle,OnClickPopup_HighScore_TryBonus", "0,70;0,73;30,100;0,230")]
-        [InlineData("AC", "OnClickPopup_TargetBattle,OnClickPopup_AllColor,OnClickPopup_Challenge_5", "T;T;0,0;T")]
-        [InlineData("AI", "OnClickPopup_TargetBattle,OnClickPopup_AllIn,OnClickPopup_Challenge_5", "-3,73;0,73;3,73;0,0")]
-        [InlineData("DT", "OnClickPopup_TargetBattle,OnClickPopup_DriveToTile,OnClickPopup_Challenge_5", "0,230;0,262;0,0")]
-        [InlineData("SF", "OnClickPopup_TargetBattle,OnClickPopup_Straight,OnClickPopup_StraightForward,OnClickPopup_Challenge_5", "T;T;0,0;T")]
-        [InlineData("HIO", "OnClickPopup_Putting,OnClickPopup_Holeinone,OnClickPopup_Challenge_5", "C;N")]
-        [InlineData("OK", "OnClickPopup_Putting,OnClickPopup_Okzone,OnClickPopup_Challenge_5", "C;N")]
-        [InlineData("BE", "OnClickPopup_Putting,OnClickPopup_BullsEye,OnClickPopup_Challenge_5", "C;N")]
-        public void ProbeModes(string name, string clicks, string spots)
+        /// <summary>
+        /// A dart that meets the board x to the side of its centre at that height (the centre is 6 m
+        /// up): after the shot the ball flies at the board from just in front of it, where the
+        /// flight's forward check finds the ring.
+        /// </summary>
+        void DartHits(float x, float height)
         {
-            try
+            Ball.ShotProcess(20f, 0f, 15f, 3000f, 0f, 0f);
+            Assert.True(_run.RunUntil(() => Status != Ball_Mana.PLAY_STATUS.PSTATUS_SHOT, 1f));
+            Vector3 board = GameObject.Find("Dart1").transform.position;
+            Ball.SetupBall(new Vector3(board.x + x, height, board.z - 0.5f));
+            Rigidbody body = Ball.GetComponent<Rigidbody>();
+            body.WakeUp();
+            body.velocity = new Vector3(0f, 0f, 5f);
+            Ball.SetPlayStatus(Ball_Mana.PLAY_STATUS.PSTATUS_RUN_BALL);
+            Assert.True(UntilResult());
+        }
+
+        /// <summary>The shot's result on screen: the shown slot ("2_TargetScore1") and its text.</summary>
+        static string Result()
+        {
+            Text shown = GameObject.Find("QuaveVex_Result").GetComponentsInChildren<Text>().Single();
+            return shown.gameObject.name + " " + shown.text;
+        }
+
+        /// <summary>The text of a Text widget, shown or not (a score card that has closed itself).</summary>
+        static string TextIn(string name) { return Engine.Objects.First(g => g.name == name).GetComponent<Text>().text; }
+
+        static int Score(string result) { return int.Parse(result.Split(' ')[1]); }
+
+        // ---------------------------------------------------------------- jobs
+
+        [Fact]
+        public void ChargingSetsBallsOrMinutesAndOkOpensTheGameSelector()
+        {
+            EnterQuaveVex();
+            Popup_QuaveVex_SetCharging charging = Parts.GetQuaveVex_SetCharging_Pointer();
+            int balls = ItemManager.Instance.GetBallItemCount();
+
+            // The scene starts with the popups closed; the charge button opens it on the member's balls.
+            Assert.False(GameRun.Active("Set_Charging"));
+            Assert.False(GameRun.Active("Select_QuaveVex_GameType"));
+            _run.Do("call Set_Charging ShowActive True");
+            _run.Do("call Set_Charging ShowDialog");
+            Assert.True(GameRun.Active("Set_Charging"));
+            Assert.Equal(balls, charging.GetChargeValue());
+
+            // Balls go in tens between 10 and 200, minutes in fives between 5 and 240.
+            var steps = new[]
             {
-                EnterQuaveVex();
-                Charge();
-                Select(clicks.Split(','));
-                _out.WriteLine(name + " main " + Info.GetCurPlayMainType() + " sub " + Info.GetCurPlaySubType() + " target " + Info.GetCurPlayTargetIdx() + " ball " + Ball.GetBallPosi() + " cup " + Parts.GetHolecup_Pointer().GetHolecupPosi().position);
-                foreach (string sp in spots.Split(';'))
-                {
-                    Vector3 cup = Parts.GetHolecup_Pointer().GetHolecupPosi().position;
-                    float x, z;
-                    if (sp == "T" || sp == "C") { x = cup.x; z = cup.z; }
-                    else if (sp == "N") { x = cup.x + 0.5f; z = cup.z; }
-                    else { x = float.Parse(sp.Split(',')[0]); z = float.Parse(sp.Split(',')[1]); }
-                    ShotStopsAt(x, z);
-                    var r = GameObject.Find("QuaveVex_Result");
-                    _out.WriteLine("shot at " + x + "," + z + " -> " + string.Join(" ", r.GetComponentsInChildren<Text>().Select(t => t.gameObject.name + "=" + t.text)) + " total " + GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Total") + " try " + GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Try"));
-                    Assert.True(UntilReady());
-                    _out.WriteLine("   next target " + Info.GetCurPlayTargetIdx() + " cup " + Parts.GetHolecup_Pointer().GetHolecupPosi().position + " ball " + Ball.GetBallPosi());
-                }
+                ("GameBall_UP_10", (balls + 10) / 10 * 10), ("GameBall_UP_60", Math.Min((balls + 10) / 10 * 10 + 60, 200)), ("GameBall_UP_60", 200), ("GameBall_UP_60", 200),
+                ("GameBall_DOWN_60", 140), ("GameBall_DOWN_10", 130), ("GameBall_DOWN_60", 70), ("GameBall_DOWN_60", 10), ("GameBall_DOWN_10", 10),
+                ("GameTime_UP_5", 10), ("GameTime_UP_30", 40), ("GameTime_DOWN_30", 10), ("GameTime_DOWN_5", 5), ("GameTime_DOWN_5", 5),
+            };
+            foreach (var (button, value) in steps)
+            {
+                _run.Do("call Set_Charging OnClickPopup_" + button);
+                Assert.Equal(value, charging.GetChargeValue());
             }
-            finally { foreach (var e in Engine.Exceptions.Select(e => e.GetType().Name + " " + e.Message + " " + e.StackTrace.Split('\n')[0]).Distinct()) _out.WriteLine(e); }
+            for (int i = 0; i < 9; i++) _run.Do("call Set_Charging OnClickPopup_GameTime_UP_30");
+            Assert.Equal(240, charging.GetChargeValue());
+            Assert.Equal(QuaveVex_Type.QUAVEVEX_CHARGING_TYPE.FG_CHARGE_TIME, charging.GetChargeType());
+
+            // Cancel closes it and sets nothing up.
+            _run.Do("call Set_Charging OnClickPopup_QuaveVex_SetChargingEvent_CANCEL");
+            Assert.False(GameRun.Active("Set_Charging"));
+            Assert.False(GameRun.Active("Select_QuaveVex_GameType"));
+            Assert.Equal(0, Info.m_nPlayerCount);
+
+            // Opened again it starts from balls; OK charges the players and opens the selector.
+            _run.Do("call Set_Charging ShowActive True");
+            _run.Do("call Set_Charging ShowDialog");
+            Assert.Equal(QuaveVex_Type.QUAVEVEX_CHARGING_TYPE.FG_CHARGE_GAMEBALL, charging.GetChargeType());
+            _run.Do("call Set_Charging OnClickPopup_GameBall_DOWN_60");
+            int charged = charging.GetChargeValue();
+            _run.Do("call Set_Charging OnClickPopup_QuaveVex_SetChargingEvent_OK");
+            Assert.False(GameRun.Active("Set_Charging"));
+            Assert.Equal(1, Info.m_nPlayerCount);
+            Assert.Equal(charged, Player(0).nHaveGameBallCount);
+            Assert.Equal(StringTable.Instance.GetString(211), GameRun.TextOf("textMain_Title"));
+            Assert.Equal(Ball_Mana.PLAY_STATUS.PSTATUS_BEFORE_PLAYGAME, Status);
+
+            // A time charge gives every player balls without end.
+            _run.Do("call Set_Charging ShowActive True");
+            _run.Do("call Set_Charging ShowDialog");
+            _run.Do("call Set_Charging OnClickPopup_GameTime_UP_30");
+            _run.Do("call Set_Charging OnClickPopup_QuaveVex_SetChargingEvent_OK");
+            Assert.Equal(10000, Player(0).nHaveGameBallCount);
+            Assert.True(GameRun.Active("Select_QuaveVex_GameType_Main"));
+            Assert.Empty(Engine.Exceptions);
         }
 
         [Fact]
-        public void ProbeFinish()
+        public void TargetBattleHighScoreOnTheChosenTarget()
         {
-            try
-            {
-                EnterQuaveVex("Lee");
-                Charge();
-                Select("OnClickPopup_TargetBattle", "OnClickPopup_HighScore", "OnClickPopup_Challenge_5", "OnClickPopup_ShotCount_2");
-                for (int i = 0; i < 10; i++)
-                {
-                    _out.WriteLine("shooter " + Parts.GetUser_Pointer().GetCurrentShotPlayerIndex() + " ball " + Ball.GetBallPosi());
-                    ShotStopsAt(0, 70 + (i % 3));
-                    if (i < 9) Assert.True(UntilReady());
-                }
-                _run.Run(4f);
-                Dump("finish");
-                _run.Do("call QuaveVex_ScoreCard_Type1 OnClickPopup_ScoreCard_Type1_Normal_Close");
-                _run.Run(1f);
-                Dump("after close");
-            }
-            finally { foreach (var e in Engine.Exceptions.Select(e => e.GetType().Name + " " + e.Message + " " + e.StackTrace.Split('\n')[0]).Distinct()) _out.WriteLine(e); }
+            EnterQuaveVex();
+            Charge();
+            _run.Do("call Select_QuaveVex_GameType OnClickPopup_TargetBattle");
+            Assert.Equal(StringTable.Instance.GetString(591), GameRun.TextOf("textTargetBattle_HigScore"));
+            Select("OnClickPopup_HighScore", "OnClickPopup_Challenge_5");
+
+            // The target menu lists the eight targets with their distance from the tee; the game
+            // starts on the red centre target.
+            Assert.Equal("77yd", GameRun.TextOf("QuaveVex_Menu_TargetZone_Red_Center_Dist"));
+            Assert.Equal("153yd", GameRun.TextOf("QuaveVex_Menu_TargetZone_Blue_Dist"));
+            Assert.Equal("High score", GameRun.TextOf("QuaveVex_PlayerInfo_GameType_Back_Text"));
+            Assert.Equal("Try : 1/5", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Try"));
+            Vector3 blue = GameObject.Find("TargetZone_FT_INDEX_BLUE").transform.position;
+
+            // Choosing blue moves the flag there and aims the shot at it.
+            _run.Do("call Canvas OnClickSelQuaveVex_Target_Blue");
+            Assert.True(UntilReady());
+            Assert.Equal(blue, GameObject.Find("Flag").transform.position);
+            Assert.True(Vector3.Angle(Parts.GetUser_Pointer().GetCurrentPlayerShotDirection(), blue - Ball.GetBallPosi()) < 0.5f);
+
+            // A shot that stops on the blue plane scores its 15, shown in the blue slot.
+            Ball.ShotProcess(44f, 0f, 18f, 4000f, 0f, 0f);
+            Assert.True(UntilResult());
+            Assert.True(Vector2.Distance(new Vector2(Ball.GetBallPosi().x, Ball.GetBallPosi().z), new Vector2(blue.x, blue.z)) < 5f);
+            Assert.Matches("^4_TargetScore[12] 15$", Result());
+            Assert.True(UntilReady());
+            Assert.Equal("15", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Total"));
+            Assert.Equal("Try : 2/5", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Try"));
+            Assert.Equal(new short[] { 15 }, Player(0).oTargetGame.vecHighscore[0].vecObtainedScore);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        static float Flat(Vector3 a, Vector3 b) { return new Vector2(a.x - b.x, a.z - b.z).magnitude; }
+
+        [Fact]
+        public void PuttingOkZoneFromASpotNearACup()
+        {
+            EnterQuaveVex();
+            Charge();
+            _run.Do("call Select_QuaveVex_GameType OnClickPopup_Putting");
+            Assert.Equal(StringTable.Instance.GetString(597), GameRun.TextOf("textPutting_OKZone"));
+            Select("OnClickPopup_Okzone", "OnClickPopup_Challenge_5");
+
+            // Only the putting green is out; the ball lies on it 5 m from one of its five cups,
+            // with the putter, and a putt within 15 % of that (0.75 m) is OK.
+            Assert.True(GameRun.Active("PuttingZone"));
+            Assert.False(GameRun.Active("TargetZone"));
+            Assert.False(GameRun.Active("DartZone"));
+            Vector3 cup = Parts.GetHolecup_Pointer().GetHolecupPosi().position;
+            Assert.EndsWith("_HoleCupPosi", Parts.GetHolecup_Pointer().GetHolecupPosi().name);
+            Assert.InRange(Flat(Ball.GetBallPosi(), cup), 4.95f, 5.05f);
+            Assert.Equal(GolfParameter._TerrainPosi.TP_GREEN, Parts.GetUser_Pointer().GetCurrentPlayerGround());
+            Assert.Equal(GolfClub._CLUB_KIND.PUTTER, Parts.GetGolfClub_Pointer().GetCurrentSelectClubType());
+            Assert.Equal(0.75f, Parts.GetConcede_Pointer().GetConcedeValue(), 3);
+
+            // A putt that stops within it is a success.
+            Ball.ShotProcess(2.4f, 0f, 0f, 0f, 0f, 0f);
+            Assert.True(UntilResult());
+            Assert.True(Flat(Ball.GetBallPosi(), cup) <= 0.75f);
+            Assert.Equal("6_DartPutting " + StringTable.Instance.GetString(216), Result());
+            Assert.True(UntilReady());
+            Assert.Equal("1", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Total"));
+
+            // The next putt is from 10 m; one that stops short fails.
+            cup = Parts.GetHolecup_Pointer().GetHolecupPosi().position;
+            Assert.InRange(Flat(Ball.GetBallPosi(), cup), 9.95f, 10.05f);
+            Assert.Equal(1.5f, Parts.GetConcede_Pointer().GetConcedeValue(), 3);
+            Ball.ShotProcess(2.4f, 0f, 0f, 0f, 0f, 0f);
+            Assert.True(UntilResult());
+            Assert.True(Flat(Ball.GetBallPosi(), cup) > 1.5f);
+            Assert.Equal("7_DartPutting " + StringTable.Instance.GetString(215), Result());
+            Assert.Equal(new[] { true, false }, Player(0).oPuttingGame.vecOkzone[0].vecSuccess);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        /// <summary>The menu's game button: the box asks first, Yes starts over with the charging.</summary>
+        void NewGame()
+        {
+            _run.Do("call Canvas OnClickSelQuaveVex_Menu");
+            Assert.Equal(StringTable.Instance.GetString(211), GameRun.TextOf("m_comCaption"));
+            _run.Do("call MessagePopupWindowRoot(Clone) OnClick_YESNO_Yes");
+            _run.Run(0.1f);
+            Charge();
         }
 
         [Fact]
-        public void ProbeMission()
+        public void GolfDartHighScoreAtEachDistance()
         {
-            try
+            EnterQuaveVex();
+            Charge();
+            _run.Do("call Select_QuaveVex_GameType OnClickPopup_GolfDart");
+            _run.Do("call Select_QuaveVex_GameType OnClickPopup_DartHighScore");
+            Assert.Equal(new[] { "50yd", "70yd", "90yd", "110yd" }, new[] { 1, 2, 3, 4 }.Select(i => GameRun.TextOf("textGolfDartDistMenu_" + i)));
+            Select("OnClickPopup_GolfDart_Dist_1");
+
+            // Only the dart is out, 50 yards from the dart tee, where the ball waits.
+            Assert.True(GameRun.Active("DartZone"));
+            Assert.False(GameRun.Active("TargetZone"));
+            Vector3 tee = GameObject.Find("DartZone_TeePosi").transform.position;
+            Assert.Equal(45.72f, Flat(GameObject.Find("Dart1").transform.position, tee), 2);
+            Assert.True(Flat(Ball.GetBallPosi(), tee) < 0.01f);
+            Assert.True(GameRun.Active("QuaveVex_PlayerInfo_Type2"));
+            Assert.Equal("High score", GameRun.TextOf("QuaveVex_PlayerInfo_GameType_Back_Text"));
+
+            // A flight that meets the board three metres below its centre scores that ring's 10.
+            Ball.ShotProcess(30f, 0f, 15f, 3000f, 0f, 0f);
+            Assert.True(UntilResult());
+            Assert.Equal("1_DartPutting 10", Result());
+            Assert.True(UntilReady());
+            Assert.Equal("10", GameRun.TextOf("QuaveVex_PlayerInfo_Type2_Player1_Total"));
+            Assert.Equal("10", GameRun.TextOf("QuaveVex_PlayerInfo_Type2_Player1_Hole1_Obtained_Text"));
+
+            // Each distance puts the dart that far out (a new game from the menu each time).
+            foreach (var (button, yards) in new[] { ("Dist_2", 70f), ("Dist_3", 90f), ("Dist_4", 110f) })
             {
-                _run = new GameRun();
-                GameServer.Member member = null;
-                _run.ReachMainMenu(before: m => { member = m; m.Day = _run.Server.State.Today; });
+                NewGame();
+                Select("OnClickPopup_GolfDart", "OnClickPopup_DartHighScore", "OnClickPopup_GolfDart_" + button);
+                Assert.Equal(yards * 0.9144f, Flat(GameObject.Find("Dart1").transform.position, tee), 2);
+                Assert.Equal(yards * 0.9144f, Parts.GetQuaveVex_Select_GameType_Pointer().GetDartGameDist(), 2);
+            }
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void TwoPlayersTakeTurnsAndTheRoundEndsWithResultsAndScoreCard()
+        {
+            GameServer.Member member = EnterQuaveVex("Lee").Server.State.Members.Single();
+            int balls = member.Balls;
+            Charge();
+            foreach (string click in new[] { "OnClickPopup_TargetBattle", "OnClickPopup_HighScore", "OnClickPopup_Challenge_5" })
+                _run.Do("call Select_QuaveVex_GameType " + click);
+            // Two players choose how many shots each takes in a row.
+            Assert.True(GameRun.Active("Select_QuaveVex_ShotCount"));
+            Select("OnClickPopup_ShotCount_2");
+            Assert.Equal("Kim", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Name"));
+            Assert.Equal("Lee", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player2_Name"));
+
+            // Kim, Kim, Lee, Lee, ... each on the red centre's middle panel (10) or beside it (5);
+            // the other player's total shows beside the shooter's card.
+            int[] shooters = new int[10];
+            for (int i = 0; i < 10; i++)
+            {
+                shooters[i] = Parts.GetUser_Pointer().GetCurrentShotPlayerIndex();
+                Assert.True(GameRun.Active("QuaveVex_PlayerInfo_Type1_Player" + (shooters[i] + 1) + "_Back"));
+                ShotStopsAt(0f, i % 3 == 0 ? 73f : 70f);
+                if (i < 9) Assert.True(UntilReady());
+            }
+            Assert.Equal(new[] { 0, 0, 1, 1, 0, 0, 1, 1, 0, 1 }, shooters);
+            Assert.Equal("Kim", GameRun.TextOf("QuaveVex_OtherPlayerInfo_1_Name"));
+
+            // After the last shot: the finish popup and the score card with totals and ranks.
+            Assert.True(_run.RunUntil(() => GameRun.Active("AcquireItemRoot(Clone)"), 5f));
+            Assert.Equal(StringTable.Instance.GetString(615), GameRun.TextOf("m_strTitle"));
+            Assert.Equal("Target Battle - High score", GameRun.TextOf("QuaveVex_ScoreCard_Type1_Title_Text"));
+            Assert.Equal(new[] { "45", "1" }, new[] { GameRun.TextOf("QuaveVex_ScoreCard_Type1_Player1_Total"), GameRun.TextOf("QuaveVex_ScoreCard_Type1_Player1_Rank") });
+            Assert.Equal(new[] { "35", "2" }, new[] { GameRun.TextOf("QuaveVex_ScoreCard_Type1_Player2_Total"), GameRun.TextOf("QuaveVex_ScoreCard_Type1_Player2_Rank") });
+            Assert.Equal("Try : 5/5", GameRun.TextOf("QuaveVex_ScoreCard_Type1_Player2_Try"));
+
+            // One ball was used for each shot, on both sides.
+            Assert.True(_run.RunUntil(() => member.Balls == balls - 10, 2f));
+            Assert.Equal(balls - 10, ItemManager.Instance.GetBallItemCount());
+
+            // Closing the card offers the next game; leaving goes back to the main menu.
+            _run.Do("call QuaveVex_ScoreCard_Type1 OnClickPopup_ScoreCard_Type1_Normal_Close");
+            Assert.False(GameRun.Active("QuaveVex_ScoreCard"));
+            Assert.True(GameRun.Active("Select_QuaveVex_GameType_Main"));
+            _run.Do("call Select_QuaveVex_GameType OnClickPopup_QuaveVexGameExit");
+            _run.Do("call GameExitPopup(Clone) OnClick_YESNO_Yes");
+            Assert.True(_run.RunUntil(() => Engine.CurrentScene == "MainMenu", 3f));
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void TodaysMissionPlaysItsGameAndTheServerRewardsSuccess()
+        {
+            GameServer.Member member = null;
+            _run = new GameRun();
+            UnityEngine.Random.InitState(7);
+            _run.ReachMainMenu(before: m => { member = m; m.Day = _run.Server.State.Today; });
+            int balls = member.Balls;
+
+            // The target mission from the main menu's panel; 4 s later the QuaveVex scene.
+            _run.Do("call MainMenu Click_TodayMission");
+            _run.Do("call MainMenu Click_TodayMission_TargetScore_100");
+            Assert.True(_run.RunUntil(InScene, 10f));
+            Assert.Equal(GolfParameter.MISSION_KIND.MK_TODAY_MISSION_TARGETGOLF, GameModeMana.Instance.GetMissionKind());
+
+            // The game sets itself up: 20 balls, the high score on the red centre, 20 challenges.
+            Assert.True(UntilReady());
+            Assert.False(GameRun.Active("Set_Charging"));
+            Assert.False(GameRun.Active("Select_QuaveVex_GameType"));
+            Assert.Equal(20, Player(0).nHaveGameBallCount);
+            Assert.Equal(1, Info.GetCurPlayTargetIdx());
+            QuaveVexInfo.QUAVEVEX_PLAY_GAME_HIGHSCORE game = Player(0).oTargetGame.vecHighscore.Single();
+            Assert.Equal(20, game.nChallengeCnt);
+            Assert.Equal("Try : 1/20", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Try"));
+
+            // The menu cannot change the game; a mission shot uses no ball.
+            _run.Do("call Canvas OnClickSelQuaveVex_Menu");
+            Assert.False(GameRun.Active("MessagePopupWindowRoot(Clone)"));
+            ShotStopsAt(0f, 70f);
+            Assert.True(UntilReady());
+            Assert.Equal(10, game.lTotalScore);
+
+            // Nineteen shots on, 190 points: the last one reaches 200, the mission's mark; the
+            // success goes to the server, whose reward shows and is added.
+            game.nTryCnt = 19;
+            game.lTotalScore = 190;
+            ShotStopsAt(0f, 70f);
+            Assert.True(_run.RunUntil(() => GameRun.Active("AcquireItemRoot(Clone)"), 5f));
+            Assert.Equal(StringTable.Instance.GetString(372), GameRun.TextOf("m_strTitle"));
+            int reward = _run.Server.State.MissionRewardBalls;
+            Assert.True(member.MissionDone[0]);
+            Assert.Equal(balls + reward, member.Balls);
+            Assert.Equal(balls + reward, ItemManager.Instance.GetBallItemCount());
+            Assert.Equal(0, GameModeMana.Instance.GetTodayGame().oTodayMission.bPossibleTargetBattle);
+
+            // The score card stays up, then the game goes back to the main menu by itself.
+            Assert.Equal("200", GameRun.TextOf("QuaveVex_ScoreCard_Type1_Player1_Total"));
+            Assert.True(_run.RunUntil(() => Engine.CurrentScene == "MainMenu", 35f));
+
+            // The dart and bull's-eye missions set up their games the same way; leaving one counts
+            // it as failed for the day.
+            foreach (string button in new[] { "DartScore_50", "BullseyeScore_50" })
+            {
+                _run.Run(0.1f);
                 _run.Do("call MainMenu Click_TodayMission");
-                _run.Do("call MainMenu Click_TodayMission_TargetScore_100");
-                Assert.True(_run.RunUntil(() => Engine.CurrentScene == "QuaveVex" && GameObject.Find("GameProcess") != null && Game.IsCompleteLoadAssetsBundle() && Status == Ball_Mana.PLAY_STATUS.PSTATUS_READY, 10f));
-                _run.Run(0.5f);
-                Dump("mission ready");
-                _out.WriteLine("main " + Info.GetCurPlayMainType() + " sub " + Info.GetCurPlaySubType() + " balls " + ItemManager.Instance.GetBallItemCount());
-                var hs = Info.m_oQuaveVexPlayInfo[0].oTargetGame.vecHighscore[0];
-                _out.WriteLine("challenge " + hs.nChallengeCnt + " try " + hs.nTryCnt);
-                hs.nTryCnt = 19; hs.lTotalScore = 195;
-                ShotStopsAt(0, 73);
-                _run.Run(5f);
-                Dump("mission end");
-                _out.WriteLine("member balls " + member.Balls + " done " + member.MissionDone[0] + " client " + ItemManager.Instance.GetBallItemCount());
-            }
-            finally { foreach (var e in Engine.Exceptions.Select(e => e.GetType().Name + " " + e.Message + " " + e.StackTrace.Split('\n')[0]).Distinct()) _out.WriteLine(e); }
-        }
-
-        [Theory]
-        [InlineData(1.5f)]
-        [InlineData(2.0f)]
-        [InlineData(2.5f)]
-        [InlineData(3.0f)]
-        public void ProbePutt(float speed)
-        {
-            try
-            {
-                EnterQuaveVex();
-                Charge();
-                Select("OnClickPopup_Putting", "OnClickPopup_Holeinone", "OnClickPopup_Challenge_5");
-                Vector3 cup = Parts.GetHolecup_Pointer().GetHolecupPosi().position;
-                _out.WriteLine("ball " + Ball.GetBallPosi() + " cup " + cup + " dist " + Parts.GetUser_Pointer().GetCurrentPlayerToHoleDist() + " club " + Parts.GetGolfClub_Pointer().GetCurrentSelectClubType() + " ground " + Parts.GetUser_Pointer().GetCurrentPlayerGround());
-                Ball.ShotProcess(speed, 0f, 0f, 0f, 0f, 0f);
-                _run.RunUntil(() => Status == Ball_Mana.PLAY_STATUS.PSTATUS_SHOW_SHOT_RESULT, 20f);
-                _out.WriteLine("stop " + Ball.GetBallPosi() + " todist " + Parts.GetUser_Pointer().GetCurrentPlayerToHoleDist() + " status " + Status);
-                var r = GameObject.Find("QuaveVex_Result");
-                _out.WriteLine(string.Join(" ", r.GetComponentsInChildren<Text>().Select(t => t.gameObject.name + "=" + t.text)));
-            }
-            finally { foreach (var e in Engine.Exceptions.Select(e => e.GetType().Name + " " + e.Message + " " + e.StackTrace.Split('\n')[0]).Distinct()) _out.WriteLine(e); }
-        }
-
-        [Theory]
-        [InlineData("OnClickSelQuaveVex_Target_Green", 38f, 18f)]
-        [InlineData("OnClickSelQuaveVex_Target_Green", 40f, 18f)]
-        [InlineData("OnClickSelQuaveVex_Target_Blue", 44f, 18f)]
-        [InlineData("OnClickSelQuaveVex_Target_Blue", 46f, 18f)]
-        [InlineData("OnClickSelQuaveVex_Target_Blue", 0f, 0f)]
-        public void ProbeAim(string target, float speed, float launch)
-        {
-            try
-            {
-                EnterQuaveVex();
-                Charge();
-                Select("OnClickPopup_TargetBattle", "OnClickPopup_HighScore", "OnClickPopup_Challenge_5");
-                _run.Do("call Canvas " + target);
+                _run.Do("call MainMenu Click_TodayMission_" + button);
+                Assert.True(_run.RunUntil(InScene, 10f));
                 Assert.True(UntilReady());
-                _out.WriteLine("cup " + Parts.GetHolecup_Pointer().GetHolecupPosi().position + " dir " + Parts.GetUser_Pointer().GetCurrentPlayerShotDirection() + " club " + Parts.GetGolfClub_Pointer().GetCurrentSelectClubType() + " flag " + GameObject.Find("Flag").transform.position);
-                if (speed == 0f) _run.Do("call Canvas Click_ShotButton"); else Ball.ShotProcess(speed, 0f, launch, 4000f, 0f, 0f);
-                _run.RunUntil(() => Status == Ball_Mana.PLAY_STATUS.PSTATUS_SHOW_SHOT_RESULT, 30f);
-                var r = GameObject.Find("QuaveVex_Result");
-                _out.WriteLine(speed + "/" + launch + " stop " + Ball.GetBallPosi() + " " + string.Join(" ", r.GetComponentsInChildren<Text>().Select(t => t.gameObject.name + "=" + t.text)));
+                if (button == "DartScore_50")
+                {
+                    Assert.Equal(12, Player(0).nHaveGameBallCount);
+                    Assert.Equal(0, Player(0).oDartGame.vecDartScore.Single().nTryCnt);
+                    Assert.Equal(70f * 0.9144f, Parts.GetQuaveVex_Select_GameType_Pointer().GetDartGameDist(), 2);
+                    Assert.True(GameRun.Active("DartZone"));
+                }
+                else
+                {
+                    Assert.Equal(20, Player(0).oPuttingGame.vecBullseye.Single().nChallengeCnt);
+                    Assert.True(GameRun.Active("QuaveVex_Menu_Putting_BullsEye"));
+                    Assert.True(GameRun.Active("PuttingZone"));
+                }
+                _run.Do("call Canvas ExitGame");
+                _run.Do("call MessagePopupWindowRoot(Clone) OnClick_YESNO_Yes");
+                Assert.True(_run.RunUntil(() => Engine.CurrentScene == "MainMenu", 3f));
             }
-            finally { foreach (var e in Engine.Exceptions.Select(e => e.GetType().Name + " " + e.Message + " " + e.StackTrace.Split('\n')[0]).Distinct()) _out.WriteLine(e); }
+            GameModeMana._TODAY_MISSION_INFO missions = GameModeMana.Instance.GetTodayGame().oTodayMission;
+            Assert.Equal(new[] { 0, 0, 0 }, new[] { missions.bPossibleTargetBattle, missions.bPossibleGolfDart, missions.bPossiblePuttingBullseye });
+            Assert.Equal(balls + reward, member.Balls);
+            Assert.Empty(Engine.Exceptions);
         }
 
-        [Fact]
-        public void Probe2()
-        {
-            Runner.Boot();
-            System.Collections.Generic.List<GameObject> roots = null; try { roots = SceneFile.Load(System.IO.Path.Combine(Runner.ScenesFolder, "QuaveVex.txt"), false); } catch (Exception e) { _out.WriteLine("BUILD " + e); throw; }
-            var canvas = roots[0].GetComponent<TouchShotUI>() ?? roots.SelectMany(r => r.GetComponentsInChildren<TouchShotUI>(true)).First();
-            _out.WriteLine("field " + (canvas.comLaunchAngle_CurrentMaxAngle == null));
-            int n = 0;
-            void Walk(Transform t, int d) { n++; if (t.name.StartsWith("MainMenu_Club") || t.name.StartsWith("comLaunchAngle_Current") || d < 2) _out.WriteLine(new string(' ', d*2) + t.name); foreach (Transform c in t) Walk(c, d+1); }
-            foreach (var r in roots) Walk(r.transform, 0);
-            _out.WriteLine("count " + n);
-        }
+        // ---------------------------------------------------------------- rules: target zones
 
         [Fact]
-        public void Probe()
+        public void HighScoreAndDriveToTileScoreTheZoneUnderTheStoppedBall()
         {
-            try { EnterQuaveVex(); }
-            finally
+            EnterQuaveVex();
+            Charge();
+            Select("OnClickPopup_TargetBattle", "OnClickPopup_HighScore", "OnClickPopup_Challenge_15");
+
+            // Each target's score, shown in its colour's slot (1 red ... 5 pink, 6 the miss). A ball
+            // on a frame takes the best zone within 1 m of it; the tiles and the grass score nothing.
+            var spots = new[]
             {
-                foreach (var e in Engine.Exceptions.Select(e => e.GetType().Name + " " + e.StackTrace.Split('\n')[0]).Distinct()) _out.WriteLine(e);
-                foreach (var g in Engine.Objects.Where(g => g.name == "GameUI" || g.name == "Canvas" || g.name == "GameProcess")) _out.WriteLine(g.name + " parent=" + g.transform.parent?.name + " active=" + g.activeInHierarchy + " comps=" + string.Join(",", g.GetComponents<Component>().Select(c => c.GetType().Name)));
-                var arr = (GameObject[])typeof(GolfClub).GetField("m_comClubUI", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(Parts.GetGolfClub_Pointer());
-                _out.WriteLine(string.Join(",", arr.Select(g => g == null ? "null" : g.name)));
-                foreach (var g in Engine.Objects.Where(g => g.name.StartsWith("MainMenu_Club"))) _out.WriteLine(g.name + " " + g.transform.parent?.name);
+                (x: 0f, z: 70f, result: "1_TargetScore 10"),     // red centre, middle panel
+                (x: -3f, z: 73f, result: "1_TargetScore 5"),     // red centre, panel 1
+                (x: 5f, z: 70f, result: "1_TargetScore 5"),      // red frame beside panel 6
+                (x: 30f, z: 100f, result: "2_TargetScore 10"),   // gold right
+                (x: 0f, z: 115.5f, result: "3_TargetScore 12"),  // green frame, by its plane
+                (x: 0f, z: 140f, result: "4_TargetScore 15"),    // blue
+                (x: 0f, z: 170f, result: "5_TargetScore 20"),    // pink
+                (x: 0f, z: 230f, result: "6_TargetScore " + StringTable.Instance.GetString(215)),   // a tile
+                (x: 40f, z: 40f, result: "6_TargetScore " + StringTable.Instance.GetString(215)),   // rough
+            };
+            int total = 0;
+            foreach (var spot in spots)
+            {
+                ShotStopsAt(spot.x, spot.z);
+                // Result() names the slot of either look (TargetScore1 or TargetScore2).
+                Assert.Equal(spot.result, Result().Replace("_TargetScore1", "_TargetScore").Replace("_TargetScore2", "_TargetScore"));
+                total += spot.result.StartsWith("6_") ? 0 : Score(Result());
+                Assert.True(UntilReady());
             }
-            Show("start");
+            Assert.Equal(total, Player(0).oTargetGame.vecHighscore[0].lTotalScore);
+            Assert.Equal(total.ToString(), GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Total"));
+
+            // Drive to tile: the tiles, 10 to 50 the farther they lie, and their frame 5; nothing
+            // else scores.
+            NewGame();
+            Select("OnClickPopup_TargetBattle", "OnClickPopup_DriveToTile", "OnClickPopup_Challenge_5");
+            Assert.True(GameRun.Active("QuaveVex_Menu_TargetZone_DriveToTile"));
+            Assert.Equal(GameObject.Find("HoleCupPosi").transform.position, Parts.GetHolecup_Pointer().GetHolecupPosi().position);
+            var tiles = new[] { (z: 198f, x: 0f, score: 10), (z: 262f, x: 0f, score: 50), (z: 230f, x: 22f, score: 5), (z: 70f, x: 0f, score: 0) };
+            foreach (var tile in tiles)
+            {
+                ShotStopsAt(tile.x, tile.z);
+                Assert.Equal(tile.score, Player(0).oTargetGame.vecDrivetotile[0].vecObtainedScore.Last());
+                Assert.True(UntilReady());
+            }
+            Assert.Equal(65, Player(0).oTargetGame.vecDrivetotile[0].lTotalScore);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void AllColorCountsEachColourOnceAndStraightWantsTheColoursInOrder()
+        {
+            EnterQuaveVex();
+            Charge();
+            Select("OnClickPopup_TargetBattle", "OnClickPopup_AllColor", "OnClickPopup_Challenge_10");
+            QuaveVexInfo.QUAVEVEX_PLAY_GAME_ALLCOLOR game = Player(0).oTargetGame.vecAllcolor.Single();
+
+            // The target shown is always of a colour not hit yet; a second hit of a colour counts
+            // nothing; the fifth colour wins on that try and ends the game.
+            Vector3 first = Parts.GetHolecup_Pointer().GetHolecupPosi().position;
+            ShotStopsAt(first.x, first.z);
+            Assert.Equal(1, game.nSuccessCnt);
+            Assert.True(UntilReady());
+            ShotStopsAt(first.x, first.z);
+            Assert.Equal(1, game.nSuccessCnt);
+            for (int i = 0; i < 4; i++)
+            {
+                Assert.True(UntilReady());
+                Vector3 target = Parts.GetHolecup_Pointer().GetHolecupPosi().position;
+                ShotStopsAt(target.x, target.z);
+                Assert.DoesNotContain(game.vecSuccessTargerColor.Last(), game.vecSuccessTargerColor.Take(game.nTryCnt - 1));
+            }
+            Assert.Equal(5, game.nSuccessCnt);
+            Assert.True(game.bSuccess);
+            Assert.Equal(6, game.nSuccessTryIdx);
+            Assert.Equal(new short[] { 0, 1, 2, 3, 4 }, game.vecSuccessTargerColor.Distinct().OrderBy(c => c));
+            Assert.True(_run.RunUntil(() => GameRun.Active("AcquireItemRoot(Clone)"), 5f));
+
+            // Straight, forward: red, gold, green, blue, pink. Each next colour is the target; a
+            // wrong colour breaks the run for good.
+            _run.Do("call QuaveVex_ScoreCard_Type1 OnClickPopup_ScoreCard_Type1_Normal_Close");
+            _run.Do("call Select_QuaveVex_GameType OnClickPopup_TargetBattle");
+            _run.Do("call Select_QuaveVex_GameType OnClickPopup_Straight");
+            Assert.Equal(StringTable.Instance.GetString(599), GameRun.TextOf("textStraight_Forward"));
+            Select("OnClickPopup_StraightForward", "OnClickPopup_Challenge_5");
+            QuaveVexInfo.QUAVEVEX_PLAY_GAME_STRAIGHT straight = Player(0).oTargetGame.vecStraight.Single();
+            Assert.Equal(new short[] { 0, 1, 2, 3, 4 }, straight.vecTargetColorList);
+            Assert.True(GameRun.Active("QuaveVex_Menu_TargetZone_AllColor_Red"));
+            Vector3 red = Parts.GetHolecup_Pointer().GetHolecupPosi().position;
+            ShotStopsAt(red.x, red.z);
+            Assert.True(UntilReady());
+            Assert.True(GameRun.Active("QuaveVex_Menu_TargetZone_AllColor_Gold"));
+            Vector3 gold = Parts.GetHolecup_Pointer().GetHolecupPosi().position;
+            Assert.Equal(100f, gold.z);
+            ShotStopsAt(gold.x, gold.z);
+            Assert.Equal(2, straight.nSuccessCnt);
+            Assert.True(UntilReady());
+            ShotStopsAt(0f, 170f);                 // pink, not green
+            Assert.True(UntilReady());
+            ShotStopsAt(0f, 110f);                 // green, too late
+            Assert.Equal(2, straight.nSuccessCnt);
+
+            // Backward starts on pink; random on the first colour of the order drawn for the round
+            // (each colour once).
+            foreach (var (button, first_colour) in new[] { ("OnClickPopup_StraightBackward", (short)4), ("OnClickPopup_StraightRandom", (short)-1) })
+            {
+                NewGame();
+                Select("OnClickPopup_TargetBattle", "OnClickPopup_Straight", button, "OnClickPopup_Challenge_5");
+                straight = Player(0).oTargetGame.vecStraight.Last();
+                Assert.Equal(5, straight.vecTargetColorList.Distinct().Count());
+                if (first_colour >= 0) Assert.Equal(first_colour, straight.vecTargetColorList[0]);
+                string[] names = { "Red", "Gold", "Green", "Blue", "Pink" };
+                Assert.True(GameRun.Active("QuaveVex_Menu_TargetZone_AllColor_" + names[straight.vecTargetColorList[0]]));
+                Vector3 target = Parts.GetHolecup_Pointer().GetHolecupPosi().position;
+                ShotStopsAt(target.x, target.z);
+                Assert.Equal(1, straight.nSuccessCnt);
+                Assert.True(UntilReady());
+            }
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void AllInLightsEachRedPanelOnceAndHighScoreTryBonusPaysBonusBalls()
+        {
+            EnterQuaveVex();
+            Charge();
+            Select("OnClickPopup_TargetBattle", "OnClickPopup_AllIn", "OnClickPopup_Challenge_10");
+            QuaveVexInfo.QUAVEVEX_PLAY_GAME_ALLIN game = Player(0).oTargetGame.vecAllin.Single();
+
+            // Panels 1 to 9 of the red centre, one of them twice: the panel's number shows and the
+            // panels hit so far light up; the ninth panel wins on the tenth try.
+            int[] order = { 1, 2, 3, 4, 4, 5, 6, 7, 8, 9 };
+            for (int i = 0; i < order.Length; i++)
+            {
+                int n = order[i];
+                ShotStopsAt(((n - 1) % 3 - 1) * 3f, 70f + (1 - (n - 1) / 3) * 3f);
+                Assert.Equal(n.ToString(), Result().Split(' ')[1]);
+                if (i == order.Length - 1) break;
+                Assert.True(UntilReady());
+                Assert.Equal(order.Take(i + 1).Distinct().Count(), game.nSuccessCnt);
+                for (int panel = 1; panel <= 9; panel++)
+                    Assert.Equal(order.Take(i + 1).Contains(panel), GameRun.Active("QuaveVex_Menu_TargetZone_AllIn_" + panel));
+            }
+            Assert.Equal(9, game.nSuccessCnt);
+            Assert.True(game.bSuccess);
+            Assert.Equal(10, game.nSuccessTryIdx);
+
+            // High score, try bonus: 20 challenges of 2 shots; reaching 50 points pays 1 bonus ball.
+            _run.RunUntil(() => GameRun.Active("QuaveVex_ScoreCard"), 5f);
+            _run.Do("call QuaveVex_ScoreCard_Type1 OnClickPopup_ScoreCard_Type1_Normal_Close");
+            _run.Do("call Select_QuaveVex_GameType OnClickPopup_TargetBattle");
+            Assert.True(GameRun.Active("FG_TargetBattle_Sub_Bonus"));
+            _run.Do("call Select_QuaveVex_GameType OnClickPopup_HighScore_TryBonus");
+            Assert.True(UntilReady());
+            Assert.Equal("Target Battle - High score" + StringTable.Instance.GetString(219), TextIn("QuaveVex_ScoreCard_Type1_Title_Text"));
+            QuaveVexInfo.QUAVEVEX_PLAY_GAME_HIGHSCORE highScore = Player(0).oTargetGame.vecHighscore.Single();
+            Assert.Equal(20, highScore.nChallengeCnt);
+            Assert.Equal(2, Info.m_nOnesetShotCount);
+            highScore.lTotalScore = 40;
+            ShotStopsAt(0f, 70f);
+            Assert.Equal(1, Player(0).nBonusBallCount);
+            Assert.True(UntilReady());
+            Assert.Equal("Bonus : 0/1", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Bonus"));
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        // ---------------------------------------------------------------- rules: putting
+
+        [Fact]
+        public void HoleInOneNeedsTheCupAndBullsEyeScoresTheRingByDistance()
+        {
+            EnterQuaveVex();
+            Charge();
+            Select("OnClickPopup_Putting", "OnClickPopup_Holeinone", "OnClickPopup_Challenge_5");
+            QuaveVexInfo.QUAVEVEX_PLAY_GAME_HOLEINONE holeInOne = Player(0).oPuttingGame.vecHoleinone.Single();
+
+            // Hole in one from 2 m: only a ball at rest in the cup counts, not one beside it.
+            Vector3 cup = Parts.GetHolecup_Pointer().GetHolecupPosi().position;
+            Assert.InRange(Flat(Ball.GetBallPosi(), cup), 1.95f, 2.05f);
+            ShotStopsAt(cup.x, cup.z);
+            Assert.Equal("6_DartPutting " + StringTable.Instance.GetString(216), Result());
+            Assert.True(UntilReady());
+            cup = Parts.GetHolecup_Pointer().GetHolecupPosi().position;
+            ShotStopsAt(cup.x + 0.3f, cup.z);
+            Assert.Equal("7_DartPutting " + StringTable.Instance.GetString(215), Result());
+            Assert.Equal(1, holeInOne.nSuccessCnt);
+
+            // Bull's eye: five rings around the cup, the inner one worth 5 from 3 m and more from
+            // farther (6 from 6 m); beyond the rings nothing.
+            NewGame();
+            Select("OnClickPopup_Putting", "OnClickPopup_BullsEye", "OnClickPopup_Challenge_5");
+            Assert.True(GameRun.Active("QuaveVex_Menu_Putting_BullsEye"));
+            Assert.Equal(new[] { "1", "2", "3", "4", "5" }, new[] { 1, 2, 3, 4, 5 }.Select(i => GameRun.TextOf("QuaveVex_Menu_Putting_BullsEye_" + i)));
+            Assert.True(GameRun.Active("BullsEye_Circle_Red"));
+            QuaveVexInfo.QUAVEVEX_PLAY_GAME_BULLSEYE bullsEye = Player(0).oPuttingGame.vecBullseye.Single();
+            var putts = new[] { (from: 3f, off: 0.1f, score: 5), (from: 6f, off: 0.5f, score: 5), (from: 9f, off: 3f, score: 0) };
+            foreach (var putt in putts)
+            {
+                cup = Parts.GetHolecup_Pointer().GetHolecupPosi().position;
+                Assert.InRange(Flat(Ball.GetBallPosi(), cup), putt.from - 0.05f, putt.from + 0.05f);
+                ShotStopsAt(cup.x + putt.off, cup.z);
+                Assert.Equal(putt.score, bullsEye.vecObtainedScore.Last());
+                Assert.True(UntilReady());
+            }
+            Assert.Equal(10, bullsEye.lTotalScore);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        // ---------------------------------------------------------------- rules: dart
+
+        [Fact]
+        public void DartRingsScoreAndTheHundredAndOneMustEndExactly()
+        {
+            EnterQuaveVex();
+            Charge();
+            Select("OnClickPopup_GolfDart", "OnClickPopup_DartHighScore", "OnClickPopup_GolfDart_Dist_1");
+            QuaveVexInfo.QUAVEVEX_PLAY_GAME_DARTSCORE game = Player(0).oDartGame.vecDartScore.Single();
+
+            // From the centre out: 50, 25, 15, 10, 5, 1; the frame and a miss score nothing.
+            var darts = new[] { (h: 6f, score: 50), (h: 6.8f, score: 25), (h: 7.5f, score: 15), (h: 8.5f, score: 10), (h: 9.5f, score: 5), (h: 10.5f, score: 1), (h: 11.5f, score: 0), (h: 13f, score: 0) };
+            foreach (var dart in darts)
+            {
+                DartHits(0f, dart.h);
+                Assert.Equal(dart.score, game.vecObtainedScore.Last());
+                Assert.Equal(dart.score > 0 ? dart.score.ToString() : StringTable.Instance.GetString(215), Result().Split(' ')[1]);
+                Assert.True(UntilReady());
+            }
+            Assert.Equal(106, game.nTotalScoreResult);
+            Assert.Equal("106", GameRun.TextOf("QuaveVex_PlayerInfo_Type2_Player1_Total"));
+
+            // 101: the darts count down from 101; one that would go below zero counts nothing; the
+            // game ends on exactly zero, with the success shown.
+            NewGame();
+            Select("OnClickPopup_GolfDart", "OnClickPopup_101Score", "OnClickPopup_GolfDart_Dist_1");
+            Assert.Equal("101 score", GameRun.TextOf("QuaveVex_PlayerInfo_GameType_Back_Text"));
+            QuaveVexInfo.QUAVEVEX_PLAY_GAME_DART101 countDown = Player(0).oDartGame.vecDart101.Single();
+            var throws = new[] { (h: 6f, left: 51), (h: 6f, left: 1), (h: 9.5f, left: 1), (h: 10.5f, left: 0) };
+            foreach (var t in throws)
+            {
+                DartHits(0f, t.h);
+                Assert.Equal(t.left, countDown.n101ScoreReuslt);
+                if (t.left > 0) Assert.True(UntilReady());
+            }
+            Assert.Equal(new short[] { 50, 50, 0, 1 }, countDown.vecObtainedScore);
+            Assert.True(countDown.bFinishGame);
+            Assert.Equal(4, countDown.nSuccessTryIdx);
+            Assert.True(_run.RunUntil(() => GameRun.Active("AcquireItemRoot(Clone)"), 5f));
+            Assert.Equal(StringTable.Instance.GetString(617) + "\r\n" + StringTable.Instance.GetString(618), GameRun.TextOf("m_strMsg"));
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        // ---------------------------------------------------------------- rules: ranks
+
+        [Fact]
+        public void RanksShareTiesAndTheHundredAndOneRanksTheFewestLeftFirst()
+        {
+            EnterQuaveVex("Lee", "Park");
+            Charge();
+            foreach (string click in new[] { "OnClickPopup_TargetBattle", "OnClickPopup_HighScore", "OnClickPopup_Challenge_5" })
+                _run.Do("call Select_QuaveVex_GameType " + click);
+            Select("OnClickPopup_ShotCount_1");
+
+            // Kim 10, Lee 5, Park 10: the two with the most points share first place.
+            foreach (float z in new[] { 70f, 73f, 70f })
+            {
+                ShotStopsAt(0f, z);
+                Assert.True(UntilReady());
+            }
+            Assert.Equal(new short[] { 1, 3, 1 }, Enumerable.Range(0, 3).Select(i => Player(i).oTargetGame.vecHighscore[0].nRank));
+            Assert.Equal(new[] { "1", "3", "1" }, Enumerable.Range(1, 3).Select(i => TextIn("QuaveVex_ScoreCard_Type1_Player" + i + "_Rank")));
+
+            // 101, three darts each in turn: the fewer points left, the better.
+            NewGame();
+            foreach (string click in new[] { "OnClickPopup_GolfDart", "OnClickPopup_101Score", "OnClickPopup_GolfDart_Dist_1" })
+                _run.Do("call Select_QuaveVex_GameType " + click);
+            Assert.True(UntilReady());
+            foreach (float h in new[] { 6.8f, 6.8f, 6.8f, 6f, 10.5f, 13f })
+            {
+                DartHits(0f, h);
+                Assert.True(UntilReady());
+            }
+            Assert.Equal(new short[] { 26, 50, 101 }, Enumerable.Range(0, 3).Select(i => Player(i).oDartGame.vecDart101[0].n101ScoreReuslt));
+            Assert.Equal(new short[] { 1, 2, 3 }, Enumerable.Range(0, 3).Select(i => Player(i).oDartGame.vecDart101[0].nRank));
+            Assert.Equal(2, Parts.GetUser_Pointer().GetCurrentShotPlayerIndex());
+            Assert.Empty(Engine.Exceptions);
         }
     }
 }
