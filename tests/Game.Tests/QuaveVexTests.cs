@@ -40,8 +40,7 @@ namespace Game.Tests
 
         /// <summary>
         /// From the start to the QuaveVex scene in free play: the main menu's QuaveVex button, then
-        /// the player step with the given partners. The step's screen is issue 9's, so the partners
-        /// join and the scene loads as its Next button (OnQuaveVexPlay) does.
+        /// the player step with the given partners, and its Next button.
         /// </summary>
         GameRun EnterQuaveVex(params string[] partners)
         {
@@ -50,9 +49,15 @@ namespace Game.Tests
             _run.ReachMainMenu();
             _run.Do("call MainMenu Click_QuaveVex");
             Assert.True(_run.RunUntil(() => Engine.CurrentScene == "SettingPlayerCCInfo", 3f));
-            foreach (string name in partners) InputPlayerMana.Instance.AddPartnerPlayer(name);
-            SceneManager.LoadScene("QuaveVex");
-            Assert.True(_run.RunUntil(InScene, 10f));
+            Assert.True(_run.RunUntil(() => GameRun.Active("PlayerInput_Root"), 5f));
+            _run.Run(0.1f);
+            for (int i = 0; i < partners.Length; i++)
+            {
+                _run.Do("type Player" + (i + 2) + "_Input Player" + (i + 2) + "_InputNickName " + partners[i]);
+                _run.Do("call PlayerInput_Root AddPlayer " + (i + 1));
+            }
+            _run.Do("call CanvasSub Click_PlayerLogin_NextButton");
+            Assert.True(_run.RunUntil(InScene, 15f));
             return _run;
         }
 
