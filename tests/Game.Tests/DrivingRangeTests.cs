@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;
+using static Game.Tests.GameRun;
 
 namespace Game.Tests
 {
@@ -26,10 +27,7 @@ namespace Game.Tests
         }
 
         static GameProcess Game { get { return GameObject.Find("GameProcess").GetComponent<GameProcess>(); } }
-        static ComponentPointer Parts { get { return Game.GetComPointer(); } }
-        static Ball_Mana Ball { get { return Parts.GetBall_Mana_Pointer(); } }
         static DrivingRange Range { get { return Parts.GetDrivingRange_Pointer(); } }
-        static Ball_Mana.PLAY_STATUS Status { get { return Ball.GetPlayStatus(); } }
 
         /// <summary>From the start to the range: main menu, the given button, the range ready to shoot.</summary>
         GameRun EnterRange(string button = "Click_DrivingRange", bool sensor = true, Action<GameServer.Member> before = null)

@@ -108,6 +108,18 @@ namespace Game.Tests
 
         public static GameObject Find(string name) { return GameObject.Find(name); }
 
+        /// <summary>A string of the game's table.</summary>
+        public static string Text(int idx) { return StringTable.Instance.GetString((ushort)idx); }
+
+        public static T Widget<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+        /// <summary>The game scene's parts, as GameProcess holds them.</summary>
+        public static ComponentPointer Parts { get { return GameObject.Find("GameProcess").GetComponent<GameProcess>().GetComPointer(); } }
+
+        public static Ball_Mana Ball { get { return Parts.GetBall_Mana_Pointer(); } }
+
+        public static Ball_Mana.PLAY_STATUS Status { get { return Ball.GetPlayStatus(); } }
+
         /// <summary>The text of the active object's Text widget, or null.</summary>
         public static string TextOf(string name)
         {

@@ -6,6 +6,7 @@ using ObnoTro;
 using UnityEngine;
 using UnityStandIn;
 using Xunit;
+using static Game.Tests.GameRun;
 
 namespace Game.Tests
 {
@@ -57,8 +58,6 @@ namespace Game.Tests
         {
             return _run.RunUntil(() => GameRun.Find("InitApp") != null && State() == state, maxSeconds);
         }
-
-        static string Text(int idx) { return StringTable.Instance.GetString((ushort)idx); }
 
         static void AgreedTo(string loginType) { PlayerPrefs.SetInt("MemberRegistration" + loginType, 1); }
 

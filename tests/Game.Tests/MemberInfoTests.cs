@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;
+using static Game.Tests.GameRun;
 
 namespace Game.Tests
 {
@@ -23,10 +24,6 @@ namespace Game.Tests
             MobileClient.Instance.Shutdown(string.Empty);
             _run?.Dispose();
         }
-
-        static string Text(int idx) { return StringTable.Instance.GetString((ushort)idx); }
-
-        static T Widget<T>(string name) where T : Component { return GameRun.Find(name).GetComponent<T>(); }
 
         static string Field(string name) { return Widget<InputField>(name).text; }
 

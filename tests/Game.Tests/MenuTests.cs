@@ -6,6 +6,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;
+using static Game.Tests.GameRun;
 
 namespace Game.Tests
 {
@@ -24,10 +25,6 @@ namespace Game.Tests
             MobileClient.Instance.Shutdown(string.Empty);
             _run?.Dispose();
         }
-
-        static string Text(int idx) { return StringTable.Instance.GetString((ushort)idx); }
-
-        static T Widget<T>(string name) where T : Component { return GameRun.Find(name).GetComponent<T>(); }
 
         [Fact]
         public void MainMenuShowsTheMemberAndTodaysStateAndOpensItsPanels()

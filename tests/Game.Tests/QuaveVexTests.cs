@@ -5,6 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;
+using static Game.Tests.GameRun;
 
 namespace Game.Tests
 {
@@ -27,11 +28,8 @@ namespace Game.Tests
         }
 
         static GameProcess Game { get { return GameObject.Find("GameProcess").GetComponent<GameProcess>(); } }
-        static ComponentPointer Parts { get { return Game.GetComPointer(); } }
-        static Ball_Mana Ball { get { return Parts.GetBall_Mana_Pointer(); } }
         static QuaveVexInfo Info { get { return Parts.GetQuaveVexInfo_Pointer(); } }
         static QuaveVexInfo.QUAVEVEX_PLAY_INFO Player(int i) { return Info.m_oQuaveVexPlayInfo[i]; }
-        static Ball_Mana.PLAY_STATUS Status { get { return Ball.GetPlayStatus(); } }
 
         static bool InScene()
         {

@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;
+using static Game.Tests.GameRun;
 
 namespace Game.Tests
 {
@@ -23,8 +24,6 @@ namespace Game.Tests
             _run?.Dispose();
         }
 
-        static ComponentPointer Parts { get { return GameObject.Find("GameProcess").GetComponent<GameProcess>().GetComPointer(); } }
-        static Ball_Mana.PLAY_STATUS Status { get { return Parts.GetBall_Mana_Pointer().GetPlayStatus(); } }
         static string S(ushort index) { return StringTable.Instance.GetString(index); }
         static string Edit(string name) { return GameObject.Find(name).GetComponent<InputField>().text; }
 

@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;
+using static Game.Tests.GameRun;
 
 namespace Game.Tests
 {
@@ -26,15 +27,8 @@ namespace Game.Tests
         }
 
         static GameProcess Game { get { return GameObject.Find("GameProcess").GetComponent<GameProcess>(); } }
-        static ComponentPointer Parts { get { return Game.GetComPointer(); } }
-        static Ball_Mana Ball { get { return Parts.GetBall_Mana_Pointer(); } }
         static User Player { get { return Parts.GetUser_Pointer(); } }
         static byte Hole { get { return Parts.GetCCManager_Pointer().GetCurHole(); } }
-        static Ball_Mana.PLAY_STATUS Status { get { return Ball.GetPlayStatus(); } }
-
-        static string Text(int idx) { return StringTable.Instance.GetString((ushort)idx); }
-
-        static T Widget<T>(string name) where T : Component { return GameRun.Find(name).GetComponent<T>(); }
 
         static string Caption(string dropdown) { return Widget<Dropdown>(dropdown).captionText.text; }
 
