@@ -24,7 +24,6 @@ namespace Game.Tests
             _run?.Dispose();
         }
 
-        static string S(ushort index) { return StringTable.Instance.GetString(index); }
         static string Edit(string name) { return GameObject.Find(name).GetComponent<InputField>().text; }
 
         void ReachMainMenu()
@@ -57,7 +56,7 @@ namespace Game.Tests
 
             // The link comes up: connected text, the battery's top band, no touch shot; the dialog
             // closes 2 s later.
-            Assert.True(_run.RunUntil(() => GameRun.TextOf("ConnectSensor_Msg") == S(185), 5f));
+            Assert.True(_run.RunUntil(() => GameRun.TextOf("ConnectSensor_Msg") == Text(185), 5f));
             Assert.True(GameRun.Active("ConnectSensor_Disconnect") && !GameRun.Active("ConnectSensor_Retry"));
             Assert.Equal("87%", GameRun.TextOf("m_comSensorBatteryValueText"));
             Assert.True(GameRun.Active("m_comSensorBattery1_UI"));
@@ -71,7 +70,7 @@ namespace Game.Tests
             // The in-game button reopens the dialog; Disconnect brings the touch shot back.
             _run.Do("call Canvas Click_ShowSensorManaWindow");
             _run.Do("call ConnectSensor DisconnectSensor");
-            Assert.Equal(S(184), GameRun.TextOf("ConnectSensor_Msg"));
+            Assert.Equal(Text(184), GameRun.TextOf("ConnectSensor_Msg"));
             Assert.True(GameRun.Active("ConnectSensor_Retry") && !GameRun.Active("ConnectSensor_Disconnect"));
             Assert.False(GameRun.Active("m_comSensorBatteryRoot"));
             Assert.True(GameRun.Active("TouchShotUI"));
@@ -83,7 +82,7 @@ namespace Game.Tests
             Assert.False(GameRun.Active("TouchShotUI"));
             Assert.True(_run.RunUntil(() => !GameRun.Active("ConnectSensor"), 2.5f));
             Phone.LoseSensor();
-            Assert.True(_run.RunUntil(() => GameRun.TextOf("ConnectSensor_Msg") == S(198), 1f));
+            Assert.True(_run.RunUntil(() => GameRun.TextOf("ConnectSensor_Msg") == Text(198), 1f));
             Assert.True(GameRun.Active("ConnectSensor_Retry") && GameRun.Active("TouchShotUI"));
             Assert.Empty(Engine.Exceptions);
         }
