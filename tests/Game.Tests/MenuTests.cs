@@ -109,8 +109,8 @@ namespace Game.Tests
             Assert.Contains("app: biz.quavevex.swinganalysis is not installed; no store app to open", Phone.Log);
             Assert.True(GameRun.Active(Box));
             Assert.True(GameRun.Active("m_comIcon_Stop"));
-            Assert.Equal(Text(862), GameRun.TextOf("m_comCaption"));
-            Assert.Equal(Text(863), GameRun.TextOf("m_comMessage"));
+            Assert.Equal("Cannot Run Swing Analysis", GameRun.TextOf("m_comCaption"));
+            Assert.Equal("The swing analysis app could not be started, and the store could not be opened to install it.", GameRun.TextOf("m_comMessage"));
             Assert.Empty(Engine.Exceptions);
         }
 
@@ -132,12 +132,13 @@ namespace Game.Tests
             Assert.Equal("x0", list.GetChild(1).GetComponent<TrophySelectButton>().m_textTrophyCount.text);
             Assert.Equal("Trophy_Normal_1", first.m_comTrophyImageRoot.transform.GetChild(0).name);
             Assert.Equal("x2", GameRun.TextOf("m_textDesc_Count"));
-            Assert.Equal(Text(741), GameRun.TextOf("m_textDesc_CountStatic"));
+            Assert.Equal("Owned", GameRun.TextOf("m_textDesc_CountStatic"));
             Assert.False(GameRun.Active("m_comInitTrophyRoot"));
 
-            // Another trophy's button shows its description.
+            // Another trophy's button shows its name, reward and description.
             list.GetChild(1).GetComponent<TrophySelectButton>().OnClickButton();
-            Assert.Equal("x0", GameRun.TextOf("m_textDesc_Count"));
+            Assert.Equal(("Hole in One", "x0", "10 balls"), (GameRun.TextOf("m_textDesc_Name"), GameRun.TextOf("m_textDesc_Count"), GameRun.TextOf("m_textDesc_Award")));
+            Assert.Equal("Trophy won for a hole in one.\r\nEvery 5th time you win this trophy, you also get 50 bonus balls.", GameRun.TextOf("m_textDesc_Desc"));
 
             _run.Do("call HaveTrophy OnClick_Exit");
             Assert.True(_run.RunUntil(() => Engine.CurrentScene == "MainMenu", 2f));
@@ -153,7 +154,7 @@ namespace Game.Tests
             _run.Do("call MainMenu Click_Tutorial");
             Assert.True(_run.RunUntil(() => GameRun.Active("Tutorial_MainMenu"), 10f));
             Assert.False(GameRun.Active("comHelper"));
-            Assert.Equal(Text(834), GameRun.TextOf("textTitle"));
+            Assert.Equal("Tutorial", GameRun.TextOf("textTitle"));
 
             // The QuaveVex tutorial: the list closes, the viewer shows that page only, with its steps
             // and the "don't show again" helper.
@@ -162,8 +163,8 @@ namespace Game.Tests
             Assert.True(GameRun.Active("com_08_QuaveVex"));
             Assert.False(GameRun.Active("com_07_DrivingRange"));
             Assert.True(GameRun.Active("comHelperMain"));
-            Assert.Equal(Text(832), GameRun.TextOf("textNoShowCheck"));
-            Assert.Equal(Text(790), GameRun.Find("com_08_QuaveVex").GetComponent<Tutorial_08>().textStep_02_Text00.text);
+            Assert.Equal("Don't show again", GameRun.TextOf("textNoShowCheck"));
+            Assert.Equal("Add players: enter a nickname and tap Add. Up to 4 players can play.", GameRun.Find("com_08_QuaveVex").GetComponent<Tutorial_08>().textStep_02_Text00.text);
             _run.Run(0.1f);
             Assert.Equal("1 / 19", GameRun.TextOf("textPageCount"));
 

@@ -11,7 +11,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Job 13: after login, PatchProcessing asks to use mobile data; yes downloads every pack from the
+    /// Job 13: after login (which downloads the string table), PatchProcessing asks to use mobile data; yes downloads every pack from the
     /// server's patch folder and loads MainMenu, no quits, and a missing pack quits with the error.
     /// </summary>
     public class PatchTests : IDisposable
@@ -140,12 +140,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void NoQuits()
+        public void TheQuestionShowsTheDownloadedTableAndNoQuits()
         {
             _run = new GameRun();
             _run.LogIn();
 
-            WaitForQuestion().OnClick_YESNO_No();
+            // The question's texts (852-855) are beyond the built-in table: the login downloaded
+            // the English table from the patch folder.
+            MessageBox box = WaitForQuestion();
+            Assert.Equal("Use Data Network", GameRun.TextOf("m_comCaption"));
+            Assert.Equal("Additional data must be downloaded.\r\nDo you want to use the network?\r\n- Check the loading status, and use a Wi-Fi network if possible.",
+                GameRun.TextOf("m_comMessage"));
+
+            box.OnClick_YESNO_No();
             _run.Run(0.1f);
 
             Assert.True(Platform.QuitWasRequested);

@@ -7,6 +7,8 @@
 //                                          include puts them under the object above it)
 //   <name> | <Component>, <Component> | key=value key="value with spaces"
 //     <child> | ...                        (two more spaces of indent per level)
+//   text <name>                           (a TextAsset of a bundle: every line after this one, as
+//                                          it stands, to the end of the file, is its text)
 //
 // Keys: tag, layer (a name or a number), active=0, pos=x,y,z, rot=x,y,z (Euler degrees),
 // scale=x,y,z, <Component>.<field>=<value> for a public field or property (a Unity object field
@@ -91,6 +93,7 @@ namespace UnityStandIn
                 string line = raw.TrimEnd();
                 string trimmed = line.TrimStart();
                 if (trimmed.Length == 0 || trimmed.StartsWith("#")) continue;
+                if (trimmed.StartsWith("text ")) break;
                 if (trimmed.StartsWith("include "))
                 {
                     string inc = Path.Combine(folder ?? ".", trimmed.Substring(8).Trim() + ".txt");
@@ -117,6 +120,22 @@ namespace UnityStandIn
                     foreach (KeyValuePair<string, string> kv in Pairs(string.Join("|", parts, 2, parts.Length - 2)))
                         Apply(go, kv.Key, kv.Value, fields);
             }
+        }
+
+        /// <summary>The text of the file's TextAsset of that name (any case), or null.</summary>
+        public static string Text(string path, string name)
+        {
+            string all = File.ReadAllText(path).Replace("\r", "");
+            int start = 0;
+            while (start < all.Length)
+            {
+                int end = all.IndexOf('\n', start);
+                if (end < 0) end = all.Length;
+                if (string.Equals(all.Substring(start, end - start).Trim(), "text " + name, StringComparison.OrdinalIgnoreCase))
+                    return end < all.Length ? all.Substring(end + 1) : string.Empty;
+                start = end + 1;
+            }
+            return null;
         }
 
         static IEnumerable<KeyValuePair<string, string>> Pairs(string s)

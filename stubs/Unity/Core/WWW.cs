@@ -1,7 +1,7 @@
 // Stand-in for Unity (the engine is not here): WWW.LoadFromCacheOrDownload and AssetBundle read
 // plain files. A file:// URL (what the patch server stand-in hands out) names a local file; other
-// URLs cannot be reached here. A bundle file holds its objects in the scene text format
-// (SceneFile.cs). The download takes a few frames; a missing file gives www.error, as in Unity.
+// URLs cannot be reached here. A bundle file holds its objects and text assets in the scene text
+// format (SceneFile.cs). The download takes a few frames; a missing file gives www.error, as in Unity.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -74,7 +74,11 @@ namespace UnityEngine
 
         public Object LoadAsset(string assetName, Type type)
         {
-            if (type == typeof(TextAsset)) return new TextAsset(File.ReadAllText(m_Path)) { name = assetName };
+            if (type == typeof(TextAsset))
+            {
+                string text = SceneFile.Text(m_Path, assetName);
+                return text == null ? null : new TextAsset(text) { name = assetName };
+            }
             if (m_Roots == null) m_Roots = SceneFile.Load(m_Path, true);
             foreach (GameObject go in m_Roots)
                 if (string.Equals(go.name, assetName, StringComparison.OrdinalIgnoreCase) && type.IsInstanceOfType(go)) return go;
