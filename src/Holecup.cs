@@ -19,6 +19,7 @@ public class Holecup : MonoBehaviour
 	private short m_nHolecupIndex					= 0;
 	private Transform[] m_transTargetZone			= null;
 	private Transform m_transHolecupMarker			= null;
+	private Transform m_transDart					= null;
 
 	public void Init()
 	{
@@ -55,6 +56,8 @@ public class Holecup : MonoBehaviour
 			SetHolecupBottom(transform);
 		}
 		m_transHolecupMarker = m_transHolecup;
+		GameObject goDart = GameObject.Find("Dart1");
+		m_transDart = goDart ? goDart.transform : m_transHolecupMarker;
 
 		int nTargetCount = System.Enum.GetValues(typeof(QuaveVex_Type.QUAVEVEX_TARGET_INDEX)).Length;
 		m_transTargetZone = new Transform[nTargetCount];
@@ -75,8 +78,8 @@ public class Holecup : MonoBehaviour
 
 	/// <summary>
 	/// The cup the shot aims at. In a QuaveVex target battle that is the target zone chosen last
-	/// (Play_QuaveVex.ChangeTarget reads it to move the flag there), and in the golf dart the hole's
-	/// cup marker, straight behind the dart; putting keeps the cup SelectHolecupIndex picked.
+	/// (Play_QuaveVex.ChangeTarget reads it to move the flag there), and in the golf dart the board
+	/// "Dart1" the distance selector moved; putting keeps the cup SelectHolecupIndex picked.
 	/// </summary>
 	public Transform GetHolecupPosi()
 	{
@@ -89,7 +92,7 @@ public class Holecup : MonoBehaviour
 			}
 			if (comQuaveVexInfo.GetCurPlayMainType() == (short)QUAVEVEX_MAIN_GAME_TYPE.FMGT_GOLFDART)
 			{
-				return m_transHolecupMarker;
+				return m_transDart;
 			}
 		}
 		return m_transHolecup;

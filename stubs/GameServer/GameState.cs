@@ -141,12 +141,11 @@ namespace GameServer
         // Rules a test may change.
         public bool NewMembersEmailConfirmed = true;
         public int JoinGiftBalls = 100;
-        public List<int> StartMemberships = new List<int> { 0 };
         public int AttendanceRewardBalls = 10;
         public int Attendance7RewardBalls = 50;
-        public int ExamRewardBalls = 10;
+        public int ExamRewardBalls = 5;
         public int ExamGoal = 50;                // informative; the client decides success
-        public int MissionRewardBalls = 10;
+        public int MissionRewardBalls = 5;
         public string WeChatSecret = "wechat-secret-standin";
 
         public readonly List<Member> Members = new List<Member>();
@@ -192,10 +191,6 @@ namespace GameServer
                 };
                 m.AccountCode = "QV" + m.Guid.ToString("D8");
                 m.Balls = 0;
-                foreach (int index in StartMemberships)
-                {
-                    if (!m.Memberships.Contains(index)) m.Memberships.Add(index);
-                }
                 Members.Add(m);
                 return m;
             }

@@ -174,6 +174,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Par3BallHoledAtTheCupEndsTheHole()
+        {
+            EnterRange();
+            _run.Do("call Canvas OnClick_SelectSubGameMode 3");
+            Assert.True(UntilReady());
+            Assert.Equal("[ 0 ]", GameRun.TextOf("DRMode_Statistics_Par3_ShoutCount"));
+
+            // The shot, then the ball comes to rest in cup 16, where the hole's stop check finds it.
+            Ball.ShotProcess(30f, 0f, 20f, 3000f, 0f, 0f);
+            Assert.True(_run.RunUntil(() => Status != Ball_Mana.PLAY_STATUS.PSTATUS_SHOT, 1f));
+            Vector3 cup = GameObject.Find("Hole1_Sub_Holecup16_HoleCupPosi").transform.position;
+            int mask = ~(1 << LayerMask.NameToLayer("Ball") | 1 << LayerMask.NameToLayer("Flag") | 1 << LayerMask.NameToLayer("Pole"));
+            Assert.True(Physics.Raycast(new Vector3(cup.x, 50f, cup.z), Vector3.down, out RaycastHit hit, 100f, mask));
+            Ball.SetupBall(hit.point + Vector3.up * Ball.GetGolfBallRadius());
+            Ball.SetPlayStatus(Ball_Mana.PLAY_STATUS.PSTATUS_RUN_BALL);
+            Assert.True(UntilStopped());
+
+            // Holed with the one shot: the hole is over, a hole-in-one, no putts.
+            Assert.Equal(("[ 1 ]", "1", "0", "0"), (GameRun.TextOf("DRMode_Statistics_Par3_ShoutCount"), GameRun.TextOf("DRMode_Statistics_Par3_Holeinone"),
+                GameRun.TextOf("DRMode_Statistics_Par3_Par"), GameRun.TextOf("DRMode_Statistics_Par3_Last_PuttingCount")));
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
         public void InGameControlsClubAimSettingsAndExit()
         {
             EnterRange();
@@ -278,7 +302,7 @@ namespace Game.Tests
             Assert.Equal("50/50", GameRun.TextOf("m_TodayExercises_DriverValue"));
             Assert.True(_run.RunUntil(() => GameRun.Active("AcquireItemRoot(Clone)"), 2f));
             Assert.Equal(StringTable.Instance.GetString(372), GameRun.TextOf("m_strTitle"));
-            int reward = _run.Server.State.ExamRewardBalls;
+            const int reward = 5;   // what the practice's reward text says (StringTable 28)
             Assert.Equal(balls + reward, ItemManager.Instance.GetBallItemCount());
             Assert.Equal(balls + reward, member.Balls);
             Assert.True(member.ExamDone[0]);

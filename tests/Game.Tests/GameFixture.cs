@@ -106,6 +106,45 @@ namespace Game.Tests
             return member;
         }
 
+        /// <summary>
+        /// In member info's item view: types the coupon code, registers it and waits for the answer's
+        /// box, which it closes; returns its message.
+        /// </summary>
+        public string Redeem(string code)
+        {
+            const string Box = "MessagePopupWindowRoot(Clone)";
+            Do("type ItemInfoView inputCouponNumber " + code);
+            Do("call ItemInfoView Click_RegistrationCoupon");
+            Xunit.Assert.True(Active("comCouponRegistrationWaitMsg"));
+            Xunit.Assert.True(RunUntil(() => Active(Box), 5f));
+            Xunit.Assert.False(Active("comCouponRegistrationWaitMsg"));
+            Xunit.Assert.Equal(string.Empty, GameObject.Find("inputCouponNumber").GetComponent<InputField>().text);
+            Xunit.Assert.Equal(Text(473), TextOf("m_comCaption"));
+            string message = TextOf("m_comMessage");
+            Do("call " + Box + " OnClick_OK_Ok");
+            Run(0.1f);
+            return message;
+        }
+
+        /// <summary>
+        /// From the main menu: the member redeems, in member info, a coupon this test adds for the
+        /// course membership (a paid thing reaches a member only so, or through a paid purchase),
+        /// and goes back to the main menu.
+        /// </summary>
+        public void RedeemMembershipCoupon(int membership)
+        {
+            string code = "MEMBERSHIP" + membership;
+            Server.State.AddCoupon(code, 2, membership, 0);
+            Do("call MainMenu Click_MemberInfo");
+            Xunit.Assert.True(RunUntil(() => Active("BaseInfoView"), 10f));
+            Run(0.1f);
+            Do("call MemberInfo_Main Click_ItemInfo");
+            Xunit.Assert.Equal(Text(528), Redeem(code));
+            Do("call MemberInfo_Main Click_GoToMainMenu");
+            Xunit.Assert.True(RunUntil(() => Engine.CurrentScene == "MainMenu", 2f));
+            Run(0.1f);
+        }
+
         public static GameObject Find(string name) { return GameObject.Find(name); }
 
         /// <summary>A string of the game's table.</summary>

@@ -506,8 +506,6 @@ namespace Game.Tests
             Assert.Equal(1, today.oTodayExercises.bPossibleDriverShot);
             Assert.Equal(1, today.oTodayMission.bPossibleGolfDart);
             Assert.Equal(member.Balls, ItemManager.Instance.GetBallItemCount());
-            Assert.True(ItemManager.Instance.FindCCMembership(0));
-            Assert.True(ItemManager.Instance.FindHaveCC(1));
             Assert.Equal(2, ItemManager.Instance.GetHaveTrophyCount(GameModeMana.TROPHY_TYPE.TT_NORMAL_1));
             Assert.Empty(Engine.Exceptions);
         }

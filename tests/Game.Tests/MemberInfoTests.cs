@@ -41,9 +41,9 @@ namespace Game.Tests
         void Yes() { _run.Do("call " + Box + " OnClick_YESNO_Yes"); }
 
         [Fact]
-        public void ViewsShowBaseInfoItemsBoughtMembershipsAndPosts()
+        public void ViewsShowBaseInfoItemsAndBoughtMemberships()
         {
-            Member member = Open(m => m.Memberships.Add(2));
+            Member member = Open();
 
             Assert.Equal(Text(289), GameRun.TextOf("m_strText"));
             Assert.Equal(Text(486), Field("m_strLoginType"));
@@ -64,21 +64,11 @@ namespace Game.Tests
             Assert.Equal(member.Balls.ToString("#,###"), Field("m_strItemBall"));
             Assert.Equal(Text(473), GameRun.TextOf("textCouponRegistrationTitle"));
 
-            // The two memberships held (the start one and Mountain Ridge), one row each.
+            // A new member holds no membership: the empty-list text.
             _run.Do("call MemberInfo_Main Click_BuyCCInfo");
-            Assert.Equal("2", Field("m_strBuyCCMembershipCount"));
-            Transform rows = GameRun.Find("BuyCCList").transform;
-            Assert.Equal(2, rows.childCount);
-            Assert.Equal(CCData.Instance.m_CCMembershipBaseInfoList.Find(i => i.nCCMembershipIndex == 2).strPrice,
-                rows.GetChild(1).GetComponent<CCMembershipItemButton>().comPrice.text);
-            Assert.True(rows.GetChild(0).GetComponent<CCMembershipItemButton>().comHaveCCMembershipRoot.activeSelf);
-            Assert.False(GameRun.Active("m_comEmptyBuyCCMembershipText"));
-
-            // No post reaches the member: the mailbox is empty.
-            _run.Do("call MemberInfo_Main Click_PostInfo");
-            Assert.Equal(Text(471), GameRun.TextOf("m_strText"));
-            Assert.Equal("0", Field("m_strPostCount"));
-            Assert.Equal(0, GameRun.Find("PostList").transform.childCount);
+            Assert.Equal("0", Field("m_strBuyCCMembershipCount"));
+            Assert.Equal(0, GameRun.Find("BuyCCList").transform.childCount);
+            Assert.True(GameRun.Active("m_comEmptyBuyCCMembershipText"));
 
             _run.Do("call MemberInfo_Main Click_AppSetting");
             Assert.True(GameRun.Active("AppSettingView"));
@@ -197,77 +187,59 @@ namespace Game.Tests
             Assert.Empty(Engine.Exceptions);
         }
 
-        /// <summary>Types the code, registers it and waits for the answer's box; returns its message.</summary>
-        string Redeem(string code)
-        {
-            _run.Do("type ItemInfoView inputCouponNumber " + code);
-            _run.Do("call ItemInfoView Click_RegistrationCoupon");
-            Assert.True(GameRun.Active("comCouponRegistrationWaitMsg"));
-            Assert.True(_run.RunUntil(() => GameRun.Active(Box), 5f));
-            Assert.False(GameRun.Active("comCouponRegistrationWaitMsg"));
-            Assert.Equal(string.Empty, Field("inputCouponNumber"));
-            Assert.Equal(Text(473), GameRun.TextOf("m_comCaption"));
-            string message = GameRun.TextOf("m_comMessage");
-            _run.Do("call " + Box + " OnClick_OK_Ok");
-            _run.Run(0.1f);
-            return message;
-        }
-
         [Fact]
-        public void UnknownCouponShowsTheInvalidBoxAndAGivenOneAddsItsBalls()
+        public void CouponsAddTheirBallsAndMembershipsOnceAndUnknownOnesAreRefused()
         {
             Member member = Open();
             _run.Server.State.AddCoupon("GOLF2024BALL", 1, 0, 30);
-            _run.Do("call MemberInfo_Main Click_ItemInfo");
-            int balls = ItemManager.Instance.GetBallItemCount();
-
-            Assert.Equal(Text(523) + "\r\n" + Text(525), Redeem("NOPE-0000-0000"));
-            Assert.Equal(balls, ItemManager.Instance.GetBallItemCount());
-
-            // Dashes and spaces are left out of the code sent.
-            Assert.Equal(Text(528), Redeem("GOLF-2024 BALL"));
-            Assert.Equal(balls + 30, ItemManager.Instance.GetBallItemCount());
-            Assert.Equal((balls + 30).ToString("#,###"), Field("m_strItemBall"));
-            lock (_run.Server.State.Sync) Assert.Equal(balls + 30, member.Balls);
-            Assert.Empty(Engine.Exceptions);
-        }
-
-        [Fact]
-        public void CouponAnswers()
-        {
-            Member member = Open();
-            _run.Server.State.AddCoupon("BALL30", 1, 0, 30);
             _run.Server.State.AddCoupon("OCEAN", 2, 1, 100);
             _run.Server.State.AddCoupon("OCEAN2", 2, 1, 100);
             _run.Server.State.AddCoupon("PACKAGE", 3, 1, 300);
             _run.Do("call MemberInfo_Main Click_ItemInfo");
             int balls = ItemManager.Instance.GetBallItemCount();
-            Redeem("BALL30");
+
+            Assert.Equal(Text(523) + "\r\n" + Text(525), _run.Redeem("NOPE-0000-0000"));
+            Assert.Equal(balls, ItemManager.Instance.GetBallItemCount());
+
+            // Dashes and spaces are left out of the code sent.
+            Assert.Equal(Text(528), _run.Redeem("GOLF-2024 BALL"));
+            Assert.Equal(balls + 30, ItemManager.Instance.GetBallItemCount());
+            Assert.Equal((balls + 30).ToString("#,###"), Field("m_strItemBall"));
 
             // A coupon used once already.
-            Assert.Equal(Text(523) + "\r\n" + Text(529), Redeem("BALL30"));
+            Assert.Equal(Text(523) + "\r\n" + Text(529), _run.Redeem("GOLF2024BALL"));
             Assert.Equal(balls + 30, ItemManager.Instance.GetBallItemCount());
 
             // A membership coupon: its balls and the membership, with its course.
-            Assert.Equal(Text(528), Redeem("OCEAN"));
+            Assert.Equal(Text(528), _run.Redeem("OCEAN"));
             Assert.Equal(balls + 130, ItemManager.Instance.GetBallItemCount());
             Assert.True(ItemManager.Instance.FindCCMembership(1));
             Assert.True(ItemManager.Instance.FindHaveCC(2));
 
             // Another coupon for a membership already held.
-            Assert.Equal(Text(523) + "\r\n" + Text(530), Redeem("OCEAN2"));
+            Assert.Equal(Text(523) + "\r\n" + Text(530), _run.Redeem("OCEAN2"));
             Assert.Equal(balls + 130, ItemManager.Instance.GetBallItemCount());
 
             // A package coupon whose memberships are partly held: the others are added.
-            Assert.Equal(Text(528), Redeem("PACKAGE"));
+            Assert.Equal(Text(528), _run.Redeem("PACKAGE"));
             Assert.Equal(balls + 430, ItemManager.Instance.GetBallItemCount());
             Assert.True(ItemManager.Instance.FindCCMembership(2));
             Assert.True(ItemManager.Instance.FindHaveCC(3));
             lock (_run.Server.State.Sync)
             {
                 Assert.Equal(balls + 430, member.Balls);
-                Assert.Equal(new[] { 0, 1, 2 }, member.Memberships);
+                Assert.Equal(new[] { 1, 2 }, member.Memberships);
             }
+
+            // The memberships view lists the two, one row each, held.
+            _run.Do("call MemberInfo_Main Click_BuyCCInfo");
+            Assert.Equal("2", Field("m_strBuyCCMembershipCount"));
+            Transform rows = GameRun.Find("BuyCCList").transform;
+            Assert.Equal(2, rows.childCount);
+            Assert.Equal(CCData.Instance.m_CCMembershipBaseInfoList.Find(i => i.nCCMembershipIndex == 2).strPrice,
+                rows.GetChild(1).GetComponent<CCMembershipItemButton>().comPrice.text);
+            Assert.True(rows.GetChild(0).GetComponent<CCMembershipItemButton>().comHaveCCMembershipRoot.activeSelf);
+            Assert.False(GameRun.Active("m_comEmptyBuyCCMembershipText"));
             Assert.Empty(Engine.Exceptions);
         }
 

@@ -301,6 +301,8 @@ namespace Game.Tests
             Assert.True(Flat(Ball.GetBallPosi(), tee) < 0.01f);
             Assert.True(GameRun.Active("QuaveVex_PlayerInfo_Type2"));
             Assert.Equal("High score", GameRun.TextOf("QuaveVex_PlayerInfo_GameType_Back_Text"));
+            // The distance line reads the board's distance from the tee.
+            Assert.Equal("50.0yd", GameRun.TextOf("IPDistHeightInfo_Dist_2"));
 
             // A flight that meets the board three metres below its centre scores that ring's 10.
             Ball.ShotProcess(30f, 0f, 15f, 3000f, 0f, 0f);
@@ -317,6 +319,7 @@ namespace Game.Tests
                 Select("OnClickPopup_GolfDart", "OnClickPopup_DartHighScore", "OnClickPopup_GolfDart_" + button);
                 Assert.Equal(yards * 0.9144f, Flat(GameObject.Find("Dart1").transform.position, tee), 2);
                 Assert.Equal(yards * 0.9144f, Parts.GetQuaveVex_Select_GameType_Pointer().GetDartGameDist(), 2);
+                Assert.Equal(yards.ToString("F1", System.Globalization.CultureInfo.InvariantCulture) + "yd", GameRun.TextOf("IPDistHeightInfo_Dist_2"));
             }
             Assert.Empty(Engine.Exceptions);
         }
@@ -409,7 +412,7 @@ namespace Game.Tests
             ShotStopsAt(0f, 70f);
             Assert.True(_run.RunUntil(() => GameRun.Active("AcquireItemRoot(Clone)"), 5f));
             Assert.Equal(StringTable.Instance.GetString(372), GameRun.TextOf("m_strTitle"));
-            int reward = _run.Server.State.MissionRewardBalls;
+            const int reward = 5;   // what the mission's reward text says (StringTable 37)
             Assert.True(member.MissionDone[0]);
             Assert.Equal(balls + reward, member.Balls);
             Assert.Equal(balls + reward, ItemManager.Instance.GetBallItemCount());

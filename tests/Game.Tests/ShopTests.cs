@@ -27,10 +27,9 @@ namespace Game.Tests
         }
 
         /// <summary>Logs in, reaches the main menu and opens the shop with its buy button.</summary>
-        Member OpenShop(Action<GameState> setup = null)
+        Member OpenShop()
         {
             _run = new GameRun();
-            setup?.Invoke(_run.Server.State);
             Member member = _run.ReachMainMenu();
             Assert.True(ItemManager.Instance.IsPossibleBuyItem());
             _run.Do("call MainMenu Click_BuyItem 0");
@@ -64,34 +63,30 @@ namespace Game.Tests
         [Fact]
         public void ListsShowTheServersItemsAndPricesAndASelectionShowsIt()
         {
-            // The store sells the server's products at the server's prices. On the Google Play path
-            // the store's title and price replace the server's text (ProductInit); the store
-            // stand-in's title is the product id.
-            OpenShop(s =>
-            {
-                foreach (GameServer.Product p in s.Balls.Cast<GameServer.Product>().Concat(s.Memberships).Concat(s.Packages))
-                    Billing.SetPrice(p.ProductId, (decimal)p.Price);
-            });
+            // The store stand-in has no names or prices of its own, so the shop keeps the server's.
+            OpenShop();
             GameState state = _run.Server.State;
 
             BallItemButton[] balls = GameObject.Find("BallItemList").GetComponentsInChildren<BallItemButton>();
-            Assert.Equal(state.Balls.Select(p => p.ProductId + " " + p.Count + " " + p.PriceText),
+            Assert.Equal(state.Balls.Select(p => p.Title + " " + p.Count + " " + p.PriceText),
                 balls.Select(b => b.comName.text + " " + b.comBallCount.text.Replace(",", "") + " " + b.comPrice.text));
             CCMembershipItemButton[] memberships = GameObject.Find("CCMembershipList").GetComponentsInChildren<CCMembershipItemButton>();
-            Assert.Equal(state.Memberships.Select(p => p.ProductId + " +" + p.FreeBalls + " " + p.Courses.Count + " " + p.PriceText),
+            Assert.Equal(state.Memberships.Select(p => p.Title.Replace(" ", "\r\n") + " +" + p.FreeBalls + " " + p.Courses.Count + " " + p.PriceText),
                 memberships.Select(b => b.comName.text + " " + b.comBallCount.text.Replace(" ", "") + " " + b.comCourseCount.text + " " + b.comPrice.text));
+            // No membership is held yet: no row shows "Holding".
+            Assert.All(memberships, b => Assert.False(b.comHaveCCMembershipText.gameObject.activeInHierarchy));
             PackageItemButton package = GameObject.Find("PackageList").GetComponentInChildren<PackageItemButton>();
-            Assert.Equal("item_package_01 + 300 2 $4.99", package.comName.text + " " + package.comBallCount.text + " " + package.comCCMembershipCount.text + " " + package.comPrice.text);
+            Assert.Equal("Course\r\npackage + 300 2 $4.99", package.comName.text + " " + package.comBallCount.text + " " + package.comCCMembershipCount.text + " " + package.comPrice.text);
 
             // Selecting shows the item: the ball pack's name, the membership's price and courses.
             balls[1].Click_SelectElement();
-            Assert.Equal("<color=#9700DBFF>item_ball_count_300</color> - ", GameRun.TextOf("textSelectItemDesc"));
+            Assert.Equal("<color=#9700DBFF>Ball 300</color> - 300 golf balls", GameRun.TextOf("textSelectItemDesc"));
             Membership("item_cc_membership_k_1").Click_SelectElement();
             _run.Run(0.1f);
             BuyItem_Membership panel = GameObject.Find("BuyItem_Membership").GetComponent<BuyItem_Membership>();
-            Assert.Equal("item_cc_membership_k_1 $2.99 Purchase", panel.m_Title.text + " " + panel.m_Price.text + " " + panel.BuyButtonText.text);
+            Assert.Equal("Ocean View membership $2.99 Purchase", panel.m_Title.text + " " + panel.m_Price.text + " " + panel.BuyButtonText.text);
             Assert.Equal("Ocean View", GameObject.Find("ItemCCListRoot").GetComponentInChildren<ItemCCListElement>().CCName.text);
-            Assert.Equal("item_cc_membership_k_1,item_cc_membership_k_2",
+            Assert.Equal("Ocean View membership,Mountain Ridge membership",
                 string.Join(",", GameObject.Find("ItemCCMembershipListRoot").GetComponentsInChildren<ItemCCMembershipListElement>().Select(e => e.CCMembershipName.text)));
             Assert.Empty(Engine.Exceptions);
         }
@@ -122,33 +117,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnOwnedMembershipIsRefusedAndAPackageWithOwnedMembershipsWarnsFirst()
-        {
-            OpenShop(s => s.StartMemberships.Add(1));
-
-            // Membership 0 is every member's from the start: shown held, and its buy does nothing.
-            Membership("item_cc_membership_normal").Click_SelectElement();
-            Assert.Equal("Holding", GameObject.Find("BuyItem_Membership").GetComponent<BuyItem_Membership>().BuyButtonText.text);
-            _run.Do("call BuyItem_Membership BuyCCMembershipItem");
-            _run.Run(1f);
-            Assert.False(GameRun.Active(Box));
-            Assert.Empty(Billing.Purchases);
-
-            // The package holds memberships 1 (owned) and 2: a yes/no warning, and only yes buys.
-            _run.Do("call BuyItem_Package BuyPackageItem");
-            Assert.True(_run.RunUntil(() => GameRun.Active(Box), 1f));
-            Assert.Equal("Confirm purchase of package item", GameRun.TextOf("m_comCaption"));
-            Assert.StartsWith("You already have a CC membership in the package", GameRun.TextOf("m_comMessage"));
-            Assert.Empty(Billing.Purchases);
-            _run.Do("call " + Box + " OnClick_YESNO_Yes");
-            _run.Run(0.1f);
-            Assert.Equal(("Cancel item purchase", "Cancel item purchase"), Result());
-            Assert.Equal("item_package_01", Billing.Purchases.Single().ProductId);
-            Assert.Empty(Engine.Exceptions);
-        }
-
-        [Fact]
-        public void APaidMembershipReachesTheServerAndShowsAsOwned()
+        public void APaidMembershipReachesTheServerShowsAsOwnedAndIsNotSoldAgain()
         {
             Member member = OpenShop();
             int balls = ItemManager.Instance.GetBallItemCount();
@@ -161,12 +130,31 @@ namespace Game.Tests
 
             // The server verified the receipt and granted it with its free balls; the store
             // purchase was confirmed; the shop shows it held.
-            lock (_run.Server.State.Sync) Assert.Contains(1, member.Memberships);
+            lock (_run.Server.State.Sync) Assert.Equal(new[] { 1 }, member.Memberships);
             Assert.True(Billing.Purchases.Single().Confirmed);
             Assert.True(ItemManager.Instance.FindCCMembership(1));
             Assert.Equal(balls + 100, ItemManager.Instance.GetBallItemCount());
             Assert.True(Membership("item_cc_membership_k_1").comHaveCCMembershipRoot.activeSelf);
             Assert.False(Membership("item_cc_membership_k_2").comHaveCCMembershipRoot.activeSelf);
+
+            // Held now: shown held, and its buy does nothing.
+            Membership("item_cc_membership_k_1").Click_SelectElement();
+            Assert.Equal("Holding", GameObject.Find("BuyItem_Membership").GetComponent<BuyItem_Membership>().BuyButtonText.text);
+            _run.Do("call BuyItem_Membership BuyCCMembershipItem");
+            _run.Run(1f);
+            Assert.False(GameRun.Active(Box));
+            Assert.Single(Billing.Purchases);
+
+            // The package holds memberships 1 (owned) and 2: a yes/no warning, and only yes buys.
+            _run.Do("call BuyItem_Package BuyPackageItem");
+            Assert.True(_run.RunUntil(() => GameRun.Active(Box), 1f));
+            Assert.Equal("Confirm purchase of package item", GameRun.TextOf("m_comCaption"));
+            Assert.StartsWith("You already have a CC membership in the package", GameRun.TextOf("m_comMessage"));
+            Assert.Single(Billing.Purchases);
+            _run.Do("call " + Box + " OnClick_YESNO_Yes");
+            _run.Run(0.1f);
+            Assert.Equal(("Cancel item purchase", "Cancel item purchase"), Result());
+            Assert.Equal("item_package_01", Billing.Purchases.Last().ProductId);
             Assert.Empty(Engine.Exceptions);
         }
     }

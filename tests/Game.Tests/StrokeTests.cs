@@ -32,14 +32,23 @@ namespace Game.Tests
 
         static string Caption(string dropdown) { return Widget<Dropdown>(dropdown).captionText.text; }
 
-        /// <summary>From the start to the setup screen's player step (the main menu's stroke button).</summary>
-        GameRun EnterSetup(Action<GameServer.Member> before = null)
+        /// <summary>
+        /// From the start to the setup screen's player step (the main menu's stroke button); first,
+        /// unless told not to, the member redeems a coupon for membership 0, which opens course 1.
+        /// </summary>
+        GameRun EnterSetup(Action<GameServer.Member> before = null, bool membership = true)
         {
             _run = new GameRun();
             _run.ReachMainMenu(before: before);
+            if (membership) _run.RedeemMembershipCoupon(0);
+            OpenSetup();
+            return _run;
+        }
+
+        void OpenSetup()
+        {
             _run.Do("call MainMenu Click_Stroke");
             Assert.True(_run.RunUntil(() => Engine.CurrentScene == "SettingPlayerCCInfo" && GameRun.Active("PlayerInput_Root") && !GameRun.Active("CCSelect_Root"), 6f));
-            return _run;
         }
 
         /// <summary>Player step, course list (the owned course 1 is chosen), course settings (set), then the game ready to shoot.</summary>
@@ -62,7 +71,20 @@ namespace Game.Tests
         [Fact]
         public void SetupPlayersCourseListAndCourseSettings()
         {
-            EnterSetup();
+            // A new member holds no course membership: the course list is empty and says why.
+            EnterSetup(membership: false);
+            _run.Do("call CanvasSub Click_PlayerLogin_NextButton");
+            Assert.True(GameRun.Active("m_comCCSelectUI_List_Empty"));
+            Assert.Equal("There is no course you can enter.\r\n\r\nTo play a course, you need a CC membership that includes it.\r\n\r\n"
+                + "Select All Courses to see every course, or buy a CC membership in the Store.", GameRun.TextOf("textCCSelectUI_List_Empty_Desc"));
+            _run.Do("call CanvasSub Click_CCSelect_PreviousButton");
+            _run.Do("call CanvasSub Click_PlayerLogin_PreviousButton");
+            Assert.True(_run.RunUntil(() => Engine.CurrentScene == "MainMenu", 1f));
+
+            // A coupon for membership 0 opens course 1.
+            _run.Run(0.1f);
+            _run.RedeemMembershipCoupon(0);
+            OpenSetup();
             InputPlayerMana players = InputPlayerMana.Instance;
 
             // The member is player 1; the three partner rows wait for a nickname.
@@ -415,14 +437,14 @@ namespace Game.Tests
             // have no score and their score fields read as hole-in-ones.
             Assert.True(_run.RunUntil(() => Status == Ball_Mana.PLAY_STATUS.PSTATUS_SHOW_TROPHY_AWARD, 10f));
             Assert.True(GameRun.Active("CanvasTropy") && GameRun.Active("Trophy_PopupWindow(Clone)"));
-            Assert.Equal(Text(684), GameRun.TextOf("textTrophyTitle"));
-            Assert.Equal((Text(688), "x1 [1]", "1 / 2"), (GameRun.TextOf("textTrophyName"), GameRun.TextOf("textTrophyTotalCount"), GameRun.TextOf("textTrophyCount")));
+            Assert.Equal("Trophy Award", GameRun.TextOf("textTrophyTitle"));
+            Assert.Equal(("Hole in One", "x1 [1]", "1 / 2"), (GameRun.TextOf("textTrophyName"), GameRun.TextOf("textTrophyTotalCount"), GameRun.TextOf("textTrophyCount")));
             Assert.True(GameRun.Active("Trophy_Normal_2"));
             _run.Do("call Trophy_PopupWindow(Clone) TrophyRightButton");
-            Assert.Equal((Text(692), "2 / 2"), (GameRun.TextOf("textTrophyName"), GameRun.TextOf("textTrophyCount")));
+            Assert.Equal(("3 Birdies in a Row", "2 / 2"), (GameRun.TextOf("textTrophyName"), GameRun.TextOf("textTrophyCount")));
             Assert.True(GameRun.Active("Trophy_Normal_6") && !GameRun.Active("Trophy_Normal_2"));
             _run.Do("call Trophy_PopupWindow(Clone) TrophyLeftButton");
-            Assert.Equal(Text(688), GameRun.TextOf("textTrophyName"));
+            Assert.Equal("Hole in One", GameRun.TextOf("textTrophyName"));
 
             // The server's answers: each trophy counted once and ten balls each (the shot took one).
             Assert.True(_run.RunUntil(() => ItemManager.Instance.GetHaveTrophyCount(GameModeMana.TROPHY_TYPE.TT_NORMAL_6) == 1, 2f));

@@ -66,7 +66,7 @@ namespace UnityStandIn
             s_PayNext.Add(productId);
         }
 
-        /// <summary>The store's price for a product (default 0.99 USD).</summary>
+        /// <summary>The store's price for a product (none unless a test sets one).</summary>
         public static void SetPrice(string productId, decimal price, string isoCurrencyCode = "USD")
         {
             s_Prices[productId] = (price, isoCurrencyCode);
@@ -102,10 +102,11 @@ namespace UnityStandIn
             return r;
         }
 
+        /// <summary>No catalogue of its own: no title or description, and a price only where a test set one.</summary>
         internal static ProductMetadata MetadataFor(string productId)
         {
-            (decimal price, string currency) = s_Prices.TryGetValue(productId, out var p) ? p : (0.99m, "USD");
-            return new ProductMetadata(PriceString(price, currency), productId, string.Empty, currency, price);
+            if (!s_Prices.TryGetValue(productId, out var p)) return new ProductMetadata(null, null, null, null, 0m);
+            return new ProductMetadata(PriceString(p.price, p.currency), null, null, p.currency, p.price);
         }
 
         static string PriceString(decimal price, string currency)
