@@ -1,5 +1,5 @@
-// Starts the game at its first scene and reads input lines: call, type, wait, show, quit.
-// Options: --lang <SystemLanguage>, --prefs <file> (keeps PlayerPrefs between runs).
+// Starts the game at its first scene and reads input lines: call, type, wait, show, touch, phone, quit.
+// Options: --lang <SystemLanguage>, --prefs <file> (keeps PlayerPrefs between runs; saved on quit).
 using System;
 using UnityEngine;
 using UnityStandIn;
@@ -24,6 +24,8 @@ namespace GameHost
             {
                 if (!Runner.Execute(line, Console.Out)) break;
             }
+            // The app quits: PlayerPrefs are saved, as Unity does.
+            PlayerPrefs.Save();
             return 0;
         }
     }

@@ -91,6 +91,13 @@ namespace GameHost
                     if (p.Count < 3) { output.WriteLine("usage: type <object> <field> <text>"); return true; }
                     Type(p[1], p[2], p.Count > 3 ? string.Join(" ", p.GetRange(3, p.Count - 3)) : string.Empty, output);
                     return true;
+                case "touch":
+                    Tap();
+                    return true;
+                case "phone":
+                    if (p.Count < 3) { output.WriteLine("usage: phone wechat|sensor on|off, phone battery <percent>"); return true; }
+                    SetPhone(p[1], p[2], output);
+                    return true;
                 default:
                     output.WriteLine("unknown command: " + p[0]);
                     return true;
@@ -106,6 +113,41 @@ namespace GameHost
                 Engine.Frame();
                 System.Threading.Thread.Sleep(1);
             }
+        }
+
+        /// <summary>One tap: the touch begins with mouse button 0 down in one frame, and ends with it up in the next.</summary>
+        public static void Tap()
+        {
+            Platform.Touches.Add(new Touch { phase = TouchPhase.Began });
+            Platform.SetMouseButton(0, true);
+            Wait(Engine.Step);
+            Platform.Touches[Platform.Touches.Count - 1] = new Touch { phase = TouchPhase.Ended };
+            Platform.SetMouseButton(0, false);
+            Wait(Engine.Step);
+        }
+
+        /// <summary>The phone stand-in's knobs that the game reads: WeChat installed, the swing
+        /// sensor in range (out of range also drops a linked sensor), the sensor's battery.</summary>
+        static void SetPhone(string knob, string value, TextWriter output)
+        {
+            switch (knob)
+            {
+                case "wechat":
+                    Phone.WeChatInstalled = value == "on";
+                    break;
+                case "sensor":
+                    Phone.SensorPresent = value == "on";
+                    if (!Phone.SensorPresent && Phone.SensorConnected) Phone.LoseSensor();
+                    break;
+                case "battery":
+                    if (!int.TryParse(value, out int percent)) { output.WriteLine("battery takes a percent"); return; }
+                    Phone.SensorBatteryLevel = percent;
+                    break;
+                default:
+                    output.WriteLine("unknown phone knob: " + knob);
+                    return;
+            }
+            output.WriteLine("phone " + knob + " " + value);
         }
 
         /// <summary>What a button bound in the scene, or a plugin's UnitySendMessage, would do.</summary>
@@ -161,7 +203,7 @@ namespace GameHost
             output.WriteLine("no InputField or Dropdown option " + field + " on '" + objectName + "'");
         }
 
-        /// <summary>The screen: the active objects as a tree, with the text of their active Text widgets.</summary>
+        /// <summary>The screen: the active objects as a tree, with what their widgets show.</summary>
         public static string Show()
         {
             StringBuilder sb = new StringBuilder();
@@ -174,11 +216,28 @@ namespace GameHost
         static void Dump(GameObject go, int depth, StringBuilder sb)
         {
             sb.Append(' ', depth * 2).Append(go.name);
-            Text text = go.GetComponent<Text>();
-            if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) sb.Append(": ").Append(text.text.Replace("\n", "\\n"));
+            string shown = Shown(go);
+            if (shown != null) sb.Append(": ").Append(shown.Replace("\n", "\\n"));
             sb.AppendLine();
             foreach (Transform ch in go.transform)
                 if (ch.gameObject.activeSelf) Dump(ch.gameObject, depth + 1, sb);
+        }
+
+        /// <summary>What the object's widget shows: an enabled Text's text, an InputField's text in
+        /// brackets, a Toggle's on/off, a Slider's value, a Dropdown's chosen option; else null.</summary>
+        static string Shown(GameObject go)
+        {
+            Text text = go.GetComponent<Text>();
+            if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) return text.text;
+            InputField input = go.GetComponent<InputField>();
+            if (input != null) return "[" + input.text + "]";
+            Toggle toggle = go.GetComponent<Toggle>();
+            if (toggle != null) return toggle.isOn ? "on" : "off";
+            Slider slider = go.GetComponent<Slider>();
+            if (slider != null) return slider.value.ToString(CultureInfo.InvariantCulture);
+            Dropdown list = go.GetComponent<Dropdown>();
+            if (list != null && list.value >= 0 && list.value < list.options.Count) return list.options[list.value].text;
+            return null;
         }
     }
 }

@@ -613,5 +613,26 @@ namespace Game.Tests
             Assert.Equal("intro", Engine.CurrentScene);
             Assert.True(GameRun.Active("m_comQuaveVexIntro"));
         }
+
+        [Fact]
+        public void ABlockedMemberSeesTheBlockedBoxWithItsEndWhoseOkReturnsToIntro()
+        {
+            GameRun run = LoginPage();
+            Member member = run.Server.State.AddMember("kim@example.com", "secret12", "KimChulsoo");
+            DateTime until = run.Server.State.Today.AddDays(3);
+            run.Server.State.Block(member.Guid, 1, until);
+            TypeLogin("kim@example.com", "secret12");
+            run.Do("call InitApp Click_Login");
+
+            Assert.True(run.RunUntil(() => GameRun.Active(Box), 10f));
+            Assert.Equal(Text(626), GameRun.TextOf("m_comCaption"));
+            Assert.Equal(Text(627) + "\r\n" + Text(642) + " : " + until, GameRun.TextOf("m_comMessage"));
+            Assert.False(run.Server.IsOnline(member.Guid));
+
+            run.Do("call " + Box + " OnClick_OK_Ok");
+            run.Run(0.1f);
+            Assert.Equal("intro", Engine.CurrentScene);
+            Assert.Equal(ClientStatus.Idle, MobileClient.Instance.ClientStatus);
+        }
     }
 }
