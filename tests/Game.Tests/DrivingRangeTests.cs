@@ -330,16 +330,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void CarryEngineFasterBallCarriesFarther()
+        public void CarryEngineSpeedLaunchAngleAndSpinShapeTheFlight()
         {
+            // A faster ball carries farther.
             float c40 = Flight(40f, 15f).carry, c50 = Flight(50f, 15f).carry, c60 = Flight(60f, 15f).carry;
             Assert.True(c40 > 80f && c50 > c40 + 20f && c60 > c50 + 20f);
             Assert.InRange(Flight(70f, 12f, backSpin: 2700f).carry, 220f, 270f);
-        }
 
-        [Fact]
-        public void CarryEngineLaunchAngleAndSpinShapeTheFlight()
-        {
             // A higher launch flies higher and longer in the air; the carry is best in between.
             var low = Flight(50f, 5f);
             var mid = Flight(50f, 25f);

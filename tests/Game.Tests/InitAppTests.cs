@@ -141,34 +141,28 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void NewerServerAppVersionAsksToUpdateAndItsOkOpensTheStoreAndQuits()
+        public void NewerServerAppVersionAsksToUpdateAndItsOkOpensTheStoreAndEitherAnswerQuits()
         {
-            GameRun run = Start(appVersion: 2);
-            Assert.True(Reach(InitApp.INIT_APP_STATE.IAS_QUAVEVEX_UPDATE));
+            foreach (bool update in new[] { true, false })
+            {
+                _run?.Dispose();
+                GameRun run = Start(appVersion: 2);
+                Assert.True(Reach(InitApp.INIT_APP_STATE.IAS_QUAVEVEX_UPDATE));
 
-            Assert.True(GameRun.Active(Box));
-            Assert.Equal(Text(513), GameRun.TextOf("m_comCaption"));
-            Assert.Equal(Text(514), GameRun.TextOf("m_comMessage"));
-            Assert.Equal(Text(515), GameRun.TextOf("MessagePopupWindow_MB_NO_BTN_Text"));
-            Assert.False(GameRun.Active("com_1_1_SelectLoginType"));
+                Assert.True(GameRun.Active(Box));
+                Assert.Equal(Text(513), GameRun.TextOf("m_comCaption"));
+                Assert.Equal(Text(514), GameRun.TextOf("m_comMessage"));
+                Assert.Equal(Text(515), GameRun.TextOf("MessagePopupWindow_MB_NO_BTN_Text"));
+                Assert.Equal(Text(25), GameRun.TextOf("MessagePopupWindow_MB_YES_BTN_Text"));
+                Assert.False(GameRun.Active("com_1_1_SelectLoginType"));
 
-            run.Do("call " + Box + " OnClick_YESNO_No");
-            Assert.Equal(new[] { Text(641) }, Platform.OpenedUrls);
-            Assert.True(Platform.QuitWasRequested);
-        }
-
-        [Fact]
-        public void NewerServerAppVersionCancelQuits()
-        {
-            GameRun run = Start(appVersion: 2);
-            Assert.True(Reach(InitApp.INIT_APP_STATE.IAS_QUAVEVEX_UPDATE));
-            Assert.Equal(Text(25), GameRun.TextOf("MessagePopupWindow_MB_YES_BTN_Text"));
-
-            run.Do("call " + Box + " OnClick_YESNO_Yes");
-            Assert.Empty(Platform.OpenedUrls);
-            Assert.True(Platform.QuitWasRequested);
-            run.Run(0.1f);
-            Assert.False(GameRun.Active(Box));
+                // The update button (the box's "no" one) opens the store; the cancel button does not.
+                run.Do("call " + Box + (update ? " OnClick_YESNO_No" : " OnClick_YESNO_Yes"));
+                Assert.Equal(update ? new[] { Text(641) } : new string[0], Platform.OpenedUrls);
+                Assert.True(Platform.QuitWasRequested);
+                run.Run(0.1f);
+                Assert.False(GameRun.Active(Box));
+            }
         }
 
         [Fact]

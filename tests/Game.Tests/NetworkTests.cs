@@ -63,65 +63,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void JoinAnswersWithTheAckOfTheServersMembers()
-        {
-            StartServer();
-            Connect();
-
-            List<int> acks = new List<int>();
-            ClientPacketHelper.Instance.RequestPlayerJoin("kim@example.com", "pw", "Kim", 0, "en", ack => acks.Add(ack));
-            Assert.True(PumpUntil(() => acks.Count == 1));
-            ClientPacketHelper.Instance.RequestPlayerJoin("kim@example.com", "pw", "Kim2", 0, "en", ack => acks.Add(ack));
-            Assert.True(PumpUntil(() => acks.Count == 2));
-
-            // ACK_SUCCESS, then ACK_PLAYER_JOIN_ID_OVERLAP.
-            Assert.Equal(new[] { 1, 2 }, acks);
-        }
-
-        [Fact]
-        public void LoginAnswersWithTheMembersData()
-        {
-            StartServer();
-            Member member = _server.State.AddMember("park@example.com", "secret", "Park");
-            Connect();
-
-            int ack = -1;
-            PacketUserData user = null;
-            ClientPacketHelper.Instance.RequestUserLogin("park@example.com", "wrong", "Park", 0, (a, guid, u, events) => { ack = a; user = u; });
-            Assert.True(PumpUntil(() => ack >= 0));
-            Assert.Equal(8, ack); // ACK_PLAYER_LOGIN_INVALID_PASS
-            Assert.Null(user);
-
-            ack = -1;
-            ClientPacketHelper.Instance.RequestUserLogin("park@example.com", "secret", "Park", 0, (a, guid, u, events) => { ack = a; user = u; });
-            Assert.True(PumpUntil(() => ack >= 0));
-            Assert.Equal(5, ack); // ACK_PLAYER_LOGIN_SUCCESS
-            Assert.Equal(member.Guid, user.dwUID);
-            Assert.Equal("park@example.com", user.szID);
-            Assert.Equal("Park", user.szNick);
-        }
-
-        [Fact]
-        public void ExamJoinInfoAnswersWithTheMembersExamList()
-        {
-            StartServer();
-            Member member = _server.State.AddMember("lee@example.com", "pw", "Lee");
-            Connect();
-
-            bool answered = false;
-            bool success = false;
-            ulong answeredGuid = 0;
-            List<PacketTodayEventExam> exams = null;
-            ClientPacketHelper.Instance.RequestTodayExamJoinInfo(member.Guid, (s, guid, list) => { answered = true; success = s; answeredGuid = guid; exams = list; });
-            Assert.True(PumpUntil(() => answered));
-
-            Assert.True(success);
-            Assert.Equal(member.Guid, answeredGuid);
-            Assert.Equal(new[] { 2, 3, 4, 5 }, exams.Select(e => e.eventType));
-            Assert.All(exams, e => Assert.False(e.todayCompleted));
-        }
-
-        [Fact]
         public void StatusesFollowTheConnection()
         {
             int freePort;

@@ -196,20 +196,20 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TargetBattleHighScoreOnTheChosenTarget()
+        public void TargetBattleHighScoreOnTheChosenTargetAndDriveToTileScoreTheZoneUnderTheStoppedBall()
         {
             EnterQuaveVex();
             Charge();
             _run.Do("call Select_QuaveVex_GameType OnClickPopup_TargetBattle");
             Assert.Equal(StringTable.Instance.GetString(591), GameRun.TextOf("textTargetBattle_HigScore"));
-            Select("OnClickPopup_HighScore", "OnClickPopup_Challenge_5");
+            Select("OnClickPopup_HighScore", "OnClickPopup_Challenge_15");
 
             // The target menu lists the eight targets with their distance from the tee; the game
             // starts on the red centre target.
             Assert.Equal("77yd", GameRun.TextOf("QuaveVex_Menu_TargetZone_Red_Center_Dist"));
             Assert.Equal("153yd", GameRun.TextOf("QuaveVex_Menu_TargetZone_Blue_Dist"));
             Assert.Equal("High score", GameRun.TextOf("QuaveVex_PlayerInfo_GameType_Back_Text"));
-            Assert.Equal("Try : 1/5", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Try"));
+            Assert.Equal("Try : 1/15", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Try"));
             Vector3 blue = GameObject.Find("TargetZone_FT_INDEX_BLUE").transform.position;
 
             // Choosing blue moves the flag there and aims the shot at it.
@@ -225,8 +225,49 @@ namespace Game.Tests
             Assert.Matches("^4_TargetScore[12] 15$", Result());
             Assert.True(UntilReady());
             Assert.Equal("15", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Total"));
-            Assert.Equal("Try : 2/5", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Try"));
+            Assert.Equal("Try : 2/15", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Try"));
             Assert.Equal(new short[] { 15 }, Player(0).oTargetGame.vecHighscore[0].vecObtainedScore);
+
+            // Each target's score, shown in its colour's slot (1 red ... 5 pink, 6 the miss). A ball
+            // on a frame takes the best zone within 1 m of it; the tiles and the grass score nothing.
+            var spots = new[]
+            {
+                (x: 0f, z: 70f, result: "1_TargetScore 10"),     // red centre, middle panel
+                (x: -3f, z: 73f, result: "1_TargetScore 5"),     // red centre, panel 1
+                (x: 5f, z: 70f, result: "1_TargetScore 5"),      // red frame beside panel 6
+                (x: 30f, z: 100f, result: "2_TargetScore 10"),   // gold right
+                (x: 0f, z: 115.5f, result: "3_TargetScore 12"),  // green frame, by its plane
+                (x: 0f, z: 140f, result: "4_TargetScore 15"),    // blue
+                (x: 0f, z: 170f, result: "5_TargetScore 20"),    // pink
+                (x: 0f, z: 230f, result: "6_TargetScore " + StringTable.Instance.GetString(215)),   // a tile
+                (x: 40f, z: 40f, result: "6_TargetScore " + StringTable.Instance.GetString(215)),   // rough
+            };
+            int total = 15;
+            foreach (var spot in spots)
+            {
+                ShotStopsAt(spot.x, spot.z);
+                // Result() names the slot of either look (TargetScore1 or TargetScore2).
+                Assert.Equal(spot.result, Result().Replace("_TargetScore1", "_TargetScore").Replace("_TargetScore2", "_TargetScore"));
+                total += spot.result.StartsWith("6_") ? 0 : Score(Result());
+                Assert.True(UntilReady());
+            }
+            Assert.Equal(total, Player(0).oTargetGame.vecHighscore[0].lTotalScore);
+            Assert.Equal(total.ToString(), GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Total"));
+
+            // Drive to tile: the tiles, 10 to 50 the farther they lie, and their frame 5; nothing
+            // else scores.
+            NewGame();
+            Select("OnClickPopup_TargetBattle", "OnClickPopup_DriveToTile", "OnClickPopup_Challenge_5");
+            Assert.True(GameRun.Active("QuaveVex_Menu_TargetZone_DriveToTile"));
+            Assert.Equal(GameObject.Find("HoleCupPosi").transform.position, Parts.GetHolecup_Pointer().GetHolecupPosi().position);
+            var tiles = new[] { (z: 198f, x: 0f, score: 10), (z: 262f, x: 0f, score: 50), (z: 230f, x: 22f, score: 5), (z: 70f, x: 0f, score: 0) };
+            foreach (var tile in tiles)
+            {
+                ShotStopsAt(tile.x, tile.z);
+                Assert.Equal(tile.score, Player(0).oTargetGame.vecDrivetotile[0].vecObtainedScore.Last());
+                Assert.True(UntilReady());
+            }
+            Assert.Equal(65, Player(0).oTargetGame.vecDrivetotile[0].lTotalScore);
             Assert.Empty(Engine.Exceptions);
         }
 
@@ -284,7 +325,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GolfDartHighScoreAtEachDistance()
+        public void GolfDartRingsScoreAtEachDistanceAndTheHundredAndOneMustEndExactly()
         {
             EnterQuaveVex();
             Charge();
@@ -311,6 +352,19 @@ namespace Game.Tests
             Assert.True(UntilReady());
             Assert.Equal("10", GameRun.TextOf("QuaveVex_PlayerInfo_Type2_Player1_Total"));
             Assert.Equal("10", GameRun.TextOf("QuaveVex_PlayerInfo_Type2_Player1_Hole1_Obtained_Text"));
+            QuaveVexInfo.QUAVEVEX_PLAY_GAME_DARTSCORE game = Player(0).oDartGame.vecDartScore.Single();
+
+            // From the centre out: 50, 25, 15, 10, 5, 1; the frame and a miss score nothing.
+            var darts = new[] { (h: 6f, score: 50), (h: 6.8f, score: 25), (h: 7.5f, score: 15), (h: 8.5f, score: 10), (h: 9.5f, score: 5), (h: 10.5f, score: 1), (h: 11.5f, score: 0), (h: 13f, score: 0) };
+            foreach (var dart in darts)
+            {
+                DartHits(0f, dart.h);
+                Assert.Equal(dart.score, game.vecObtainedScore.Last());
+                Assert.Equal(dart.score > 0 ? dart.score.ToString() : StringTable.Instance.GetString(215), Result().Split(' ')[1]);
+                Assert.True(UntilReady());
+            }
+            Assert.Equal(116, game.nTotalScoreResult);
+            Assert.Equal("116", GameRun.TextOf("QuaveVex_PlayerInfo_Type2_Player1_Total"));
 
             // Each distance puts the dart that far out (a new game from the menu each time).
             foreach (var (button, yards) in new[] { ("Dist_2", 70f), ("Dist_3", 90f), ("Dist_4", 110f) })
@@ -321,52 +375,89 @@ namespace Game.Tests
                 Assert.Equal(yards * 0.9144f, Parts.GetQuaveVex_Select_GameType_Pointer().GetDartGameDist(), 2);
                 Assert.Equal(yards.ToString("F1", System.Globalization.CultureInfo.InvariantCulture) + "yd", GameRun.TextOf("IPDistHeightInfo_Dist_2"));
             }
+
+            // 101: the darts count down from 101; one that would go below zero counts nothing; the
+            // game ends on exactly zero, with the success shown.
+            NewGame();
+            Select("OnClickPopup_GolfDart", "OnClickPopup_101Score", "OnClickPopup_GolfDart_Dist_1");
+            Assert.Equal("101 score", GameRun.TextOf("QuaveVex_PlayerInfo_GameType_Back_Text"));
+            QuaveVexInfo.QUAVEVEX_PLAY_GAME_DART101 countDown = Player(0).oDartGame.vecDart101.Single();
+            var throws = new[] { (h: 6f, left: 51), (h: 6f, left: 1), (h: 9.5f, left: 1), (h: 10.5f, left: 0) };
+            foreach (var t in throws)
+            {
+                DartHits(0f, t.h);
+                Assert.Equal(t.left, countDown.n101ScoreReuslt);
+                if (t.left > 0) Assert.True(UntilReady());
+            }
+            Assert.Equal(new short[] { 50, 50, 0, 1 }, countDown.vecObtainedScore);
+            Assert.True(countDown.bFinishGame);
+            Assert.Equal(4, countDown.nSuccessTryIdx);
+            Assert.True(_run.RunUntil(() => GameRun.Active("AcquireItemRoot(Clone)"), 5f));
+            Assert.Equal(StringTable.Instance.GetString(617) + "\r\n" + StringTable.Instance.GetString(618), GameRun.TextOf("m_strMsg"));
             Assert.Empty(Engine.Exceptions);
         }
 
         [Fact]
-        public void TwoPlayersTakeTurnsAndTheRoundEndsWithResultsAndScoreCard()
+        public void PlayersTakeTurnsTiesShareARankAndTheHundredAndOneRanksTheFewestLeftFirst()
         {
-            GameServer.Member member = EnterQuaveVex("Lee").Server.State.Members.Single();
+            GameServer.Member member = EnterQuaveVex("Lee", "Park").Server.State.Members.Single();
             int balls = member.Balls;
             Charge();
             foreach (string click in new[] { "OnClickPopup_TargetBattle", "OnClickPopup_HighScore", "OnClickPopup_Challenge_5" })
                 _run.Do("call Select_QuaveVex_GameType " + click);
-            // Two players choose how many shots each takes in a row.
+            // Two or more players choose how many shots each takes in a row.
             Assert.True(GameRun.Active("Select_QuaveVex_ShotCount"));
             Select("OnClickPopup_ShotCount_2");
-            Assert.Equal("Kim", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Name"));
-            Assert.Equal("Lee", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player2_Name"));
+            Assert.Equal(new[] { "Kim", "Lee", "Park" }, Enumerable.Range(1, 3).Select(i => GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player" + i + "_Name")));
 
-            // Kim, Kim, Lee, Lee, ... each on the red centre's middle panel (10) or beside it (5);
-            // the other player's total shows beside the shooter's card.
-            int[] shooters = new int[10];
-            for (int i = 0; i < 10; i++)
+            // Kim, Kim, Lee, Lee, Park, Park, ...: Kim and Park on the red centre's middle panel
+            // (10), Lee beside it (5).
+            int[] shooters = new int[15];
+            for (int i = 0; i < 15; i++)
             {
                 shooters[i] = Parts.GetUser_Pointer().GetCurrentShotPlayerIndex();
                 Assert.True(GameRun.Active("QuaveVex_PlayerInfo_Type1_Player" + (shooters[i] + 1) + "_Back"));
-                ShotStopsAt(0f, i % 3 == 0 ? 73f : 70f);
-                if (i < 9) Assert.True(UntilReady());
+                ShotStopsAt(0f, shooters[i] == 1 ? 73f : 70f);
+                if (i < 14) Assert.True(UntilReady());
             }
-            Assert.Equal(new[] { 0, 0, 1, 1, 0, 0, 1, 1, 0, 1 }, shooters);
-            Assert.Equal("Kim", GameRun.TextOf("QuaveVex_OtherPlayerInfo_1_Name"));
+            Assert.Equal(new[] { 0, 0, 1, 1, 2, 2, 0, 0, 1, 1, 2, 2, 0, 1, 2 }, shooters);
 
-            // After the last shot: the finish popup and the score card with totals and ranks.
+            // After the last shot: the finish popup and the score card with totals and ranks; the
+            // two with the most points share first place, and the next is third.
             Assert.True(_run.RunUntil(() => GameRun.Active("AcquireItemRoot(Clone)"), 5f));
             Assert.Equal(StringTable.Instance.GetString(615), GameRun.TextOf("m_strTitle"));
             Assert.Equal("Target Battle - High score", GameRun.TextOf("QuaveVex_ScoreCard_Type1_Title_Text"));
-            Assert.Equal(new[] { "45", "1" }, new[] { GameRun.TextOf("QuaveVex_ScoreCard_Type1_Player1_Total"), GameRun.TextOf("QuaveVex_ScoreCard_Type1_Player1_Rank") });
-            Assert.Equal(new[] { "35", "2" }, new[] { GameRun.TextOf("QuaveVex_ScoreCard_Type1_Player2_Total"), GameRun.TextOf("QuaveVex_ScoreCard_Type1_Player2_Rank") });
-            Assert.Equal("Try : 5/5", GameRun.TextOf("QuaveVex_ScoreCard_Type1_Player2_Try"));
+            Assert.Equal(new[] { "50", "25", "50" }, Enumerable.Range(1, 3).Select(i => TextIn("QuaveVex_ScoreCard_Type1_Player" + i + "_Total")));
+            Assert.Equal(new[] { "1", "3", "1" }, Enumerable.Range(1, 3).Select(i => TextIn("QuaveVex_ScoreCard_Type1_Player" + i + "_Rank")));
+            Assert.Equal(new short[] { 1, 3, 1 }, Enumerable.Range(0, 3).Select(i => Player(i).oTargetGame.vecHighscore[0].nRank));
+            Assert.Equal("Try : 5/5", TextIn("QuaveVex_ScoreCard_Type1_Player2_Try"));
 
             // One ball was used for each shot, on both sides.
-            Assert.True(_run.RunUntil(() => member.Balls == balls - 10, 2f));
-            Assert.Equal(balls - 10, ItemManager.Instance.GetBallItemCount());
+            Assert.True(_run.RunUntil(() => member.Balls == balls - 15, 2f));
+            Assert.Equal(balls - 15, ItemManager.Instance.GetBallItemCount());
 
-            // Closing the card offers the next game; leaving goes back to the main menu.
+            // Closing the card offers the next game.
             _run.Do("call QuaveVex_ScoreCard_Type1 OnClickPopup_ScoreCard_Type1_Normal_Close");
             Assert.False(GameRun.Active("QuaveVex_ScoreCard"));
             Assert.True(GameRun.Active("Select_QuaveVex_GameType_Main"));
+
+            // 101, three darts each in turn: the fewer points left, the better.
+            foreach (string click in new[] { "OnClickPopup_GolfDart", "OnClickPopup_101Score", "OnClickPopup_GolfDart_Dist_1" })
+                _run.Do("call Select_QuaveVex_GameType " + click);
+            Assert.True(UntilReady());
+            foreach (float h in new[] { 6.8f, 6.8f, 6.8f, 6f, 10.5f, 13f })
+            {
+                DartHits(0f, h);
+                Assert.True(UntilReady());
+            }
+            Assert.Equal(new short[] { 26, 50, 101 }, Enumerable.Range(0, 3).Select(i => Player(i).oDartGame.vecDart101[0].n101ScoreReuslt));
+            Assert.Equal(new short[] { 1, 2, 3 }, Enumerable.Range(0, 3).Select(i => Player(i).oDartGame.vecDart101[0].nRank));
+            Assert.Equal(2, Parts.GetUser_Pointer().GetCurrentShotPlayerIndex());
+
+            // Leaving goes back to the main menu.
+            _run.Do("call Canvas OnClickSelQuaveVex_Menu");
+            _run.Do("call MessagePopupWindowRoot(Clone) OnClick_YESNO_Yes");
+            _run.Run(0.1f);
             _run.Do("call Select_QuaveVex_GameType OnClickPopup_QuaveVexGameExit");
             _run.Do("call GameExitPopup(Clone) OnClick_YESNO_Yes");
             Assert.True(_run.RunUntil(() => Engine.CurrentScene == "MainMenu", 3f));
@@ -455,56 +546,6 @@ namespace Game.Tests
         }
 
         // ---------------------------------------------------------------- rules: target zones
-
-        [Fact]
-        public void HighScoreAndDriveToTileScoreTheZoneUnderTheStoppedBall()
-        {
-            EnterQuaveVex();
-            Charge();
-            Select("OnClickPopup_TargetBattle", "OnClickPopup_HighScore", "OnClickPopup_Challenge_15");
-
-            // Each target's score, shown in its colour's slot (1 red ... 5 pink, 6 the miss). A ball
-            // on a frame takes the best zone within 1 m of it; the tiles and the grass score nothing.
-            var spots = new[]
-            {
-                (x: 0f, z: 70f, result: "1_TargetScore 10"),     // red centre, middle panel
-                (x: -3f, z: 73f, result: "1_TargetScore 5"),     // red centre, panel 1
-                (x: 5f, z: 70f, result: "1_TargetScore 5"),      // red frame beside panel 6
-                (x: 30f, z: 100f, result: "2_TargetScore 10"),   // gold right
-                (x: 0f, z: 115.5f, result: "3_TargetScore 12"),  // green frame, by its plane
-                (x: 0f, z: 140f, result: "4_TargetScore 15"),    // blue
-                (x: 0f, z: 170f, result: "5_TargetScore 20"),    // pink
-                (x: 0f, z: 230f, result: "6_TargetScore " + StringTable.Instance.GetString(215)),   // a tile
-                (x: 40f, z: 40f, result: "6_TargetScore " + StringTable.Instance.GetString(215)),   // rough
-            };
-            int total = 0;
-            foreach (var spot in spots)
-            {
-                ShotStopsAt(spot.x, spot.z);
-                // Result() names the slot of either look (TargetScore1 or TargetScore2).
-                Assert.Equal(spot.result, Result().Replace("_TargetScore1", "_TargetScore").Replace("_TargetScore2", "_TargetScore"));
-                total += spot.result.StartsWith("6_") ? 0 : Score(Result());
-                Assert.True(UntilReady());
-            }
-            Assert.Equal(total, Player(0).oTargetGame.vecHighscore[0].lTotalScore);
-            Assert.Equal(total.ToString(), GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Total"));
-
-            // Drive to tile: the tiles, 10 to 50 the farther they lie, and their frame 5; nothing
-            // else scores.
-            NewGame();
-            Select("OnClickPopup_TargetBattle", "OnClickPopup_DriveToTile", "OnClickPopup_Challenge_5");
-            Assert.True(GameRun.Active("QuaveVex_Menu_TargetZone_DriveToTile"));
-            Assert.Equal(GameObject.Find("HoleCupPosi").transform.position, Parts.GetHolecup_Pointer().GetHolecupPosi().position);
-            var tiles = new[] { (z: 198f, x: 0f, score: 10), (z: 262f, x: 0f, score: 50), (z: 230f, x: 22f, score: 5), (z: 70f, x: 0f, score: 0) };
-            foreach (var tile in tiles)
-            {
-                ShotStopsAt(tile.x, tile.z);
-                Assert.Equal(tile.score, Player(0).oTargetGame.vecDrivetotile[0].vecObtainedScore.Last());
-                Assert.True(UntilReady());
-            }
-            Assert.Equal(65, Player(0).oTargetGame.vecDrivetotile[0].lTotalScore);
-            Assert.Empty(Engine.Exceptions);
-        }
 
         [Fact]
         public void AllColorCountsEachColourOnceAndStraightWantsTheColoursInOrder()
@@ -662,85 +703,6 @@ namespace Game.Tests
                 Assert.True(UntilReady());
             }
             Assert.Equal(10, bullsEye.lTotalScore);
-            Assert.Empty(Engine.Exceptions);
-        }
-
-        // ---------------------------------------------------------------- rules: dart
-
-        [Fact]
-        public void DartRingsScoreAndTheHundredAndOneMustEndExactly()
-        {
-            EnterQuaveVex();
-            Charge();
-            Select("OnClickPopup_GolfDart", "OnClickPopup_DartHighScore", "OnClickPopup_GolfDart_Dist_1");
-            QuaveVexInfo.QUAVEVEX_PLAY_GAME_DARTSCORE game = Player(0).oDartGame.vecDartScore.Single();
-
-            // From the centre out: 50, 25, 15, 10, 5, 1; the frame and a miss score nothing.
-            var darts = new[] { (h: 6f, score: 50), (h: 6.8f, score: 25), (h: 7.5f, score: 15), (h: 8.5f, score: 10), (h: 9.5f, score: 5), (h: 10.5f, score: 1), (h: 11.5f, score: 0), (h: 13f, score: 0) };
-            foreach (var dart in darts)
-            {
-                DartHits(0f, dart.h);
-                Assert.Equal(dart.score, game.vecObtainedScore.Last());
-                Assert.Equal(dart.score > 0 ? dart.score.ToString() : StringTable.Instance.GetString(215), Result().Split(' ')[1]);
-                Assert.True(UntilReady());
-            }
-            Assert.Equal(106, game.nTotalScoreResult);
-            Assert.Equal("106", GameRun.TextOf("QuaveVex_PlayerInfo_Type2_Player1_Total"));
-
-            // 101: the darts count down from 101; one that would go below zero counts nothing; the
-            // game ends on exactly zero, with the success shown.
-            NewGame();
-            Select("OnClickPopup_GolfDart", "OnClickPopup_101Score", "OnClickPopup_GolfDart_Dist_1");
-            Assert.Equal("101 score", GameRun.TextOf("QuaveVex_PlayerInfo_GameType_Back_Text"));
-            QuaveVexInfo.QUAVEVEX_PLAY_GAME_DART101 countDown = Player(0).oDartGame.vecDart101.Single();
-            var throws = new[] { (h: 6f, left: 51), (h: 6f, left: 1), (h: 9.5f, left: 1), (h: 10.5f, left: 0) };
-            foreach (var t in throws)
-            {
-                DartHits(0f, t.h);
-                Assert.Equal(t.left, countDown.n101ScoreReuslt);
-                if (t.left > 0) Assert.True(UntilReady());
-            }
-            Assert.Equal(new short[] { 50, 50, 0, 1 }, countDown.vecObtainedScore);
-            Assert.True(countDown.bFinishGame);
-            Assert.Equal(4, countDown.nSuccessTryIdx);
-            Assert.True(_run.RunUntil(() => GameRun.Active("AcquireItemRoot(Clone)"), 5f));
-            Assert.Equal(StringTable.Instance.GetString(617) + "\r\n" + StringTable.Instance.GetString(618), GameRun.TextOf("m_strMsg"));
-            Assert.Empty(Engine.Exceptions);
-        }
-
-        // ---------------------------------------------------------------- rules: ranks
-
-        [Fact]
-        public void RanksShareTiesAndTheHundredAndOneRanksTheFewestLeftFirst()
-        {
-            EnterQuaveVex("Lee", "Park");
-            Charge();
-            foreach (string click in new[] { "OnClickPopup_TargetBattle", "OnClickPopup_HighScore", "OnClickPopup_Challenge_5" })
-                _run.Do("call Select_QuaveVex_GameType " + click);
-            Select("OnClickPopup_ShotCount_1");
-
-            // Kim 10, Lee 5, Park 10: the two with the most points share first place.
-            foreach (float z in new[] { 70f, 73f, 70f })
-            {
-                ShotStopsAt(0f, z);
-                Assert.True(UntilReady());
-            }
-            Assert.Equal(new short[] { 1, 3, 1 }, Enumerable.Range(0, 3).Select(i => Player(i).oTargetGame.vecHighscore[0].nRank));
-            Assert.Equal(new[] { "1", "3", "1" }, Enumerable.Range(1, 3).Select(i => TextIn("QuaveVex_ScoreCard_Type1_Player" + i + "_Rank")));
-
-            // 101, three darts each in turn: the fewer points left, the better.
-            NewGame();
-            foreach (string click in new[] { "OnClickPopup_GolfDart", "OnClickPopup_101Score", "OnClickPopup_GolfDart_Dist_1" })
-                _run.Do("call Select_QuaveVex_GameType " + click);
-            Assert.True(UntilReady());
-            foreach (float h in new[] { 6.8f, 6.8f, 6.8f, 6f, 10.5f, 13f })
-            {
-                DartHits(0f, h);
-                Assert.True(UntilReady());
-            }
-            Assert.Equal(new short[] { 26, 50, 101 }, Enumerable.Range(0, 3).Select(i => Player(i).oDartGame.vecDart101[0].n101ScoreReuslt));
-            Assert.Equal(new short[] { 1, 2, 3 }, Enumerable.Range(0, 3).Select(i => Player(i).oDartGame.vecDart101[0].nRank));
-            Assert.Equal(2, Parts.GetUser_Pointer().GetCurrentShotPlayerIndex());
             Assert.Empty(Engine.Exceptions);
         }
     }

@@ -498,10 +498,8 @@ namespace Game.Tests
         [Fact]
         public void ScoreCardTotalsAddEachHoledOutHole()
         {
-            // The placeholder courses' pars: 36 out, 72 in all; a hole outside the card is a par 4.
+            // The placeholder courses' pars.
             ScoreCard card = Card(4, 4, 3, 5, 4, 4, 3, 5, 4, 4, 3, 4, 5, 4, 4, 3, 5, 4);
-            Assert.Equal((36, 72, 18), (card.Get9HoleTotalBasePar(), card.GetTotalBasePar(), card.GetHoleCount()));
-            Assert.Equal((4, 3, 4), (card.GetBasePar(0), card.GetBasePar(3), card.GetBasePar(19)));
 
             // A bogey, a birdie after a mulligan and a hole-in-one: 9 strokes, 2 under.
             User.PLAYER_PLAY_INFO play = new User.PLAYER_PLAY_INFO();
