@@ -168,15 +168,6 @@ namespace UnityStandIn
         /// <summary>Whether the GarraVel putter is in range when the game connects (default true).</summary>
         public static bool PutterPresent { get; set; } = true;
 
-        /// <summary>getCurrStatus: 0 disconnected, 1 connecting, 2 connected.</summary>
-        public static int PutterStatus => Current.Putter.Status;
-
-        /// <summary>A putt on the connected putter (ball speed m/s, side angle degrees): the speed
-        /// and angle packets, then "ball out". False when the putter is not connected.</summary>
-        public static bool Putt(float ballSpeed, float sideAngle) => Current.Putter.Putt(ballSpeed, sideAngle);
-
-        public static void LosePutter() => Current.Putter.Lose();
-
         // ---------------- WeChat ----------------
 
         /// <summary>False (default): WeChat is not installed, and a login ends in the plugin's

@@ -9,7 +9,7 @@
 //   phone has no store app to open either); sharing prints;
 // - the APK download does not start (false); the INIpay purchase is answered by the billing
 //   stand-in (unpaid unless a test paid it, see UnityStandIn.Billing).
-// The knobs and the feeds (a swing, a putt, battery, presence) are in UnityStandIn.Phone.
+// The knobs and the feeds (a swing, battery, presence) are in UnityStandIn.Phone.
 using System;
 using System.Globalization;
 using System.Text;
@@ -333,8 +333,7 @@ namespace UnityStandIn
         const string Receiver = "NorviNoInterface";
         // IPC.CMD.RECV codes (src/NorviNo/NorviNo.cs).
         const byte DEVICE_READY = 0x10, CHANGE_MODE = 0x11, BALL_READY = 0x12, SLEEP_MODE_STATUS = 0x13,
-            TARGET_DISTANCE = 0x20, GREEN_SPEED = 0x21, SPEED_AND_DISTANCE = 0x30, ANGLE_AND_SCORE = 0x32,
-            SPEED_OFFSET = 0x50, CENTER_OFFSET = 0x51;
+            TARGET_DISTANCE = 0x20, GREEN_SPEED = 0x21, SPEED_OFFSET = 0x50, CENTER_OFFSET = 0x51;
 
         public int Status;   // getCurrStatus: 0 disconnected, 1 connecting, 2 connected
         int m_Gen;
@@ -377,12 +376,6 @@ namespace UnityStandIn
             return true;
         }
 
-        public void Lose()
-        {
-            if (Status == 0) return;
-            Disconnect();
-        }
-
         public void Cancel() { m_Gen++; }
 
         /// <summary>sendDataToGarravelDevice: the putter acknowledges each setting with its own
@@ -404,25 +397,6 @@ namespace UnityStandIn
                 case 0x51: answer = Packet(CENTER_OFFSET, 0, 0, d1, d0); break;
             }
             if (answer != null) At(0.1f, m_Gen, () => Send("OnRecvGarravelPacket", answer));
-        }
-
-        /// <summary>A putt: speed and distance, then side angle and score, then "ball out".</summary>
-        public bool Putt(float ballSpeed, float sideAngle)
-        {
-            if (Status != 2) return false;
-            int gen = m_Gen;
-            // Rolling distance on a medium green: v^2 / (2 * 0.6 m/s^2).
-            float distance = ballSpeed * ballSpeed / 1.2f;
-            short speed = Hundredths(ballSpeed), dist = Hundredths(distance), angle = Hundredths(sideAngle);
-            At(0f, gen, () => Send("OnRecvGarravelPacket", Packet(SPEED_AND_DISTANCE, (byte)(speed >> 8), (byte)speed, (byte)(dist >> 8), (byte)dist)));
-            At(0.05f, gen, () => Send("OnRecvGarravelPacket", Packet(ANGLE_AND_SCORE, (byte)(angle >> 8), (byte)angle, 0, 0)));
-            At(0.5f, gen, () => Send("OnRecvGarravelPacket", Packet(BALL_READY, 0, 0, 0, 0)));
-            return true;
-        }
-
-        static short Hundredths(float value)
-        {
-            return (short)Math.Max(short.MinValue, Math.Min(short.MaxValue, Math.Floor(value * 100.0)));
         }
 
         static string Packet(byte cmd, byte d3, byte d2, byte d1, byte d0)
