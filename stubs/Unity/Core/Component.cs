@@ -48,11 +48,6 @@ namespace UnityEngine
             set { m_Enabled = value; }
         }
 
-        public bool isActiveAndEnabled
-        {
-            get { return m_Enabled && gameObject != null && gameObject.activeInHierarchy; }
-        }
-
         internal bool m_Awoken;
         internal bool m_Started;
     }
@@ -60,8 +55,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
-
-        public bool useGUILayout { get; set; }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -97,11 +90,6 @@ namespace UnityEngine
         {
             Engine.Invoke(this, methodName, time);
         }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
     }
 
     public class YieldInstruction
@@ -130,8 +118,6 @@ namespace UnityEngine
     {
         public virtual bool isDone { get; internal set; }
         public virtual float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 
     public sealed class Coroutine : YieldInstruction

@@ -202,12 +202,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public static GameObject FindWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-
         public void SendMessage(string methodName, object value = null)
         {
             Engine.SendMessage(this, methodName, value);

@@ -65,7 +65,5 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public static void UnloadUnusedAssets() { }
     }
 }

@@ -9,10 +9,6 @@ namespace UnityEngine
         public static float time { get { return s_Time; } }
         public static float deltaTime { get { return s_InFixedUpdate ? fixedDeltaTime : s_DeltaTime; } }
         public static float fixedDeltaTime { get { return UnityStandIn.Engine.Step; } set { } }
-        public static float unscaledDeltaTime { get { return s_DeltaTime; } }
-        public static float unscaledTime { get { return s_Time; } }
-        public static float realtimeSinceStartup { get { return s_Time; } }
-        public static float timeSinceLevelLoad { get { return s_Time; } }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
 

@@ -141,8 +141,6 @@ namespace UnityEngine
             return new Vector3(Div(r.x, m_LocalScale.x), Div(r.y, m_LocalScale.y), Div(r.z, m_LocalScale.z));
         }
 
-        public Vector3 TransformDirection(Vector3 dir) { return TransformMath.Rotate(rotation, dir); }
-
         public Vector3 forward { get { return TransformMath.Rotate(rotation, new Vector3(0f, 0f, 1f)); } }
         public Vector3 right { get { return TransformMath.Rotate(rotation, new Vector3(1f, 0f, 0f)); } }
         public Vector3 up { get { return TransformMath.Rotate(rotation, new Vector3(0f, 1f, 0f)); } }
@@ -160,11 +158,6 @@ namespace UnityEngine
         public void Rotate(Vector3 eulers)
         {
             m_LocalRotation = TransformMath.Normalize(TransformMath.Mul(m_LocalRotation, TransformMath.FromEuler(eulers)));
-        }
-
-        public void Translate(Vector3 translation)
-        {
-            position = new Vector3(position.x + translation.x, position.y + translation.y, position.z + translation.z);
         }
 
         public void LookAt(Vector3 worldPosition)
@@ -192,7 +185,6 @@ namespace UnityEngine
         public Vector2 offsetMax { get; set; }
         public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
-        public Vector2 anchoredPosition { get; set; }
 
         public Rect rect
         {

@@ -16,7 +16,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
 
         // Clamped to [0, 1] as in Unity.
         public float volume

@@ -20,8 +20,6 @@ namespace UnityEngine
 
         public void Stop() { isPlaying = false; isPaused = false; time = 0f; }
 
-        public void Pause() { isPlaying = false; isPaused = true; }
-
         // As in Unity: restart, fast-forward by t seconds, then pause.
         public void Simulate(float t) { time = t; isPlaying = false; isPaused = true; }
     }
@@ -39,31 +37,13 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
-        readonly HashSet<string> m_Triggers = new HashSet<string>();
 
         public void SetBool(string name, bool value) { m_Bools[name] = value; }
-        public bool GetBool(string name) { return m_Bools.TryGetValue(name, out bool v) && v; }
-        public void SetTrigger(string name) { m_Triggers.Add(name); }
-        public void ResetTrigger(string name) { m_Triggers.Remove(name); }
     }
 
     public class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
-
-        // The first enabled camera on an active object tagged "MainCamera", as in Unity.
-        public static Camera main
-        {
-            get
-            {
-                foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera"))
-                {
-                    Camera cam = go.GetComponent<Camera>();
-                    if (cam != null && cam.enabled) return cam;
-                }
-                return null;
-            }
-        }
 
         // Plain perspective projection of the camera (looking along its +z) onto Screen pixels;
         // z is the distance in front of the camera.
@@ -85,6 +65,5 @@ namespace UnityEngine
 
     public class Terrain : Behaviour
     {
-        public TerrainData terrainData { get; set; }
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
     public class Material : Object
     {
         Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-        Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
         int m_RenderQueue = -1;
 
         // The renderer whose own instance this is (see Renderer.material).
@@ -37,7 +36,6 @@ namespace UnityEngine
             mainTextureOffset = source.mainTextureOffset;
             m_RenderQueue = source.m_RenderQueue;
             m_Floats = new Dictionary<string, float>(source.m_Floats);
-            m_Colors = new Dictionary<string, Color>(source.m_Colors);
         }
 
         public Shader shader { get; set; }
@@ -54,8 +52,6 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) { m_Floats[name] = value; }
         public float GetFloat(string name) { return m_Floats.TryGetValue(name, out float v) ? v : 0f; }
-        public void SetColor(string name, Color value) { m_Colors[name] = value; }
-        public Color GetColor(string name) { return m_Colors.TryGetValue(name, out Color v) ? v : default(Color); }
     }
 
     // A blank placeholder image.

@@ -10,7 +10,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material m_SharedMaterial;
-        Material[] m_SharedMaterials;
 
         public bool enabled { get; set; } = true;
         public Rendering.ShadowCastingMode shadowCastingMode { get; set; } = Rendering.ShadowCastingMode.On;
@@ -41,20 +40,6 @@ namespace UnityEngine
             {
                 m_SharedMaterial = value;
                 if ((object)value != null) value.owner = this;
-            }
-        }
-
-        public Material[] materials
-        {
-            get
-            {
-                if (m_SharedMaterials == null || m_SharedMaterials.Length <= 1) return new[] { material };
-                return (Material[])m_SharedMaterials.Clone();
-            }
-            set
-            {
-                m_SharedMaterials = value == null ? null : (Material[])value.Clone();
-                material = value != null && value.Length > 0 ? value[0] : null;
             }
         }
     }
@@ -93,8 +78,6 @@ namespace UnityEngine
         public void SetVertexCount(int count) { positionCount = count; }
 
         public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
-
-        public Vector3 GetPosition(int index) { return m_Positions[index]; }
 
         public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 

@@ -25,8 +25,5 @@ namespace UnityEngine
 
         // -1 for a name that is not a layer.
         public static int NameToLayer(string layerName) => layerName == null ? -1 : Array.IndexOf(s_Names, layerName);
-
-        // "" for an unnamed or out-of-range layer.
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? s_Names[layer] ?? "" : "";
     }
 }

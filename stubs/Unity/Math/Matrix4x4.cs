@@ -38,12 +38,6 @@ namespace UnityEngine
                 (m20 * p.x + m21 * p.y + m22 * p.z + m23) * w);
         }
 
-        // Affine transform (ignores the bottom row).
-        public Vector3 MultiplyPoint3x4(Vector3 p) => new Vector3(
-            m00 * p.x + m01 * p.y + m02 * p.z + m03,
-            m10 * p.x + m11 * p.y + m12 * p.z + m13,
-            m20 * p.x + m21 * p.y + m22 * p.z + m23);
-
         // Direction: the 3x3 part only.
         public Vector3 MultiplyVector(Vector3 v) => new Vector3(
             m00 * v.x + m01 * v.y + m02 * v.z,

@@ -39,7 +39,7 @@ namespace UnityEngine
                 if (c.RaycastShape(o, d, ref best)) found = c;
             }
             if (found == null) return false;
-            hitInfo = new RaycastHit(best.point.ToVector3(), best.normal.ToVector3(), (float)best.t, found, best.triangle);
+            hitInfo = new RaycastHit(best.point.ToVector3(), best.normal.ToVector3(), (float)best.t, found);
             return true;
         }
 
@@ -54,15 +54,13 @@ namespace UnityEngine
         Vector3 m_Point, m_Normal;
         float m_Distance;
         Collider m_Collider;
-        int m_TriangleIndex;
 
-        internal RaycastHit(Vector3 point, Vector3 normal, float distance, Collider collider, int triangle)
+        internal RaycastHit(Vector3 point, Vector3 normal, float distance, Collider collider)
         {
             m_Point = point;
             m_Normal = normal;
             m_Distance = distance;
             m_Collider = collider;
-            m_TriangleIndex = triangle;
         }
 
         public Vector3 point { get { return m_Point; } set { m_Point = value; } }
@@ -70,7 +68,5 @@ namespace UnityEngine
         public float distance { get { return m_Distance; } set { m_Distance = value; } }
         public Collider collider { get { return m_Collider; } }
         public Transform transform { get { return m_Collider == null ? null : m_Collider.transform; } }
-        /// <summary>The mesh triangle hit on a MeshCollider, else -1.</summary>
-        public int triangleIndex { get { return m_TriangleIndex; } }
     }
 }

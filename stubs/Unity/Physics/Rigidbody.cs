@@ -88,8 +88,6 @@ namespace UnityEngine
             PhysicsWorld.Hook();
         }
 
-        public bool IsSleeping() { return m_Sleeping; }
-
         // Forces and torques are applied at once as a velocity change of force / mass (the game only
         // passes zero vectors). A non-zero one wakes the body.
         public void AddForce(Vector3 force)

@@ -10,7 +10,5 @@ namespace UnityEngine
         public static void Log(object message) => Console.WriteLine(Text(message));
         public static void LogWarning(object message) => Console.WriteLine("Warning: " + Text(message));
         public static void LogError(object message) => Console.WriteLine("Error: " + Text(message));
-        public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
-        public static void LogFormat(string format, params object[] args) => Console.WriteLine(string.Format(format, args));
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for Unity's screen and device settings (the engine is not here): they store values.
+// Stand-in for Unity's screen and device settings (the engine is not here): they store values
+// (the quality level is not kept: nothing reads it back).
 namespace UnityEngine
 {
     public static class Screen
@@ -23,10 +24,7 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        static int s_Level = 2;
-
-        public static int GetQualityLevel() => s_Level;
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) { s_Level = index; }
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) { }
     }
 
     public static class GUIUtility

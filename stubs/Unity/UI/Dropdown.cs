@@ -64,13 +64,6 @@ namespace UnityEngine.UI
             m_CaptionText.text = has ? m_Options[m_Value].text ?? "" : "";
         }
 
-        public void ClearOptions()
-        {
-            m_Options.Clear();
-            m_Value = 0;
-            RefreshShownValue();
-        }
-
         public void AddOptions(List<OptionData> options)
         {
             m_Options.AddRange(options);

@@ -45,7 +45,6 @@ namespace UnityEngine.EventSystems
         public BaseEventData(EventSystem eventSystem) { this.eventSystem = eventSystem; }
 
         public EventSystem eventSystem { get; }
-        public GameObject selectedObject { get; set; }
     }
 
     public interface ISelectHandler : IEventSystemHandler

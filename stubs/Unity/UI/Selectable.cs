@@ -33,26 +33,12 @@ namespace UnityEngine.UI
     public class Slider : Selectable
     {
         float m_Value;
-        float m_MinValue;
-        float m_MaxValue = 1f;
 
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set { m_MinValue = value; this.value = m_Value; }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set { m_MaxValue = value; this.value = m_Value; }
-        }
-
-        // Kept within [minValue, maxValue], as Unity does.
+        // Kept within Unity's default range [0, 1].
         public float value
         {
             get { return m_Value; }
-            set { m_Value = value < m_MinValue ? m_MinValue : value > m_MaxValue ? m_MaxValue : value; }
+            set { m_Value = value < 0f ? 0f : value > 1f ? 1f : value; }
         }
     }
 
