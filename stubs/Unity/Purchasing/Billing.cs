@@ -51,12 +51,12 @@ namespace UnityStandIn
         /// receipt paid on the game server stand-in.</summary>
         public static event Action<Purchase> PurchasePaid;
 
-        /// <summary>Why an unpaid purchase failed (UserCancelled or PaymentDeclined; default
-        /// UserCancelled). INIpay answers -3 (user cancel) either way.</summary>
-        public static PurchaseFailureReason UnpaidReason { get; set; } = PurchaseFailureReason.UserCancelled;
+        /// <summary>Why an unpaid Google Play purchase failed (UserCancelled). INIpay answers -3
+        /// (user cancel).</summary>
+        public static PurchaseFailureReason UnpaidReason { get; } = PurchaseFailureReason.UserCancelled;
 
         /// <summary>The app's package name written into Google receipts.</summary>
-        public static string PackageName { get; set; } = "kr.co.Midera.QuaveVex";
+        public static string PackageName { get; } = "kr.co.Midera.QuaveVex";
 
         /// <summary>TEST-ONLY switch: the next purchase of this product id (Google Play or INIpay)
         /// is paid. Each call pays one purchase. Off by default; never set by the stand-ins or the host.</summary>
@@ -89,8 +89,6 @@ namespace UnityStandIn
             s_PayNext.Clear();
             s_Prices.Clear();
             s_FailInit = null;
-            UnpaidReason = PurchaseFailureReason.UserCancelled;
-            PackageName = "kr.co.Midera.QuaveVex";
         }
 
         // ---------------- used by the store stand-ins ----------------

@@ -1,11 +1,9 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity, 7.x API; the SDK and Facebook are not
-// here). src has no Facebook code yet (Interface_Facebook is missing; GamePlay_GameMenu,
-// GameModeMana and GamePlay_GameSetting import the namespace only), so this holds the calls a plain
-// Interface_Facebook after the pattern of Interface_GPGS makes: FB.Init, FB.IsInitialized,
-// FB.ActivateApp, FB.LogInWithReadPermissions (ILoginResult, AccessToken), FB.IsLoggedIn,
-// FB.LogOut and FB.API("/me?fields=id,name,email", HttpMethod.GET, ...) (IGraphResult).
-// Plain: the login signs in the fixed local test user of UnityStandIn.SignIn (id, name and e-mail
-// from this machine); answers come on a later frame.
+// here): the calls the game's Interface_Facebook (src/Interface_Facebook.cs) makes: FB.Init,
+// FB.IsInitialized, FB.ActivateApp, FB.LogInWithReadPermissions (ILoginResult, AccessToken),
+// FB.IsLoggedIn and FB.API("/me?fields=id,name", HttpMethod.GET, ...) (IGraphResult).
+// Plain: the login signs in the fixed local test user of UnityStandIn.SignIn (id and name from
+// this machine); answers come on a later frame.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -127,14 +125,8 @@ namespace Facebook.Unity
             });
         }
 
-        public static void LogOut()
-        {
-            RequireInit();
-            AccessToken.CurrentAccessToken = null;
-        }
-
         /// <summary>The Graph API for the logged-in user: GET "me" or "/me" with "?fields=" among
-        /// id, name, email, first_name, last_name answers those fields; anything else, or no login,
+        /// id and name answers those fields; anything else, or no login,
         /// answers with an Error. The callback runs on a later frame.</summary>
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null)
         {
@@ -174,9 +166,6 @@ namespace Facebook.Unity
                 {
                     case "id": value = AccessToken.CurrentAccessToken.UserId; break;
                     case "name": value = name; break;
-                    case "email": value = SignIn.FacebookEmail ?? string.Empty; break;
-                    case "first_name": value = name; break;
-                    case "last_name": value = string.Empty; break;
                     default: continue;
                 }
                 pairs.Add((f, value));

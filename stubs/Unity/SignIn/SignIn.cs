@@ -1,7 +1,7 @@
 // Not a Unity type: the host's and the tests' knobs on the sign-in stand-ins (Google Play Games and
 // the Facebook SDK; the services are not here). Both sign in one fixed local test user whose id,
-// name and e-mail derive from this machine, so the game's own login path runs; a test may change
-// the user or make the sign-in fail.
+// name (and, for Google, e-mail) derive from this machine, so the game's own login path runs; a
+// test may change the user or make the sign-in fail.
 using System.Globalization;
 
 namespace UnityStandIn
@@ -18,7 +18,6 @@ namespace UnityStandIn
         public static bool FacebookSignsIn { get; set; } = true;
         public static string FacebookUserId { get; set; } = DefaultFacebookId();
         public static string FacebookUserName { get; set; } = Phone.MachineUser();
-        public static string FacebookEmail { get; set; } = DefaultEmail();
 
         /// <summary>Seconds before a sign-in service answers.</summary>
         public const float AnswerDelay = 0.3f;
@@ -38,7 +37,6 @@ namespace UnityStandIn
             FacebookSignsIn = true;
             FacebookUserId = DefaultFacebookId();
             FacebookUserName = Phone.MachineUser();
-            FacebookEmail = DefaultEmail();
             GooglePlayGames.PlayGamesPlatform.ResetStandIn();
             Facebook.Unity.FB.ResetStandIn();
         }
