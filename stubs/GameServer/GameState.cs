@@ -27,7 +27,6 @@ namespace GameServer
         public DateTime BlockEnd;
 
         public bool JoinGiftPending = true;  // told (and granted) at the first login
-        public long Points;
         public readonly Dictionary<int, int> Items = new Dictionary<int, int>(); // item type -> count (0 = balls)
         public readonly List<int> Memberships = new List<int>();                  // membership indexes
         public readonly List<int> Packages = new List<int>();                     // package indexes bought
@@ -35,7 +34,6 @@ namespace GameServer
         public readonly List<int> StartedGames = new List<int>();                 // course index of each game started
         public readonly Dictionary<short, short> Trophies = new Dictionary<short, short>();
         public readonly HashSet<string> UsedCoupons = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-        public readonly List<string> BlackLogs = new List<string>();
 
         // Attendance.
         public DateTime LastAttendance = DateTime.MinValue;  // date only
@@ -144,7 +142,6 @@ namespace GameServer
         public int AttendanceRewardBalls = 10;
         public int Attendance7RewardBalls = 50;
         public int ExamRewardBalls = 5;
-        public int ExamGoal = 50;                // informative; the client decides success
         public int MissionRewardBalls = 5;
         public string WeChatSecret = "wechat-secret-standin";
 
@@ -158,8 +155,6 @@ namespace GameServer
         public readonly List<Payload> Payloads = new List<Payload>();
         public readonly HashSet<string> PaidReceipts = new HashSet<string>();
         public readonly HashSet<string> UsedReceipts = new HashSet<string>();
-        public readonly List<string> FailedReceipts = new List<string>();
-        public readonly HashSet<string> ClientIdentifiers = new HashSet<string>();
 
         private ulong m_nextGuid = 1000001;
         private int m_nextPayload = 1;
@@ -245,15 +240,6 @@ namespace GameServer
             lock (Sync)
             {
                 if (!string.IsNullOrEmpty(receiptKey)) PaidReceipts.Add(receiptKey);
-            }
-        }
-
-        /// <summary>The last payload issued to this member (RequestPayloadInfo), or null.</summary>
-        public Payload LastPayload(ulong guid)
-        {
-            lock (Sync)
-            {
-                return Payloads.FindLast(p => p.Guid == guid);
             }
         }
 

@@ -1,67 +1,47 @@
-// Game server stand-in: one handler per request of the client's PacketSend/SendPacketProcess.cs.
+// Game server stand-in: one handler per request the client sends (the methods of its
+// PacketSend/SendPacketProcess.cs that the game calls; any other opcode is logged as unknown).
 // Each reads the request's fields in order and writes the answer the matching
 // PacketRecv/Answer*.cs reads, field for field (per ack branch). Runs under State.Sync.
 //
 // request (opcode)                  -> answer (opcode)            client handler registered?
 //  0 PlayerJoin                     ->  1 PlayerJoin                 yes
 //  1 PlayerJoinIdCheckSum           ->  2                            yes
-//  2 PlayerJoinEmailCheckSum        ->  3                            no  (answered anyway)
 //  3 PlayerJoinNickNameCheckSum     ->  4                            yes
 //  4 PlayerLogin                    ->  5                            yes
 //  5 PlayerLogout                   ->  6                            yes
-//  6 PlayerPointInfo                ->  7                            no  (answered anyway)
-//  7 ClientUniqueIdentifier         ->  8                            no  (answered anyway)
-//  8 UserItemInfoToId               ->  9                            no  (answered anyway)
-//  9 BuyItemInfoToId                -> 10                            no  (answered anyway)
-// 10 UsingItemInfoToId              -> 11                            no  (answered anyway)
-// 11 UserItemInfoToGuid             -> 12                            yes
 // 12 BuyItemInfoToGuid              -> 13                            yes
 // 13 UsingItemInfoToGuid            -> 14 (+ push 45 UsingBallItemInfo) yes
-// 14 TodayAttendanceCheckToId       -> 15                            no  (answered anyway)
-// 15 TodayAttendanceToId            -> 16                            no  (answered anyway)
-// 16 TodayExamSuccessInfoToId       -> 17                            no  (answered anyway)
-// 17 TodayMissionSuccessInfoToId    -> 18                            no  (answered anyway)
-// 18 AttendRegularlyInfoToId        -> 19                            no  (answered anyway)
 // 19 TodayAttendanceCheckToGuid     -> 20                            yes
 // 20 TodayAttendanceToGuid          -> 21                            yes
 // 21 TodayExamSuccessInfoToGuid     -> 22                            yes
 // 22 TodayMissionSuccessInfoToGuid  -> 23                            yes
 // 23 AttendRegularlyInfoToGuid      -> 24                            yes
-// 24 BuyCourseInfoToId              -> 25                            no  (answered anyway)
-// 25 UserBuyingCourseInfoToId       -> 26                            no  (answered anyway)
-// 26 BuyCourseInfoToGuid            -> 27                            no  (answered anyway)
 // 27 UserBuyingCourseInfoToGuid     -> 28                            yes
-// 28 CourseInfoList                 -> 30 (also pushed on connect)   yes
-// 29 CourseDataVersion              -> 31                            yes
 // 30 TodayExamJoinInfo              -> 32                            yes
 // 31 TodayMissionJoinInfo           -> 33                            yes
 // 32 PayloadInfo                    -> 34                            yes
 // 33 AlreadyLoginUserLogout         -> 37 (+ push 46 to the old session) yes
 // 34 ChangeLoginPassword            -> 38                            yes
 // 35 RetweetConfirmEmail            -> 39                            yes
-// 36 MembershipInfoList             -> 40                            no  (answered anyway)
 // 37 BuyMembershipInfo              -> 41                            yes
-// 38 UserBuyingMembershipInfo       -> 42                            no  (answered anyway)
 // 39 UserHaveItemList               -> 44                            yes
 // 40 ReconnectLogin                 -> 47                            yes
 // 41 UserPasswordFindInfo           -> 48                            yes
 // 42 RegisterCoupon                 -> 49                            yes
 // 43 StartGame                      -> 50                            yes
 // 44 MemberLeaveInfo                -> 51                            yes
-// 45 BlackUserLogInfo               -> 52                            yes
 // 46 BuyPackageInfo                 -> 54                            yes
-// 47 UserBuyingPackageInfo          -> 55                            yes
 // 48 FailedReceiptVerify            -> 56                            yes
-// 49 TrophyBasicInfo                -> 57 (also pushed on connect)   yes
 // 50 TrophyAwardSuccess             -> 58                            yes
 // 51 UserTotalTrophyList            -> 59                            yes
 // 52 WeChatCode                     -> 60                            yes
 // 53 ChinaBuyItemInfo               -> 61                            yes
 // 54 ChinaBuyMembershipInfo         -> 62                            yes
 // 55 ChinaBuyPackageInfo            -> 63                            yes
-// Pushed without a request: 29 CoursePatchPathInfo, 35 AppUiVersion, 30, 43 InappItemInfoList,
-// 57 (on connect), 45, 46, 53 ServerUserLogout (Server.ServerLogout). Never sent: 0 KeepAlive,
-// 36 UserJoinFreeItem (the join gift rides on the login answer).
+// Pushed without a request: 29 CoursePatchPathInfo, 35 AppUiVersion, 30 CourseInfoList,
+// 43 InappItemInfoList, 57 TrophyBasicInfo (on connect), 45, 46, 53 ServerUserLogout
+// (Server.ServerLogout). Never sent: 0 KeepAlive, 36 UserJoinFreeItem (the join gift rides on
+// the login answer).
 using System;
 using System.Collections.Generic;
 using Lidgren.Network;
@@ -77,54 +57,32 @@ namespace GameServer
             {
                 case ClientOp.PlayerJoin: Join(c, r); break;
                 case ClientOp.PlayerJoinIdCheckSum: AckOnly(c, ServerOp.PlayerJoinIdCheckSum, IdFree(r.ReadString()) ? Ack.Success : Ack.Failure); break;
-                case ClientOp.PlayerJoinEmailCheckSum: AckOnly(c, ServerOp.PlayerJoinEmailCheckSum, IdFree(r.ReadString()) ? Ack.Success : Ack.Failure); break;
                 case ClientOp.PlayerJoinNickNameCheckSum: AckOnly(c, ServerOp.PlayerJoinNickNameCheckSum, NickFree(r.ReadString()) ? Ack.Success : Ack.Failure); break;
                 case ClientOp.PlayerLogin: Login(c, r); break;
                 case ClientOp.PlayerLogout: Logout(c, r); break;
-                case ClientOp.PlayerPointInfo: PointInfo(c, r); break;
-                case ClientOp.ClientUniqueIdentifier: ClientIdentifier(c, r); break;
-                case ClientOp.UserItemInfoToId: UserItemInfoToId(c, r); break;
-                case ClientOp.BuyItemInfoToId: BuyItemInfoToId(c, r); break;
-                case ClientOp.UsingItemInfoToId: UsingItemInfoToId(c, r); break;
-                case ClientOp.UserItemInfoToGuid: UserItemInfoToGuid(c, r); break;
                 case ClientOp.BuyItemInfoToGuid: BuyItemInfoToGuid(c, r); break;
                 case ClientOp.UsingItemInfoToGuid: UsingItemInfoToGuid(c, r); break;
-                case ClientOp.TodayAttendanceCheckToId: AttendanceCheck(c, State.FindMember(r.ReadString()), true); break;
-                case ClientOp.TodayAttendanceToId: AttendanceToId(c, r); break;
-                case ClientOp.TodayExamSuccessInfoToId: ExamSuccessToId(c, r); break;
-                case ClientOp.TodayMissionSuccessInfoToId: MissionSuccessToId(c, r); break;
-                case ClientOp.AttendRegularlyInfoToId: AttendRegularly(c, State.FindMember(r.ReadString()), true); break;
-                case ClientOp.TodayAttendanceCheckToGuid: AttendanceCheck(c, State.FindMember(r.ReadUInt64()), false); break;
+                case ClientOp.TodayAttendanceCheckToGuid: AttendanceCheck(c, State.FindMember(r.ReadUInt64())); break;
                 case ClientOp.TodayAttendanceToGuid: AttendanceToGuid(c, r); break;
                 case ClientOp.TodayExamSuccessInfoToGuid: ExamSuccessToGuid(c, r); break;
                 case ClientOp.TodayMissionSuccessInfoToGuid: MissionSuccessToGuid(c, r); break;
-                case ClientOp.AttendRegularlyInfoToGuid: AttendRegularly(c, State.FindMember(r.ReadUInt64()), false); break;
-                case ClientOp.BuyCourseInfoToId: BuyCourseInfoToId(c, r); break;
-                case ClientOp.UserBuyingCourseInfoToId: UserBuyingCourse(c, State.FindMember(r.ReadString()), true); break;
-                case ClientOp.BuyCourseInfoToGuid: BuyCourseInfoToGuid(c, r); break;
-                case ClientOp.UserBuyingCourseInfoToGuid: UserBuyingCourse(c, State.FindMember(r.ReadUInt64()), false); break;
-                case ClientOp.CourseInfoList: Send(c, CourseList()); break;
-                case ClientOp.CourseDataVersion: CourseDataVersion(c, r); break;
+                case ClientOp.AttendRegularlyInfoToGuid: AttendRegularly(c, State.FindMember(r.ReadUInt64())); break;
+                case ClientOp.UserBuyingCourseInfoToGuid: UserBuyingCourse(c, State.FindMember(r.ReadUInt64())); break;
                 case ClientOp.TodayExamJoinInfo: ExamJoinInfo(c, r); break;
                 case ClientOp.TodayMissionJoinInfo: MissionJoinInfo(c, r); break;
                 case ClientOp.PayloadInfo: PayloadInfo(c, r); break;
                 case ClientOp.AlreadyLoginUserLogout: AlreadyLoginUserLogout(c, r); break;
                 case ClientOp.ChangeLoginPassword: ChangeLoginPassword(c, r); break;
                 case ClientOp.RetweetConfirmEmail: RetweetConfirmEmail(c, r); break;
-                case ClientOp.MembershipInfoList: MembershipInfoList(c); break;
                 case ClientOp.BuyMembershipInfo: BuyMembership(c, r); break;
-                case ClientOp.UserBuyingMembershipInfo: UserBuyingMembership(c, r); break;
                 case ClientOp.UserHaveItemList: UserHaveItemList(c, r); break;
                 case ClientOp.ReconnectLogin: ReconnectLogin(c, r); break;
                 case ClientOp.UserPasswordFindInfo: PasswordFind(c, r); break;
                 case ClientOp.RegisterCoupon: RegisterCoupon(c, r); break;
                 case ClientOp.StartGame: StartGame(c, r); break;
                 case ClientOp.MemberLeaveInfo: MemberLeave(c, r); break;
-                case ClientOp.BlackUserLogInfo: BlackUserLog(c, r); break;
                 case ClientOp.BuyPackageInfo: BuyPackage(c, r); break;
-                case ClientOp.UserBuyingPackageInfo: UserBuyingPackage(c, r); break;
                 case ClientOp.FailedReceiptVerify: FailedReceiptVerify(c, r); break;
-                case ClientOp.TrophyBasicInfo: Send(c, TrophyList()); break;
                 case ClientOp.TrophyAwardSuccess: TrophyAward(c, r); break;
                 case ClientOp.UserTotalTrophyList: UserTotalTrophyList(c, r); break;
                 case ClientOp.WeChatCode: { NetOutgoingMessage m = Begin(ServerOp.WeChatCode); m.Write(State.WeChatSecret); Send(c, m); break; }
@@ -149,14 +107,6 @@ namespace GameServer
             NetOutgoingMessage m = Begin(op);
             m.Write(ack);
             m.Write(guid);
-            Send(c, m);
-        }
-
-        private void AckId(NetConnection c, int op, int ack, string id)
-        {
-            NetOutgoingMessage m = Begin(op);
-            m.Write(ack);
-            m.Write(id);
             Send(c, m);
         }
 
@@ -396,71 +346,7 @@ namespace GameServer
             AckGuid(c, ServerOp.MemberLeaveInfo, Ack.Success, guid);
         }
 
-        private void BlackUserLog(NetConnection c, NetIncomingMessage r)
-        {
-            ulong guid = r.ReadUInt64();
-            string text = r.ReadString();
-            Member member = State.FindMember(guid);
-            if (member == null)
-            {
-                AckOnly(c, ServerOp.BlackUserLogInfo, Ack.Failure);
-                return;
-            }
-            member.BlackLogs.Add(text);
-            AckGuid(c, ServerOp.BlackUserLogInfo, Ack.Success, guid);
-        }
-
-        private void PointInfo(NetConnection c, NetIncomingMessage r)
-        {
-            ulong guid = r.ReadUInt64();
-            Member member = State.FindMember(guid);
-            NetOutgoingMessage m = Begin(ServerOp.PlayerPointInfo);
-            m.Write(guid);
-            m.Write(member != null ? member.Points : 0L);
-            Send(c, m);
-        }
-
-        private void ClientIdentifier(NetConnection c, NetIncomingMessage r)
-        {
-            string identifier = r.ReadString();
-            int ack;
-            if (string.IsNullOrEmpty(identifier)) ack = Ack.ClientUniqueIdentifierFailure;
-            else if (!State.ClientIdentifiers.Add(identifier)) ack = Ack.ClientUniqueIdentifierAlready;
-            else ack = Ack.ClientUniqueIdentifierSuccess;
-            AckOnly(c, ServerOp.ClientUniqueIdentifier, ack);
-        }
-
         // ---------------- items ----------------
-
-        private void WriteItems(NetOutgoingMessage m, Member member)
-        {
-            m.Write(member.Items.Count);
-            foreach (KeyValuePair<int, int> item in member.Items)
-            {
-                m.Write(item.Key);
-                m.Write(item.Value);
-            }
-        }
-
-        private void UserItemInfoToId(NetConnection c, NetIncomingMessage r)
-        {
-            Member member = State.FindMember(r.ReadString());
-            NetOutgoingMessage m = Begin(ServerOp.UserItemInfoToId);
-            m.Write(member != null ? Ack.Success : Ack.Failure);
-            if (member != null) WriteItems(m, member);
-            Send(c, m);
-        }
-
-        private void UserItemInfoToGuid(NetConnection c, NetIncomingMessage r)
-        {
-            ulong guid = r.ReadUInt64();
-            Member member = State.FindMember(guid);
-            NetOutgoingMessage m = Begin(ServerOp.UserItemInfoToGuid);
-            m.Write(member != null ? Ack.Success : Ack.Failure);
-            m.Write(guid);
-            if (member != null) WriteItems(m, member);
-            Send(c, m);
-        }
 
         /// <summary>Takes count items of a type; false if the member lacks them.</summary>
         private static bool UseItems(Member member, int itemType, int count)
@@ -470,25 +356,6 @@ namespace GameServer
             if (count <= 0 || have < count) return false;
             member.Items[itemType] = have - count;
             return true;
-        }
-
-        private void UsingItemInfoToId(NetConnection c, NetIncomingMessage r)
-        {
-            string id = r.ReadString();
-            int itemType = r.ReadInt32();
-            int count = r.ReadInt32();
-            Member member = State.FindMember(id);
-            if (member == null || !UseItems(member, itemType, count))
-            {
-                AckId(c, ServerOp.UsingItemInfoToId, Ack.Failure, id);
-                return;
-            }
-            NetOutgoingMessage m = Begin(ServerOp.UsingItemInfoToId);
-            m.Write(Ack.Success);
-            m.Write(id);
-            m.Write(itemType);
-            m.Write(member.Items[itemType]);
-            Send(c, m);
         }
 
         private void UsingItemInfoToGuid(NetConnection c, NetIncomingMessage r)
@@ -603,35 +470,17 @@ namespace GameServer
 
         // ---------------- attendance, practice, missions ----------------
 
-        private void AttendanceCheck(NetConnection c, Member member, bool byId)
+        private void AttendanceCheck(NetConnection c, Member member)
         {
-            int op = byId ? ServerOp.TodayAttendanceCheckToId : ServerOp.TodayAttendanceCheckToGuid;
             if (member == null)
             {
-                AckOnly(c, op, Ack.Failure);
+                AckOnly(c, ServerOp.TodayAttendanceCheckToGuid, Ack.Failure);
                 return;
             }
-            NetOutgoingMessage m = Begin(op);
+            NetOutgoingMessage m = Begin(ServerOp.TodayAttendanceCheckToGuid);
             m.Write(Ack.Success);
-            if (byId) m.Write(member.Id); else m.Write(member.Guid);
+            m.Write(member.Guid);
             m.Write(State.AttendedToday(member));
-            Send(c, m);
-        }
-
-        private void AttendanceToId(NetConnection c, NetIncomingMessage r)
-        {
-            Member member = State.FindMember(r.ReadString());
-            if (member == null)
-            {
-                AckOnly(c, ServerOp.TodayAttendanceToId, Ack.Failure);
-                return;
-            }
-            bool sevenDays;
-            bool attended = State.Attend(member, out sevenDays);
-            NetOutgoingMessage m = Begin(ServerOp.TodayAttendanceToId);
-            m.Write(Ack.Success);
-            m.Write(member.Id);
-            m.Write(attended);
             Send(c, m);
         }
 
@@ -657,19 +506,18 @@ namespace GameServer
             Send(c, m);
         }
 
-        private void AttendRegularly(NetConnection c, Member member, bool byId)
+        private void AttendRegularly(NetConnection c, Member member)
         {
-            int op = byId ? ServerOp.AttendRegularlyInfoToId : ServerOp.AttendRegularlyInfoToGuid;
             if (member == null)
             {
-                AckOnly(c, op, Ack.Failure);
+                AckOnly(c, ServerOp.AttendRegularlyInfoToGuid, Ack.Failure);
                 return;
             }
             // The streak counts only while it is unbroken (today or yesterday attended).
             int streak = member.LastAttendance >= State.Today.AddDays(-1) ? member.AttendanceStreak : 0;
-            NetOutgoingMessage m = Begin(op);
+            NetOutgoingMessage m = Begin(ServerOp.AttendRegularlyInfoToGuid);
             m.Write(Ack.Success);
-            if (byId) m.Write(member.Id); else m.Write(member.Guid);
+            m.Write(member.Guid);
             m.Write(streak);
             Send(c, m);
         }
@@ -768,27 +616,6 @@ namespace GameServer
             Send(c, m);
         }
 
-        private void ExamSuccessToId(NetConnection c, NetIncomingMessage r)
-        {
-            // The ID form carries no flag or count: it reports the practice as completed.
-            Member member = State.FindMember(r.ReadString());
-            int eventType = r.ReadInt32();
-            int slot = ExamSlot(eventType);
-            if (member == null || slot < 0)
-            {
-                AckOnly(c, ServerOp.TodayExamSuccessInfoToId, Ack.Failure);
-                return;
-            }
-            ReportExam(member, slot, true, member.ExamCount[slot]);
-            NetOutgoingMessage m = Begin(ServerOp.TodayExamSuccessInfoToId);
-            m.Write(Ack.Success);
-            m.Write(member.Id);
-            m.Write(eventType);
-            m.Write(member.ExamCount[slot]);
-            m.Write(member.ExamDone[slot]);
-            Send(c, m);
-        }
-
         private void MissionSuccessToGuid(NetConnection c, NetIncomingMessage r)
         {
             Member member = State.FindMember(r.ReadUInt64());
@@ -811,126 +638,21 @@ namespace GameServer
             Send(c, m);
         }
 
-        private void MissionSuccessToId(NetConnection c, NetIncomingMessage r)
-        {
-            Member member = State.FindMember(r.ReadString());
-            int eventType = r.ReadInt32();
-            int slot = MissionSlot(eventType);
-            if (member == null || slot < 0)
-            {
-                AckOnly(c, ServerOp.TodayMissionSuccessInfoToId, Ack.Failure);
-                return;
-            }
-            ReportMission(member, slot, true);
-            NetOutgoingMessage m = Begin(ServerOp.TodayMissionSuccessInfoToId);
-            m.Write(Ack.Success);
-            m.Write(member.Id);
-            m.Write(eventType);
-            Send(c, m);
-        }
-
         // ---------------- courses ----------------
 
-        private void CourseDataVersion(NetConnection c, NetIncomingMessage r)
+        private void UserBuyingCourse(NetConnection c, Member member)
         {
-            int index = r.ReadInt32();
-            CourseInfo course = State.CourseByIndex(index);
-            if (course == null)
-            {
-                AckOnly(c, ServerOp.CourseDataVersion, Ack.Failure);
-                return;
-            }
-            NetOutgoingMessage m = Begin(ServerOp.CourseDataVersion);
-            m.Write(Ack.Success);
-            m.Write(course.Index);
-            m.Write(course.DataVersion);
-            Send(c, m);
-        }
-
-        private void UserBuyingCourse(NetConnection c, Member member, bool byId)
-        {
-            int op = byId ? ServerOp.UserBuyingCourseInfoToId : ServerOp.UserBuyingCourseInfoToGuid;
             if (member == null)
             {
-                AckOnly(c, op, Ack.Failure);
+                AckOnly(c, ServerOp.UserBuyingCourseInfoToGuid, Ack.Failure);
                 return;
             }
             List<int> courses = State.OwnedCourses(member);
-            NetOutgoingMessage m = Begin(op);
+            NetOutgoingMessage m = Begin(ServerOp.UserBuyingCourseInfoToGuid);
             m.Write(Ack.Success);
-            if (byId) m.Write(member.Id); else m.Write(member.Guid);
+            m.Write(member.Guid);
             m.Write(courses.Count);
             foreach (int index in courses) m.Write(index);
-            Send(c, m);
-        }
-
-        private void BuyCourseInfoToId(NetConnection c, NetIncomingMessage r)
-        {
-            // No receipt comes with this request, so it can never be verified as paid.
-            string id = r.ReadString();
-            int course = r.ReadInt32();
-            AckOnly(c, ServerOp.BuyCourseInfoToId, Ack.Failure);
-        }
-
-        private void BuyCourseInfoToGuid(NetConnection c, NetIncomingMessage r)
-        {
-            ulong guid = r.ReadUInt64();
-            int course = r.ReadInt32();
-            string payload = r.ReadString();
-            string token = r.ReadString();
-            string package = r.ReadString();
-            string transaction = r.ReadString();
-            string signature = r.ReadString();
-            Member member = State.FindMember(guid);
-            int ack;
-            if (member == null || State.CourseByIndex(course) == null) ack = Ack.Failure;
-            else
-            {
-                ReceiptCheck check = State.CheckReceipt(transaction, token, payload);
-                if (check == ReceiptCheck.Already) ack = Ack.AndroidReceiptAlready;
-                else if (check == ReceiptCheck.NotPaid) ack = Ack.AndroidReceiptFailure;
-                else
-                {
-                    if (!member.BoughtCourses.Contains(course)) member.BoughtCourses.Add(course);
-                    ack = Ack.Success;
-                }
-            }
-            AckOnly(c, ServerOp.BuyCourseInfoToGuid, ack);
-        }
-
-        private void MembershipInfoList(NetConnection c)
-        {
-            NetOutgoingMessage m = Begin(ServerOp.MembershipInfoList);
-            m.Write(Ack.Success);
-            m.Write(State.Memberships.Count);
-            foreach (MembershipProduct p in State.Memberships)
-            {
-                m.Write(p.Index);
-                m.Write(p.Courses.Count);
-                foreach (short course in p.Courses) m.Write((int)course);
-            }
-            Send(c, m);
-        }
-
-        private void UserBuyingMembership(NetConnection c, NetIncomingMessage r)
-        {
-            Member member = State.FindMember(r.ReadUInt64());
-            if (member == null)
-            {
-                AckOnly(c, ServerOp.UserBuyingMembershipInfo, Ack.Failure);
-                return;
-            }
-            // The client's AnswerUserBuyingMembershipInfo reads (index, course count) per
-            // membership and no course list, so none is written.
-            NetOutgoingMessage m = Begin(ServerOp.UserBuyingMembershipInfo);
-            m.Write(Ack.Success);
-            m.Write(member.Memberships.Count);
-            foreach (int index in member.Memberships)
-            {
-                MembershipProduct p = State.MembershipByIndex(index);
-                m.Write(index);
-                m.Write(p != null ? p.Courses.Count : 0);
-            }
             Send(c, m);
         }
 
@@ -1012,14 +734,6 @@ namespace GameServer
             Send(c, m);
         }
 
-        private void BuyItemInfoToId(NetConnection c, NetIncomingMessage r)
-        {
-            // No receipt comes with this request, so it can never be verified as paid.
-            string id = r.ReadString();
-            int item = r.ReadInt32();
-            AckId(c, ServerOp.BuyItemInfoToId, Ack.Failure, id);
-        }
-
         private void BuyMembership(NetConnection c, NetIncomingMessage r)
         {
             Receipt x = Receipt.Read(r);
@@ -1069,22 +783,6 @@ namespace GameServer
             Send(c, m);
         }
 
-        private void UserBuyingPackage(NetConnection c, NetIncomingMessage r)
-        {
-            ulong guid = r.ReadUInt64();
-            Member member = State.FindMember(guid);
-            NetOutgoingMessage m = Begin(ServerOp.UserBuyingPackageInfo);
-            m.Write(member != null ? Ack.Success : Ack.Failure);
-            m.Write(guid);
-            if (member != null)
-            {
-                List<PackageProduct> bought = State.Packages.FindAll(p => member.Packages.Contains(p.Index));
-                m.Write(bought.Count);
-                foreach (PackageProduct p in bought) WritePackage(m, p);
-            }
-            Send(c, m);
-        }
-
         private void FailedReceiptVerify(NetConnection c, NetIncomingMessage r)
         {
             ulong guid = r.ReadUInt64();
@@ -1099,10 +797,6 @@ namespace GameServer
             long time = r.ReadInt64();
             int purchaseState = r.ReadInt32();
             Member member = State.FindMember(guid);
-            if (member != null)
-            {
-                State.FailedReceipts.Add(guid + " " + productId + " order=" + order + " code=" + storeAck + " state=" + purchaseState);
-            }
             AckGuid(c, ServerOp.FailedReceiptVerify, member != null ? Ack.Success : Ack.Failure, guid);
         }
 

@@ -56,16 +56,12 @@ namespace GameServer
             State = new GameState();
         }
 
-        public ServerOptions Options { get { return m_options; } }
-
         public GameState State { get; private set; }
 
         public string AssetsDir { get; private set; }
 
         /// <summary>The port listened on, once started.</summary>
         public int Port { get { return m_net != null ? m_net.Port : 0; } }
-
-        public bool IsRunning { get { return m_running; } }
 
         /// <summary>The course patch URL pushed on connect: file:// plus the assets folder.</summary>
         public string PatchUrl
