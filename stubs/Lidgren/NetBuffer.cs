@@ -29,21 +29,8 @@ namespace Lidgren.Network
             m_lengthBytes = length;
         }
 
-        /// <summary>The backing array; only the first LengthBytes are used.</summary>
+        /// <summary>The backing array; it may be longer than the message.</summary>
         public byte[] Data { get { return m_data; } }
-
-        public int LengthBytes { get { return m_lengthBytes; } }
-
-        public int LengthBits { get { return m_lengthBytes * 8; } }
-
-        /// <summary>Read position in bits (always a multiple of 8 here).</summary>
-        public long Position
-        {
-            get { return m_readPosition * 8L; }
-            set { m_readPosition = (int)(value / 8); }
-        }
-
-        public int PositionInBytes { get { return m_readPosition; } }
 
         // ---------------- write ----------------
 
@@ -114,18 +101,12 @@ namespace Lidgren.Network
 
         public bool ReadBoolean() { return Take(1)[0] != 0; }
         public byte ReadByte() { return Take(1)[0]; }
-        public sbyte ReadSByte() { return (sbyte)Take(1)[0]; }
         public short ReadInt16() { return BinaryPrimitives.ReadInt16LittleEndian(Take(2)); }
         public ushort ReadUInt16() { return BinaryPrimitives.ReadUInt16LittleEndian(Take(2)); }
         public int ReadInt32() { return BinaryPrimitives.ReadInt32LittleEndian(Take(4)); }
-        public uint ReadUInt32() { return BinaryPrimitives.ReadUInt32LittleEndian(Take(4)); }
         public long ReadInt64() { return BinaryPrimitives.ReadInt64LittleEndian(Take(8)); }
         public ulong ReadUInt64() { return BinaryPrimitives.ReadUInt64LittleEndian(Take(8)); }
         public float ReadFloat() { return BinaryPrimitives.ReadSingleLittleEndian(Take(4)); }
-        public float ReadSingle() { return ReadFloat(); }
-        public double ReadDouble() { return BinaryPrimitives.ReadDoubleLittleEndian(Take(8)); }
-
-        public byte[] ReadBytes(int numberOfBytes) { return Take(numberOfBytes).ToArray(); }
 
         public uint ReadVariableUInt32()
         {
@@ -181,8 +162,6 @@ namespace Lidgren.Network
         public System.Net.IPEndPoint SenderEndPoint { get; internal set; }
 
         public NetDeliveryMethod DeliveryMethod { get; internal set; }
-
-        public int SequenceChannel { get; internal set; }
 
         /// <summary>Seconds since the peer started, when the message was queued.</summary>
         public double ReceiveTime { get; internal set; }

@@ -39,9 +39,6 @@ namespace Lidgren.Network
 
         public IPEndPoint RemoteEndPoint { get; private set; }
 
-        /// <summary>Free slot for the application's own data.</summary>
-        public object Tag { get; set; }
-
         /// <summary>Closes the connection; the other side gets Disconnected with this reason.</summary>
         public void Disconnect(string byeMessage)
         {

@@ -49,8 +49,6 @@ namespace Lidgren.Network
             MessageReceivedEvent = new AutoResetEvent(false);
         }
 
-        public NetPeerConfiguration Configuration { get { return m_configuration; } }
-
         public NetPeerStatus Status { get { return m_status; } }
 
         /// <summary>The port actually listened on (after Start; 0 for a peer that does not listen).</summary>
@@ -200,20 +198,6 @@ namespace Lidgren.Network
             return SendFrame(recipient, FrameData, msg.m_data, msg.m_lengthBytes) ? NetSendResult.Sent : NetSendResult.Dropped;
         }
 
-        public void SendMessage(NetOutgoingMessage msg, IList<NetConnection> recipients, NetDeliveryMethod method, int sequenceChannel)
-        {
-            if (recipients == null) throw new ArgumentNullException(nameof(recipients));
-            foreach (NetConnection c in recipients)
-            {
-                SendMessage(msg, c, method, sequenceChannel);
-            }
-        }
-
-        /// <summary>Sends are immediate here; kept for API shape.</summary>
-        public void FlushSendQueue()
-        {
-        }
-
         /// <summary>The next queued message, or null when none.</summary>
         public NetIncomingMessage ReadMessage()
         {
@@ -264,8 +248,6 @@ namespace Lidgren.Network
             }
             throw new NetException("Could not resolve host " + host);
         }
-
-        internal void LogDebug(string text) { QueueText(NetIncomingMessageType.DebugMessage, text); }
 
         internal void LogWarning(string text) { QueueText(NetIncomingMessageType.WarningMessage, text); }
 

@@ -36,15 +36,6 @@ namespace Lidgren.Network
         /// <summary>Seconds allowed for a connect and its handshake.</summary>
         public float ConnectionTimeout { get; set; }
 
-        public void EnableMessageType(NetIncomingMessageType type) { m_disabledTypes &= ~type; }
-
-        public void DisableMessageType(NetIncomingMessageType type) { m_disabledTypes |= type; }
-
-        public void SetMessageTypeEnabled(NetIncomingMessageType type, bool enabled)
-        {
-            if (enabled) EnableMessageType(type); else DisableMessageType(type);
-        }
-
         public bool IsMessageTypeEnabled(NetIncomingMessageType type) { return (m_disabledTypes & type) != type; }
 
         public NetPeerConfiguration Clone()
