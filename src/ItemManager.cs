@@ -41,10 +41,6 @@ public class ItemManager : SingletonMonoBehaviour<ItemManager>
     private List<HaveTrophy> m_listHaveTrophy = new List<HaveTrophy>();
     private List<_POST_INFO> m_listPost = new List<_POST_INFO>();
 
-    // Start-game packet state: sent to the server, and answered by it.
-    private bool m_bSendStartGame;
-    private bool m_bRecvStartGame;
-
     public void Init()
     {
         m_strMemberID = string.Empty;
@@ -63,20 +59,70 @@ public class ItemManager : SingletonMonoBehaviour<ItemManager>
         m_listPost.Clear();
     }
 
-    public void SetMemberID(string id) { m_strMemberID = id; }
-    public string GetMemberID() { return m_strMemberID; }
-    public void SetMemberNickname(string nickname) { m_strMemberNickname = nickname; }
-    public string GetMemberNickname() { return m_strMemberNickname; }
-    public void SetMemberGUID(ulong guid) { m_nMemberGUID = guid; }
-    public ulong GetMemberGUID() { return m_nMemberGUID; }
-    public void SetMemberAccountCode(string code) { m_strMemberAccountCode = code; }
-    public string GetMemberAccountCode() { return m_strMemberAccountCode; }
-    public void SetMemberToken(string token) { m_strMemberToken = token; }
-    public string GetMemberToken() { return m_strMemberToken; }
+    public void SetMemberID(string id)
+    {
+        m_strMemberID = id;
+    }
 
-    public void SetBallItemCount(int count) { m_nBallItemCount = count; }
-    public int GetBallItemCount() { return m_nBallItemCount; }
-    public void AddBallItem(int count) { m_nBallItemCount += count; }
+    public string GetMemberID()
+    {
+        return m_strMemberID;
+    }
+
+    public void SetMemberNickname(string nickname)
+    {
+        m_strMemberNickname = nickname;
+    }
+
+    public string GetMemberNickname()
+    {
+        return m_strMemberNickname;
+    }
+
+    public void SetMemberGUID(ulong guid)
+    {
+        m_nMemberGUID = guid;
+    }
+
+    public ulong GetMemberGUID()
+    {
+        return m_nMemberGUID;
+    }
+
+    public void SetMemberAccountCode(string code)
+    {
+        m_strMemberAccountCode = code;
+    }
+
+    public string GetMemberAccountCode()
+    {
+        return m_strMemberAccountCode;
+    }
+
+    public void SetMemberToken(string token)
+    {
+        m_strMemberToken = token;
+    }
+
+    public string GetMemberToken()
+    {
+        return m_strMemberToken;
+    }
+
+    public void SetBallItemCount(int count)
+    {
+        m_nBallItemCount = count;
+    }
+
+    public int GetBallItemCount()
+    {
+        return m_nBallItemCount;
+    }
+
+    public void AddBallItem(int count)
+    {
+        m_nBallItemCount += count;
+    }
 
     /// <summary>Uses balls and tells the server; the server's pushed ball count then corrects ours.</summary>
     public void UseBallItem(int count)
@@ -89,16 +135,28 @@ public class ItemManager : SingletonMonoBehaviour<ItemManager>
     public void AnswerUsingBallItemInfoCallback(int nAckCode, ulong nUserGuid, int nBallCount)
     {
         if (nAckCode == (int)PublicClass.eAckCode.ACK_SUCCESS && nUserGuid == m_nMemberGUID)
+        {
             m_nBallItemCount = nBallCount;
+        }
     }
 
     public void AddCCMembership(int membershipIndex)
     {
-        if (!m_listCCMembership.Contains(membershipIndex)) m_listCCMembership.Add(membershipIndex);
+        if (!m_listCCMembership.Contains(membershipIndex))
+        {
+            m_listCCMembership.Add(membershipIndex);
+        }
     }
 
-    public void ClearCCMembership() { m_listCCMembership.Clear(); }
-    public bool FindCCMembership(int membershipIndex) { return m_listCCMembership.Contains(membershipIndex); }
+    public void ClearCCMembership()
+    {
+        m_listCCMembership.Clear();
+    }
+
+    public bool FindCCMembership(int membershipIndex)
+    {
+        return m_listCCMembership.Contains(membershipIndex);
+    }
 
     public void SetBuyCCList(List<ushort> list)
     {
@@ -119,15 +177,31 @@ public class ItemManager : SingletonMonoBehaviour<ItemManager>
         foreach (int membershipIndex in m_listCCMembership)
         {
             List<short> ccList = CCData.Instance.GetCCListInCCMembership(membershipIndex);
-            if (ccList == null) continue;
+            if (ccList == null)
+            {
+                continue;
+            }
             foreach (short ccIndex in ccList)
-                if (!m_listHaveCC.Contains(ccIndex)) m_listHaveCC.Add(ccIndex);
+            {
+                if (!m_listHaveCC.Contains(ccIndex))
+                {
+                    m_listHaveCC.Add(ccIndex);
+                }
+            }
         }
         foreach (ushort ccIndex in m_listBuyCC)
-            if (!m_listHaveCC.Contains((short)ccIndex)) m_listHaveCC.Add((short)ccIndex);
+        {
+            if (!m_listHaveCC.Contains((short)ccIndex))
+            {
+                m_listHaveCC.Add((short)ccIndex);
+            }
+        }
     }
 
-    public bool FindHaveCC(short ccIndex) { return m_listHaveCC.Contains(ccIndex); }
+    public bool FindHaveCC(short ccIndex)
+    {
+        return m_listHaveCC.Contains(ccIndex);
+    }
 
     /// <summary>Starts the store for the logged-in member; the result comes back through done.</summary>
     public void PurchaseInit(Action<PurchaseManagerInitResult, string> done)
@@ -141,19 +215,42 @@ public class ItemManager : SingletonMonoBehaviour<ItemManager>
         m_nInitPurchaseResultCode = resultCode;
     }
 
-    public bool IsPossibleBuyItem() { return m_bPossibleBuyItem; }
-    public ushort GetInitPurchaseResultCode() { return m_nInitPurchaseResultCode; }
+    public bool IsPossibleBuyItem()
+    {
+        return m_bPossibleBuyItem;
+    }
 
-    public void SetUserAttendanceCount(int count) { m_nUserAttendanceCount = count; }
-    public int GetUserAttendanceCount() { return m_nUserAttendanceCount; }
+    public ushort GetInitPurchaseResultCode()
+    {
+        return m_nInitPurchaseResultCode;
+    }
 
-    public void ClearHaveTrophyList() { m_listHaveTrophy.Clear(); }
+    public void SetUserAttendanceCount(int count)
+    {
+        m_nUserAttendanceCount = count;
+    }
+
+    public int GetUserAttendanceCount()
+    {
+        return m_nUserAttendanceCount;
+    }
+
+    public void ClearHaveTrophyList()
+    {
+        m_listHaveTrophy.Clear();
+    }
 
     public void AddHaveTrophy(HaveTrophy trophy)
     {
         HaveTrophy have = m_listHaveTrophy.Find(t => t.typeTrophy == trophy.typeTrophy);
-        if (have == null) m_listHaveTrophy.Add(trophy);
-        else have.haveTrophyCount = trophy.haveTrophyCount;
+        if (have == null)
+        {
+            m_listHaveTrophy.Add(trophy);
+        }
+        else
+        {
+            have.haveTrophyCount = trophy.haveTrophyCount;
+        }
     }
 
     public int GetHaveTrophyCount(GameModeMana.TROPHY_TYPE type)
@@ -167,29 +264,40 @@ public class ItemManager : SingletonMonoBehaviour<ItemManager>
     {
         ClientPacketHelper.Instance.RequestTrophyAwardSuccess(m_nMemberGUID, (short)type, (nAckCode, nUserGuid, result) =>
         {
-            if (nAckCode != (int)PublicClass.eAckCode.ACK_SUCCESS || result == null) return;
+            if (nAckCode != (int)PublicClass.eAckCode.ACK_SUCCESS || result == null)
+            {
+                return;
+            }
             AddHaveTrophy(new HaveTrophy { typeTrophy = (GameModeMana.TROPHY_TYPE)result.nTrophyIdx, haveTrophyCount = result.nTrophyTotalCount });
-            if (result.nItemType == (short)PublicClass.eItemType.ITEM_TYPE_BALL) AddBallItem(result.nItemCount);
-            if (result.bAccumulateCheck && result.nAccumulateItemType == (short)PublicClass.eItemType.ITEM_TYPE_BALL) AddBallItem(result.nAccumulateItemCount);
+            if (result.nItemType == (short)PublicClass.eItemType.ITEM_TYPE_BALL)
+            {
+                AddBallItem(result.nItemCount);
+            }
+            if (result.bAccumulateCheck && result.nAccumulateItemType == (short)PublicClass.eItemType.ITEM_TYPE_BALL)
+            {
+                AddBallItem(result.nAccumulateItemCount);
+            }
         });
     }
 
+    /// <summary>GameProcess calls this as a game starts; no start-game state is kept here.</summary>
     public void InitStartGameValue(bool bSendStartGame, bool bRecvStartGame)
     {
-        m_bSendStartGame = bSendStartGame;
-        m_bRecvStartGame = bRecvStartGame;
     }
 
     /// <summary>Asks the server to start a game on the course (stroke play).</summary>
     public void RequestStartGamePacket(int nGameType, short nCCIndex)
     {
-        m_bSendStartGame = true;
-        ClientPacketHelper.Instance.RequestStartGame(m_nMemberGUID, nGameType, nCCIndex, (nAckCode, nUserGuid) =>
-        {
-            m_bRecvStartGame = nAckCode == (int)PublicClass.eAckCode.ACK_SUCCESS;
-        });
+        ClientPacketHelper.Instance.RequestStartGame(m_nMemberGUID, nGameType, nCCIndex, (nAckCode, nUserGuid) => { });
     }
 
-    public ushort GetPostCount() { return (ushort)m_listPost.Count; }
-    public List<_POST_INFO> GetPostList() { return m_listPost; }
+    public ushort GetPostCount()
+    {
+        return (ushort)m_listPost.Count;
+    }
+
+    public List<_POST_INFO> GetPostList()
+    {
+        return m_listPost;
+    }
 }

@@ -3,16 +3,13 @@ using UnityEngine;
 namespace ObnoTro
 {
     /// <summary>
-    /// The game's settings store. Init must run first (SplashUI.Awake); every value is kept through
-    /// PlayerPrefs under the given key.
+    /// The game's settings store: every value is kept through PlayerPrefs under the given key.
+    /// Init (SplashUI.Awake calls it) keeps nothing; the secret key it is given is not used.
     /// </summary>
     public static class SecurityPlayerPrefs
     {
-        static string s_SecretKey;
-
         public static void Init(string secretKey)
         {
-            s_SecretKey = secretKey;
         }
 
         public static int GetInt(string key, int defaultValue)
