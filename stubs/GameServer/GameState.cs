@@ -30,7 +30,6 @@ namespace GameServer
         public readonly Dictionary<int, int> Items = new Dictionary<int, int>(); // item type -> count (0 = balls)
         public readonly List<int> Memberships = new List<int>();                  // membership indexes
         public readonly List<int> Packages = new List<int>();                     // package indexes bought
-        public readonly List<int> BoughtCourses = new List<int>();                // course indexes bought one by one
         public readonly List<int> StartedGames = new List<int>();                 // course index of each game started
         public readonly Dictionary<short, short> Trophies = new Dictionary<short, short>();
         public readonly HashSet<string> UsedCoupons = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
@@ -331,10 +330,10 @@ namespace GameServer
         internal CourseInfo CourseByIndex(int index) { return Courses.Find(c => c.Index == index); }
         internal TrophyInfo TrophyByIndex(short index) { return Trophies.Find(t => t.Index == index); }
 
-        /// <summary>Course indexes a member may play: those of its memberships plus bought courses.</summary>
+        /// <summary>Course indexes a member may play: those of its memberships.</summary>
         internal List<int> OwnedCourses(Member m)
         {
-            List<int> result = new List<int>(m.BoughtCourses);
+            List<int> result = new List<int>();
             foreach (int index in m.Memberships)
             {
                 MembershipProduct p = MembershipByIndex(index);

@@ -1,7 +1,8 @@
 // Device stand-in (plain), not a Unity type: the game's Android activity, i.e. the Java side of
 // the plugins in src/FenneRio and src/NorviNo (Java, the phone, its sensors and other apps are not
-// here). It answers, by name, exactly the Java methods those wrappers call, and sends their
-// callbacks as UnitySendMessage does (a later frame, the named object's method with one string):
+// here). It answers, by name, the Java methods those wrappers call when the game uses them, and
+// sends their callbacks as UnitySendMessage does (a later frame, the named object's method with one
+// string):
 // - the Tittle swing sensor (TittleSensor below) and the GarraVel putter (GarravelPutter);
 // - WeChat login: WeChat is not installed unless a test installs it, so a login ends in the
 //   plugin's "no WeChat app" failure (-101);
@@ -34,9 +35,6 @@ namespace UnityStandIn
                 case "setFLogEnable": s.FileLogEnabled = Bool(a, 0); return null;
                 case "isFLogEnabled": return s.FileLogEnabled;
                 case "setFLogLevel": s.FileLogLevel = Int(a, 0); return null;
-                case "plugInVer": return "1.0.0";
-                case "isDebuggable": return false;
-                case "isSignedApk": return true;
                 case "isSupportCamera": return false;
                 case "getExternalStoragePath": return Phone.ExternalStoragePath;
                 case "sendMessageOtherApp": return SendMessageOtherApp(a);
@@ -65,7 +63,6 @@ namespace UnityStandIn
                     return false;
 
                 // ---- TittleAndroidPlugin ----
-                case "tittleSupportMinFirmwareVersion": return "1.0.0";
                 case "tittleDeviceScanInterval": s.Sensor.ScanTimeout = Int(a, 0); return null;
                 case "tittleDeviceConnectTimeout": s.Sensor.ConnectTimeout = Int(a, 0); return null;
                 case "tittleGetConnectedDeviceAddress": return s.Sensor.Connected ? TittleSensor.Address : null;
@@ -88,15 +85,11 @@ namespace UnityStandIn
                 case "tittleGetSwingMode": return s.Sensor.SwingMode;
                 case "tittleGetSwingStep": return s.Sensor.SwingStep;
                 case "tittleGetBatteryLevel": return s.Sensor.BatteryLevel;
-                case "tittleIsLinking": return s.Sensor.Linking;
                 case "tittleChangeClubHander": s.Sensor.ClubHandler = Int(a, 0); return null;
                 case "tittleEnabledCradleClub": s.Sensor.CradleClubEnabled = Bool(a, 0); return null;
 
                 // ---- NorviNoInterface (GarraVel putter) ----
                 case "getCurrStatus": return s.Putter.Status;
-                case "clearLog": return null;
-                case "deleteFLogFiles": return null;
-                case "sendDataToGarravelDevice": s.Putter.Receive(a.Length > 0 ? a[0] as byte[] : null); return null;
 
                 // ---- WeChatAndroidPlugin ----
                 case "wxStartLogin": return s.WeChat.StartLogin(Str(a, 0), Bool(a, 1));
@@ -332,8 +325,7 @@ namespace UnityStandIn
     {
         const string Receiver = "NorviNoInterface";
         // IPC.CMD.RECV codes (src/NorviNo/NorviNo.cs).
-        const byte DEVICE_READY = 0x10, CHANGE_MODE = 0x11, BALL_READY = 0x12, SLEEP_MODE_STATUS = 0x13,
-            TARGET_DISTANCE = 0x20, GREEN_SPEED = 0x21, SPEED_OFFSET = 0x50, CENTER_OFFSET = 0x51;
+        const byte DEVICE_READY = 0x10, BALL_READY = 0x12;
 
         public int Status;   // getCurrStatus: 0 disconnected, 1 connecting, 2 connected
         int m_Gen;
@@ -377,27 +369,6 @@ namespace UnityStandIn
         }
 
         public void Cancel() { m_Gen++; }
-
-        /// <summary>sendDataToGarravelDevice: the putter acknowledges each setting with its own
-        /// packet; a count and score is only shown on the device.</summary>
-        public void Receive(byte[] data)
-        {
-            if (Status != 2 || data == null || data.Length != 8) return;
-            byte cmd = data[1];
-            byte d3 = data[2], d2 = data[3], d1 = data[4], d0 = data[5];
-            string answer = null;
-            switch (cmd)
-            {
-                case 0x10: answer = Packet(DEVICE_READY, 0, 0, 0, 0); break;
-                case 0x11: answer = Packet(CHANGE_MODE, 0, 0, 0, d0); break;
-                case 0x13: answer = Packet(SLEEP_MODE_STATUS, 0, 0, 0, 0); break;
-                case 0x20: answer = Packet(TARGET_DISTANCE, 0, 0, 0, d0); break;
-                case 0x21: answer = Packet(GREEN_SPEED, 0, 0, 0, d0); break;
-                case 0x50: answer = Packet(SPEED_OFFSET, 0, 0, 0, d0); break;
-                case 0x51: answer = Packet(CENTER_OFFSET, 0, 0, d1, d0); break;
-            }
-            if (answer != null) At(0.1f, m_Gen, () => Send("OnRecvGarravelPacket", answer));
-        }
 
         static string Packet(byte cmd, byte d3, byte d2, byte d1, byte d0)
         {

@@ -107,9 +107,7 @@ namespace UnityEngine
         {
             TriangleSet set = Triangles();
             if (set == null) return false;
-            if (!set.Raycast(o, d, ref best)) return false;
-            best.triangle = set.SourceIndex(best.triangle);
-            return true;
+            return set.Raycast(o, d, ref best);
         }
 
         /// <summary>For exact shapes: the closest surface point to p and the outward normal there.</summary>

@@ -214,7 +214,6 @@ namespace UnityStandIn.PhysicsStandIn
     {
         public readonly int Count;
         readonly D3[] m_A, m_B, m_C, m_N;
-        readonly int[] m_Index;
         public readonly D3 Min, Max;
 
         // Grid over X and Z: cell lists in one array (CSR).
@@ -235,7 +234,7 @@ namespace UnityStandIn.PhysicsStandIn
             D3[] world = new D3[local.Length];
             for (int i = 0; i < local.Length; i++) world[i] = new D3(pose.TransformPoint(local[i]));
             int n = tris.Length / 3;
-            m_A = new D3[n]; m_B = new D3[n]; m_C = new D3[n]; m_N = new D3[n]; m_Index = new int[n];
+            m_A = new D3[n]; m_B = new D3[n]; m_C = new D3[n]; m_N = new D3[n];
             D3 min = new D3(double.MaxValue, double.MaxValue, double.MaxValue), max = -min;
             int k = 0;
             for (int i = 0; i < n; i++)
@@ -247,7 +246,7 @@ namespace UnityStandIn.PhysicsStandIn
                 D3 nrm = D3.Cross(b - a, c - a);
                 double len = nrm.Length;
                 if (len < 1e-14) continue;
-                m_A[k] = a; m_B[k] = b; m_C[k] = c; m_N[k] = nrm / len; m_Index[k] = i;
+                m_A[k] = a; m_B[k] = b; m_C[k] = c; m_N[k] = nrm / len;
                 min = D3.Min(min, D3.Min(a, D3.Min(b, c)));
                 max = D3.Max(max, D3.Max(a, D3.Max(b, c)));
                 k++;
@@ -305,7 +304,6 @@ namespace UnityStandIn.PhysicsStandIn
         public D3 A(int i) { return m_A[i]; }
         public D3 B(int i) { return m_B[i]; }
         public D3 C(int i) { return m_C[i]; }
-        public int SourceIndex(int i) { return m_Index[i]; }
 
         int NextQuery()
         {
