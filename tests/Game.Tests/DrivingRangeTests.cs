@@ -185,9 +185,7 @@ namespace Game.Tests
             Ball.ShotProcess(30f, 0f, 20f, 3000f, 0f, 0f);
             Assert.True(_run.RunUntil(() => Status != Ball_Mana.PLAY_STATUS.PSTATUS_SHOT, 1f));
             Vector3 cup = GameObject.Find("Hole1_Sub_Holecup16_HoleCupPosi").transform.position;
-            int mask = ~(1 << LayerMask.NameToLayer("Ball") | 1 << LayerMask.NameToLayer("Flag") | 1 << LayerMask.NameToLayer("Pole"));
-            Assert.True(Physics.Raycast(new Vector3(cup.x, 50f, cup.z), Vector3.down, out RaycastHit hit, 100f, mask));
-            Ball.SetupBall(hit.point + Vector3.up * Ball.GetGolfBallRadius());
+            Ball.SetupBall(OnGround(cup.x, cup.z));
             Ball.SetPlayStatus(Ball_Mana.PLAY_STATUS.PSTATUS_RUN_BALL);
             Assert.True(UntilStopped());
 

@@ -159,6 +159,14 @@ namespace Game.Tests
 
         public static Ball_Mana.PLAY_STATUS Status { get { return Ball.GetPlayStatus(); } }
 
+        /// <summary>Where a ball at rest on the ground at (x, z) has its centre.</summary>
+        public static Vector3 OnGround(float x, float z)
+        {
+            int mask = ~(1 << LayerMask.NameToLayer("Ball") | 1 << LayerMask.NameToLayer("Flag") | 1 << LayerMask.NameToLayer("Pole"));
+            Xunit.Assert.True(Physics.Raycast(new Vector3(x, 50f, z), Vector3.down, out RaycastHit hit, 100f, mask));
+            return hit.point + Vector3.up * Ball.GetGolfBallRadius();
+        }
+
         /// <summary>The text of the active object's Text widget, or null.</summary>
         public static string TextOf(string name)
         {

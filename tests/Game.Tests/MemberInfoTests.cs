@@ -28,10 +28,10 @@ namespace Game.Tests
         static string Field(string name) { return Widget<InputField>(name).text; }
 
         /// <summary>From the start to the member info screen, on its base info view.</summary>
-        Member Open(Action<Member> before = null)
+        Member Open()
         {
             _run = new GameRun();
-            Member member = _run.ReachMainMenu(before: before);
+            Member member = _run.ReachMainMenu();
             _run.Do("call MainMenu Click_MemberInfo");
             Assert.True(_run.RunUntil(() => GameRun.Active("BaseInfoView"), 10f));
             _run.Run(0.1f);

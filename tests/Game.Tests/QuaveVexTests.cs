@@ -82,13 +82,6 @@ namespace Game.Tests
 
         bool UntilResult() { return _run.RunUntil(() => Status == Ball_Mana.PLAY_STATUS.PSTATUS_SHOW_SHOT_RESULT, 30f); }
 
-        static Vector3 OnGround(float x, float z)
-        {
-            int mask = ~(1 << LayerMask.NameToLayer("Ball") | 1 << LayerMask.NameToLayer("Flag") | 1 << LayerMask.NameToLayer("Pole"));
-            Assert.True(Physics.Raycast(new Vector3(x, 50f, z), Vector3.down, out RaycastHit hit, 100f, mask));
-            return hit.point + Vector3.up * Ball.GetGolfBallRadius();
-        }
-
         /// <summary>
         /// A shot whose ball comes to rest at (x, z): the shot is made (a ball used, the shot
         /// counted), then the rolling ball lies still there, where the run's stop check ends it and

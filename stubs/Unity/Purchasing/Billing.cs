@@ -39,7 +39,6 @@ namespace UnityStandIn
         static readonly List<Purchase> s_Purchases = new List<Purchase>();
         static readonly List<Purchase> s_Pending = new List<Purchase>();
         static readonly List<string> s_PayNext = new List<string>();
-        static readonly Dictionary<string, (decimal price, string currency)> s_Prices = new Dictionary<string, (decimal, string)>();
         static InitializationFailureReason? s_FailInit;
         static int s_Seq;
 
@@ -66,19 +65,13 @@ namespace UnityStandIn
             s_PayNext.Add(productId);
         }
 
-        /// <summary>The store's price for a product (none unless a test sets one).</summary>
-        public static void SetPrice(string productId, decimal price, string isoCurrencyCode = "USD")
-        {
-            s_Prices[productId] = (price, isoCurrencyCode);
-        }
-
         /// <summary>The next UnityPurchasing.Initialize ends in OnInitializeFailed(reason).</summary>
         public static void FailNextInitialization(InitializationFailureReason reason)
         {
             s_FailInit = reason;
         }
 
-        /// <summary>Back to the start-of-run store: no switches, prices, purchases, pending receipts
+        /// <summary>Back to the start-of-run store: no switches, purchases, pending receipts
         /// or PurchasePaid handlers. Answers already on their way still arrive unless Engine.Reset
         /// drops them.</summary>
         public static void Reset()
@@ -87,7 +80,6 @@ namespace UnityStandIn
             s_Purchases.Clear();
             s_Pending.Clear();
             s_PayNext.Clear();
-            s_Prices.Clear();
             s_FailInit = null;
         }
 
@@ -100,21 +92,10 @@ namespace UnityStandIn
             return r;
         }
 
-        /// <summary>No catalogue of its own: no title or description, and a price only where a test set one.</summary>
+        /// <summary>No catalogue of its own: no title, description or price.</summary>
         internal static ProductMetadata MetadataFor(string productId)
         {
-            if (!s_Prices.TryGetValue(productId, out var p)) return new ProductMetadata(null, null, null, null, 0m);
-            return new ProductMetadata(PriceString(p.price, p.currency), null, null, p.currency, p.price);
-        }
-
-        static string PriceString(decimal price, string currency)
-        {
-            switch (currency)
-            {
-                case "USD": return "$" + price.ToString("0.00", CultureInfo.InvariantCulture);
-                case "KRW": return "₩" + price.ToString("#,##0", CultureInfo.InvariantCulture);
-                default: return price.ToString("0.00", CultureInfo.InvariantCulture) + " " + currency;
-            }
+            return new ProductMetadata(null, null, null, null, 0m);
         }
 
         /// <summary>Records an attempt and decides, once, whether it is paid.</summary>
