@@ -2,7 +2,8 @@
 // here). Answers come on later frames, as from the real store:
 // - Initialize: OnInitialized with one available product per definition asked for, with no title,
 //   description or price of its own (UnityStandIn.Billing); then each purchase still pending from
-//   before is delivered again through ProcessPurchase, as Unity IAP does at start-up. With no products, or after Billing.FailNextInitialization, OnInitializeFailed.
+//   before is delivered again through ProcessPurchase, as Unity IAP does at start-up. With no
+//   products, or after Billing.FailNextInitialization, OnInitializeFailed.
 // - InitiatePurchase: after the payment sheet (0.5 s), OnPurchaseFailed(product,
 //   Billing.UnpaidReason) - the store answers unpaid. Only when a test's own call
 //   (Billing.PayNextPurchase) made this purchase paid does ProcessPurchase follow instead, with a
