@@ -244,6 +244,40 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HelpAndSupportOpenTheTermsServiceCenterAndInquiryPagesAndCleanTheCache()
+        {
+            Member member = Open();
+            _run.Do("call MemberInfo_Main Click_AppSetting");
+
+            _run.Do("call AppSettingView Click_AccessTerms");
+            const string Popup = "AccessTerms_Root(Clone)";
+            Assert.Equal("Canvas", GameRun.Find(Popup).transform.parent.name);
+            Assert.Equal(Text(561), Widget<AccessTerms>(Popup).textTitle.text);
+            _run.Do("call " + Popup + " Click_AccessTerms");
+            _run.Do("call " + Popup + " Click_PersonalInfoCollectionAgreement");
+            Assert.Equal(new[] { Text(630), Text(634) }, Platform.OpenedUrls);
+            _run.Do("call " + Popup + " Click_CloseBTN");
+            _run.Run(0.1f);
+            Assert.False(GameRun.Active(Popup));
+
+            // The service center's page comes from the downloaded table.
+            _run.Do("call AppSettingView Click_ServiceCenter");
+            Assert.Equal("http://www.terms-site.example/m_fun_app/eng/service/service.php", Platform.OpenedUrls[2]);
+
+            // The inquiry page carries the token the server gave at login.
+            _run.Do("call AppSettingView Click_Inquire");
+            string token;
+            lock (_run.Server.State.Sync) token = member.WebLoginToken;
+            Assert.NotEmpty(token);
+            Assert.Equal(Text(638) + token, Platform.OpenedUrls[3]);
+
+            _run.Do("call MemberInfo_Main Click_CleanCache");
+            _run.Do("call MemberInfo_Main Click_GoToMainMenu");
+            Assert.True(_run.RunUntil(() => Engine.CurrentScene == "MainMenu", 2f));
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
         public void SoundSettingsKeepTheTogglesAndVolumesAndSetTheMusic()
         {
             Open();
