@@ -217,27 +217,35 @@ public class BundleLoader : MonoBehaviour {
 						SetBundleStateValue( BUNDLE_STATE_VALUE.BSV_INSTANTIATE ) ;
 						
 						GameObject obj = request.asset as GameObject;
-						// If no GameObject with this name is in the bundle, obj is null and
-						// Instantiate throws. The coroutine then stops before the cleanup at the
-						// end.
-						GameObject Temp = (GameObject)Instantiate(obj, new Vector3(0,0,0), Quaternion.identity);
-						// Renamed to the asset name so the "(Clone)" suffix is gone and the object
-						// can be found by that name.
-						Temp.name = m_strLoadAssetAsyncName ;
-						
-						SetBundleStateValue( BUNDLE_STATE_VALUE.BSV_BUNDLE_UNLOAD ) ;
+						// If no GameObject with this name is in the bundle, obj is null; the
+						// bundle is unloaded and the load ends as a failure.
+						if( null == obj )
+						{
+							SingletonMonoBehaviour<GameModeMana>.Instance.DebugLog("[펀골프]bundle.LoadAssetAsync 오류");
+							SetBundleReturnCode( BUNDLE_RETRUN_CODE.BRC_ERROR_LOAD_ASSET_ASYNC) ;
+							bundle.Unload(false) ;
+						}
+						else
+						{
+							GameObject Temp = (GameObject)Instantiate(obj, new Vector3(0,0,0), Quaternion.identity);
+							// Renamed to the asset name so the "(Clone)" suffix is gone and the object
+							// can be found by that name.
+							Temp.name = m_strLoadAssetAsyncName ;
+							
+							SetBundleStateValue( BUNDLE_STATE_VALUE.BSV_BUNDLE_UNLOAD ) ;
 
-						
-						// Passing false frees only the bundle data; the instantiated object and
-						// its loaded assets stay valid.
-						bundle.Unload(false) ;
-						SetBundleStateValue( BUNDLE_STATE_VALUE.BSV_FINISH ) ;
-						// The return code is set after the state, so the status text ends as the
-						// BRC_OK string.
-						SetBundleReturnCode( BUNDLE_RETRUN_CODE.BRC_OK) ;
-						m_bCompleteBundleLoad = true ;
-						
-						bSuccess = true ;
+							
+							// Passing false frees only the bundle data; the instantiated object and
+							// its loaded assets stay valid.
+							bundle.Unload(false) ;
+							SetBundleStateValue( BUNDLE_STATE_VALUE.BSV_FINISH ) ;
+							// The return code is set after the state, so the status text ends as the
+							// BRC_OK string.
+							SetBundleReturnCode( BUNDLE_RETRUN_CODE.BRC_OK) ;
+							m_bCompleteBundleLoad = true ;
+							
+							bSuccess = true ;
+						}
 					}
 				}
 			}
