@@ -38,7 +38,7 @@ public class BuyCCElementInfo : MonoBehaviour
 
         // This overload fills the given list, which is reused rather than reallocated on each
         // call.
-        m_comCCLevelRoot.GetComponentsInChildren<Transform>(m_trChildrenOBJ);
+        m_comCCLevelRoot.GetComponentsInChildren<Transform>(true, m_trChildrenOBJ);
 
         if (m_trChildrenOBJ.Count > 0)
         {
