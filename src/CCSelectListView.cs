@@ -45,9 +45,9 @@ public class CCSelectListView : MonoBehaviour
             m_trChildrenOBJ = new List<Transform>();
         }
 
-        // The returned list includes this object's own transform and inactive children are left
-        // out. RemoveAt(0) drops this object's own transform, which comes first.
-        gameObject.GetComponentsInChildren<Transform>(m_trChildrenOBJ);
+        // The returned list includes this object's own transform and inactive children too.
+        // RemoveAt(0) drops this object's own transform, which comes first.
+        gameObject.GetComponentsInChildren<Transform>(true, m_trChildrenOBJ);
 
         if (m_trChildrenOBJ.Count > 0)
         {
