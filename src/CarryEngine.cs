@@ -734,7 +734,7 @@ public class CarryEngine
         GetTrajectoryRS(ref X, ref Y, ref Z, ref tout, ref vVx, ref vVy, ref vVz, ref vWx, ref vWy, ref vWz,
                         ref Xfb, ref Yfb, ref Zfb, ref Vx_fb, ref Vy_fb, ref Vz_fb,
                         ref Wx_fb, ref Wy_fb, ref Wz_fb, ref iFbIdx,
-                        Vx, Vy, Vz, V_rpm, psai, theta, delT,
+                        Vx, Vy, Vz, V_rpm, theta, psai, delT,
                         iWindOnOff, WindX, WindY, WindZ, del_time, bZeroBounce);
     }
 
@@ -1254,14 +1254,15 @@ public class CarryEngine
                     gap_size = VectorSize(vec.Velocity.GapPln);
                     vec.Velocity.NewPln.m[2] = -vec.Velocity.OldPln.m[2] * CoR + 0.5 * CoR * CoF * gap_size;
                     // A normal rebound faster than 0.1 m/s sends the ball back to flight;
-                    // otherwise the phase stays BS_BOUNCE and the normal velocity is dropped.
+                    // otherwise the ball switches to BS_ROLL and the normal velocity is dropped.
                     if (Mathf.Abs((float)vec.Velocity.NewPln.m[2]) > 0.1f)
                     {
                         bsType = (int)BS_TYPE.BS_FLY;
                     }
                     else
                     {
-                        vec.Velocity.OldPln.m[2] = 0.0;
+                        vec.Velocity.NewPln.m[2] = 0.0;
+                        bsType = (int)BS_TYPE.BS_ROLL;
                     }
 
                     for (int j = 0; j < 3; j++)
