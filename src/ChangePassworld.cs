@@ -43,6 +43,8 @@ public class ChangePassworld : MonoBehaviour {
             {
                 CancelButton.SetActive(true);
                 ChangeButton.SetActive(true);
+                m_bHidePopup = false;
+                ClearInputData();
                 this.gameObject.SetActive(false);
             }
         }
