@@ -17,6 +17,7 @@ public class ClientNetworkProcess : SingletonMonoBehaviour<ClientNetworkProcess>
 	private GameObject m_comWaitCircle;
 	private GameObject m_comClientNetworkDisconnectMessageBox;
 	private bool m_bShowClientNetworkDisconnetMessageBox;
+	private bool m_bReconnectLoginFailed;
 	private short m_nClientNetworkReconnectTryCount;
 	/// <summary>
 	/// The error box appears only once the try count exceeds this, so with 5 it shows on the
@@ -41,6 +42,7 @@ public class ClientNetworkProcess : SingletonMonoBehaviour<ClientNetworkProcess>
 	/// </summary>
 	public void Init() {
 		m_bShowClientNetworkDisconnetMessageBox = false;
+		m_bReconnectLoginFailed = false;
 		m_nClientNetworkReconnectTryCount = 0;
 		m_fClientNetworkConnectCheckTime = Time.time;
 
@@ -159,8 +161,8 @@ public class ClientNetworkProcess : SingletonMonoBehaviour<ClientNetworkProcess>
 			if(m_bShowWaitCircle)
 				ShowWaitCircleMessage(false);
 			// If the link returns while the error box is open, the box is removed and the try
-			// count starts again from zero.
-			if(m_bShowClientNetworkDisconnetMessageBox) {
+			// count starts again from zero, unless the box was raised by a failed relogin.
+			if(m_bShowClientNetworkDisconnetMessageBox && !m_bReconnectLoginFailed) {
 				Destroy(m_comClientNetworkDisconnectMessageBox);
 				m_bShowClientNetworkDisconnetMessageBox = false;
 				m_nClientNetworkReconnectTryCount = 0;
@@ -182,6 +184,7 @@ public class ClientNetworkProcess : SingletonMonoBehaviour<ClientNetworkProcess>
 		SceneManager.LoadScene("intro");
 
 		m_bShowClientNetworkDisconnetMessageBox = false;
+		m_bReconnectLoginFailed = false;
 	}
 
 	public void ProcessInitPurchase() {
@@ -217,6 +220,7 @@ public class ClientNetworkProcess : SingletonMonoBehaviour<ClientNetworkProcess>
 		ClientPacketHelper.Instance.RequestReconnectLogin(ItemManager.Instance.GetMemberGUID(), result => {
 			switch(result) {
 			case 0:		// 실패
+				m_bReconnectLoginFailed = true;
 				ShowClientNetworkErrorMessage();
 				break;
 
