@@ -1029,7 +1029,7 @@ namespace FenneRio
 
         private void OnChangedWeChatLoginState(string param)
         {
-            if(FLog.Instance.LogLevel <= FLog.LOG_LEVEL.DEBUG)
+            if(FLog.Instance.LogLevel > FLog.LOG_LEVEL.DEBUG)
             {
                 FLog.I("debug mode : false");
                 return;
