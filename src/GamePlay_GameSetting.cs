@@ -172,9 +172,10 @@ public class GamePlay_GameSetting : MonoBehaviour {
         CCEnv.Instance.SetHoleout((GolfParameter.HOLEOUT_TYPE)m_comHoleout.value);
         CCEnv.Instance.SetWindPower((byte)m_comWindPower.value);
         CCEnv.Instance.SetUseConcede(m_comUseConcedeCheck.isOn);
-        // Convert.ToUInt16 throws on empty, non-numeric or out-of-range text. In that case the
-        // settings after this line are not applied.
-        CCEnv.Instance.SetConcedeLength(Convert.ToUInt16(m_comConcedeLength.text));
+        // Empty, non-numeric or out-of-range text keeps the stored concede length.
+        ushort concede;
+        if (!ushort.TryParse(m_comConcedeLength.text, out concede)) concede = CCEnv.Instance.GetConcedeLength();
+        CCEnv.Instance.SetConcedeLength(concede);
         CCEnv.Instance.SetGreenGridWidth((byte)(m_comGreenGridWidth.value + 1));
         CCEnv.Instance.SetGreenHeightColorShowTime((GolfParameter.GREEN_HEIGHT_COLOR_TIME)m_comGreenHeightColorTime.value);
 
@@ -188,7 +189,7 @@ public class GamePlay_GameSetting : MonoBehaviour {
         m_comGameProc.GetComPointer().GetCCManager_Pointer().CCEnv_SetWindPower((byte)m_comWindPower.value);
         m_comGameProc.GetComPointer().GetCCManager_Pointer().CCEnv_SetUseConcede(m_comUseConcedeCheck.isOn);
         // Scaled down by 100 for the game objects. For example, 150 becomes 1.5f.
-        float cs = Convert.ToUInt16(m_comConcedeLength.text) / 100f;
+        float cs = concede / 100f;
         m_comGameProc.GetComPointer().GetCCManager_Pointer().CCEnv_SetConcede(cs);
         m_comGameProc.GetComPointer().GetConcede_Pointer().SetConcedeValue(cs);
         m_comGameProc.GetComPointer().GetCCManager_Pointer().CCEnv_SetGreenGridWidth((byte)(m_comGreenGridWidth.value + 1));
@@ -200,8 +201,9 @@ public class GamePlay_GameSetting : MonoBehaviour {
     /// the field. For example, 10 becomes 30 and 250 becomes 200.
     /// </summary>
     public void CCEnvConcedeValueEndEdit() {
-        // Throws on empty or non-numeric text, the same as in CCEnvValueFromUI.
-        ushort con = Convert.ToUInt16(m_comConcedeLength.text);
+        // Empty or non-numeric text is left as it is; Apply then keeps the stored length.
+        ushort con;
+        if (!ushort.TryParse(m_comConcedeLength.text, out con)) return;
         GameModeMana.Instance.DebugLog("[펀골프]" + con);
 
         if (con < 30) {
