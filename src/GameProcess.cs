@@ -1467,8 +1467,8 @@ public class GameProcess : MonoBehaviour {
 		}
 		
 		
-		// The pole height is taken before the distance clamp below. If the pole is then moved onto
-		// the hole, the stored height still belongs to the unclamped point.
+		// The pole distance and height are stored after the distance clamp below, so they belong
+		// to the final pole point.
 		fTempShotY = vPolePosi.y;
 		vPolePosi.y = vBallPosi.y;
 
@@ -1478,10 +1478,6 @@ public class GameProcess : MonoBehaviour {
 		
 		m_comComPointer.GetUser_Pointer().SetCurrentPlayerShotDirection(vShotDir);
 
-
-		m_comComPointer.GetUser_Pointer().SetCurrentPlayerPoleDist(defDist_Tee2ShotPosi);
-		m_comComPointer.GetUser_Pointer().SetCurrentPlayerPoleHeight(fTempShotY - vBallPosi.y);
-		
 		vPolePosi.y = fTempShotY;
 
 		if (defDist_Tee2ShotPosi > fToHoleDist)
@@ -1489,6 +1485,9 @@ public class GameProcess : MonoBehaviour {
 			defDist_Tee2ShotPosi = fToHoleDist;
 			vPolePosi = vTempHolePosi;
 		}
+
+		m_comComPointer.GetUser_Pointer().SetCurrentPlayerPoleDist(defDist_Tee2ShotPosi);
+		m_comComPointer.GetUser_Pointer().SetCurrentPlayerPoleHeight(vPolePosi.y - vBallPosi.y);
 
 		m_comComPointer.GetPole_Pointer().SetDetectPosi(vPolePosi, defDist_Tee2ShotPosi);
 		m_comComPointer.GetPole_Pointer().SetPolePosiDist(vPolePosi, defDist_Tee2ShotPosi);
