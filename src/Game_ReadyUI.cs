@@ -202,6 +202,11 @@ public class Game_ReadyUI : MonoBehaviour
     //=====================================================================
     public void RefreshPlayerPassButton()
     {
+        if (m_comGameProc.GetComPointer().GetGameModeMana_Pointer().GetGameMode() == GolfParameter.PLAYMODE_ENUM.PLAYMODE_DRIVINGRANGE
+            || m_comGameProc.GetComPointer().GetGameModeMana_Pointer().GetGameMode() == GolfParameter.PLAYMODE_ENUM.PLAYMODE_QUAVEVEX) {
+            return;
+        }
+
         for (int nCount = 0; nCount < m_comGameProc.GetComPointer().GetUser_Pointer().GetPlayerCount(); ++nCount)
         {
             // Skips slots whose named pass button was not found in the scene.
