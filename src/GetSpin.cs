@@ -168,8 +168,7 @@ public class GetSpin : MonoBehaviour {
 		else{
 			bFind = false;
 			for( ii = 0 ; ii < nLaunchAngleCount; ii++ ) {
-				// On an exact angle match, the weight passed on is 0, so the lerp returns the
-				// earlier row's average.
+				// On an exact angle match, the matching row's average is used.
 				if( fLaunchangle == m_vecBackSpin[nVelocityIndex].vecShotData[ii].fAngle ) {
 					if( ii == 0 ) {
 						fSpin = GetBackspinValue( fLaunchangle, fSideAngle, m_vecBackSpin[nVelocityIndex].vecShotData[0].fSpin,
@@ -177,13 +176,9 @@ public class GetSpin : MonoBehaviour {
 																	m_vecBackSpin[nVelocityIndex].vecShotData[0].fMaxSpin );
 					}
 					else {
-						fSpin = GetBackspinValue( fLaunchangle, fSideAngle, m_vecBackSpin[nVelocityIndex].vecShotData[ii-1].fSpin,
- 													m_vecBackSpin[nVelocityIndex].vecShotData[ii-1].fMinSpin,
-													m_vecBackSpin[nVelocityIndex].vecShotData[ii-1].fMaxSpin,
-
-													m_vecBackSpin[nVelocityIndex].vecShotData[ii].fSpin,
-													m_vecBackSpin[nVelocityIndex].vecShotData[ii].fMinSpin,
-													m_vecBackSpin[nVelocityIndex].vecShotData[ii].fMaxSpin );
+						fSpin = GetBackspinValue( fLaunchangle, fSideAngle, m_vecBackSpin[nVelocityIndex].vecShotData[ii].fSpin,
+																	m_vecBackSpin[nVelocityIndex].vecShotData[ii].fMinSpin,
+																	m_vecBackSpin[nVelocityIndex].vecShotData[ii].fMaxSpin );
 					}
 					bFind = true;
 					break;
@@ -195,6 +190,8 @@ public class GetSpin : MonoBehaviour {
 						fSpin = GetBackspinValue( fLaunchangle, fSideAngle, m_vecBackSpin[nVelocityIndex].vecShotData[0].fSpin,
 																	m_vecBackSpin[nVelocityIndex].vecShotData[0].fMinSpin,
 																	m_vecBackSpin[nVelocityIndex].vecShotData[0].fMaxSpin );
+						bFind = true;
+						break;
 					}
 					else {
 						fSpin = GetBackspinValue( fLaunchangle, fSideAngle, m_vecBackSpin[nVelocityIndex].vecShotData[ii-1].fSpin,
