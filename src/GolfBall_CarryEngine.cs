@@ -350,7 +350,7 @@ public class GolfBall_CarryEngine
         m_vAddAngSpeed += m_vZeroAngSpeed * 60.0f * fElapsedTime;
 
         // 볼의 회전행렬 만들기
-        m_matWorld.SetTRS(vMovePosi, Quaternion.Euler(new Vector3(m_vAngSpeed.y, m_vAngSpeed.x, -(m_vAngSpeed.z))), new Vector3(0,0,0));
+        m_matWorld.SetTRS(vMovePosi, Quaternion.Euler(new Vector3(m_vAngSpeed.y, m_vAngSpeed.x, -(m_vAngSpeed.z))), new Vector3(1,1,1));
 
         // 비행 인덱스 증가
         m_nCurFlyIndex++;
