@@ -406,6 +406,7 @@ public class GolfClub : MonoBehaviour {
 			{
 				if (m_vClubInfo[i].nClubId == nClubIdx)
 				{
+					m_oCurSelClubInfo = m_vClubInfo[i];
 					m_nCurrentSelectClubIndex = (sbyte)i;
 					m_CurrentSelectClub = nClubIdx;
 					ShowSelectClubUI(m_nCurrentSelectClubIndex);
