@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Builds and animates the putting-green grid. A build is requested through ReadyMakeGreenGrid or
 /// ReadyMakeGreenGridBeforeNextPlayer and runs later, in Update. Every grid object is found again
-/// by its generated name, so those names must stay unique within one build.
+/// through its renderer, and the generated names stay unique within one build.
 /// </summary>
 public class GreenGrid : MonoBehaviour
 {
@@ -101,22 +101,22 @@ public class GreenGrid : MonoBehaviour
     }
 
     /// <summary>
-    /// Toggles every grid and bar object by name. A name that is no longer found is skipped.
+    /// Toggles every grid and bar object through its renderer. A renderer that no longer exists is skipped.
     /// </summary>
     public void ShowGreenGrid(bool show)
     {
-        for (short i = 0; i < m_oGreenGridData.Count; i++)
+        for (short i = 0; i < m_comLineRendererList.Count; i++)
         {
-            GameObject go = GameObject.Find(m_oGreenGridData[i].strName);
+            GameObject go = m_comLineRendererList[i] != null ? m_comLineRendererList[i].gameObject : null;
             if (go != null)
             {
                 go.SetActive(show);
             }
         }
 
-        for (short i = 0; i < m_oGreenGridData_Bar.Count; i++)
+        for (short i = 0; i < m_comLineRendererList_Bar.Count; i++)
         {
-            GameObject go = GameObject.Find(m_oGreenGridData_Bar[i].strName);
+            GameObject go = m_comLineRendererList_Bar[i] != null ? m_comLineRendererList_Bar[i].gameObject : null;
             if (go != null)
             {
                 go.SetActive(show);
@@ -1145,18 +1145,18 @@ public class GreenGrid : MonoBehaviour
     //--------------------------------------------------------------------------------------------
     public void DeleteGreenGrid()
     {
-        for (short i = 0; i < m_oGreenGridData.Count; i++)
+        for (short i = 0; i < m_comLineRendererList.Count; i++)
         {
-            GameObject go = GameObject.Find(m_oGreenGridData[i].strName);
+            GameObject go = m_comLineRendererList[i] != null ? m_comLineRendererList[i].gameObject : null;
             if (go != null)
             {
                 GameObject.DestroyObject(go);
             }
         }
 
-        for (short i = 0; i < m_oGreenGridData_Bar.Count; i++)
+        for (short i = 0; i < m_comLineRendererList_Bar.Count; i++)
         {
-            GameObject go = GameObject.Find(m_oGreenGridData_Bar[i].strName);
+            GameObject go = m_comLineRendererList_Bar[i] != null ? m_comLineRendererList_Bar[i].gameObject : null;
             if (go != null)
             {
                 GameObject.DestroyObject(go);
