@@ -217,6 +217,8 @@ public class InputPlayerUI : MonoBehaviour
         {
             SetPlayerInfoToUI(i);
         }
+
+        SettingPlayerInputUI();
     }
 
     // 인풋 ui 활성화 - all
