@@ -116,6 +116,15 @@ public class Interface_GPGS : com.kleberswf.lib.core.SingletonMonoBehaviour<Inte
 				}
 			});
 		}
+		else
+		{
+			m_bLogin = true;
+			m_LoginTime = Time.time - m_LoginTime;
+			m_ReceiveEMailTime = Time.time;
+			StartCoroutine( WaitReceiveEmail() );
+			m_callbackLoginReturn( true, m_GoogleUserInfo );
+			bRet = true;
+		}
 
 		return bRet;
 	}
