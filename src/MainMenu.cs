@@ -148,11 +148,11 @@ public class MainMenu : MonoBehaviour
 		{
 			// Deferred launch: a Click_ handler sets m_bReadyPlay, stamps Time.time and stores the
 			// target method, and the call fires once at least 4 seconds have passed. m_bReadyPlay
-			// is never cleared here, so the callback runs again on every later frame until
-			// LoadScene tears this object down; each On... method therefore repeats its mode setup
-			// and scene load for every frame that scene loading takes.
+			// is cleared just before the call, so each On... method runs its mode setup and scene
+			// load only once.
 			if( Time.time - m_fShowPrecautionPopupTime >= 4.0f )
 			{
+				m_bReadyPlay = false;
 				// A second Click_ within the 4 seconds replaces the stored callback and restarts
 				// the timer, so only the most recent choice is launched.
 				if( m_callbackNextFunc != null )			m_callbackNextFunc();
