@@ -213,22 +213,30 @@ public class Multi_BundleLoader : MonoBehaviour {
 							SetBundleStateValue( BUNDLE_STATE_VALUE.BSV_INSTANTIATE ) ;
 							
 							GameObject obj = request.asset as GameObject;
-							// A missing asset leaves obj null and Instantiate throws. The dispose
-							// at the end is then skipped.
-							m_comBundleGameObject = (GameObject)Instantiate(obj, new Vector3(0,0,0), Quaternion.identity);
-							m_comBundleGameObject.name = m_strLoadAssetAsyncName ;
+							// A missing asset leaves obj null. The bundle is then unloaded and
+							// the load is reported as failed below.
+							if( null == obj )
+							{
+								SingletonMonoBehaviour<GameModeMana>.Instance.DebugLog("[펀골프]bundle.LoadAssetAsync 오류");
+								bundle.Unload(false) ;
+							}
+							else
+							{
+								m_comBundleGameObject = (GameObject)Instantiate(obj, new Vector3(0,0,0), Quaternion.identity);
+								m_comBundleGameObject.name = m_strLoadAssetAsyncName ;
+								
+								SetBundleStateValue( BUNDLE_STATE_VALUE.BSV_BUNDLE_UNLOAD ) ;
+								
+								// Passing false keeps m_comBundleGameObject and its loaded assets
+								// alive while the bundle data is freed.
+								bundle.Unload(false) ;
 							
-							SetBundleStateValue( BUNDLE_STATE_VALUE.BSV_BUNDLE_UNLOAD ) ;
-							
-							// Passing false keeps m_comBundleGameObject and its loaded assets
-							// alive while the bundle data is freed.
-							bundle.Unload(false) ;
-						
-							SetBundleStateValue( BUNDLE_STATE_VALUE.BSV_FINISH ) ;
-							SetBundleReturnCode( BUNDLE_RETRUN_CODE.BRC_OK) ;
-							m_bCompleteBundleLoad = true ;
-							
-							bSuccess = true ;
+								SetBundleStateValue( BUNDLE_STATE_VALUE.BSV_FINISH ) ;
+								SetBundleReturnCode( BUNDLE_RETRUN_CODE.BRC_OK) ;
+								m_bCompleteBundleLoad = true ;
+								
+								bSuccess = true ;
+							}
 						}
 					}
 					else
