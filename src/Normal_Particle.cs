@@ -51,7 +51,7 @@ public class Normal_Particle : MonoBehaviour {
     }
 
     /// <summary>
-    /// fShowTime is not stored, so the timed hide in Update does not apply to effects started here.
+    /// fShowTime is stored so Update hides the effect once it has passed.
     /// </summary>
     public void Show_Particle(_NORMAL_PARTICLE showIndex, Vector3 showPosi, float fShowTime) {
         if (0 <= (short)showIndex && (short)showIndex < m_comParticleList.Length) {
@@ -63,6 +63,9 @@ public class Normal_Particle : MonoBehaviour {
             comParticleSystem.time = 0.0f;
             comParticleSystem.Simulate(0);
             comParticleSystem.Play();
+            m_oShowParticleList[(short)showIndex].bShow = true;
+            m_oShowParticleList[(short)showIndex].fShowTime = fShowTime;
+            m_oShowParticleList[(short)showIndex].fStartTime = Time.time;
         }
 	}
 }
