@@ -281,9 +281,10 @@ namespace NorviNo
         }
 
         /// <summary>
-        /// Overwrites one value in place. Index 0 goes to bytes 2..3 (DATA3..DATA2) and index 1
-        /// goes to bytes 4..5 (DATA1..DATA0), big-endian. Any index other than 0 or 1 is ignored.
-        /// The CRC byte is not recomputed here.
+        /// Overwrites one value in place. Index 0 goes to bytes 2..3 (DATA3..DATA2), or to
+        /// DATA1..DATA0 for single-value commands, and index 1 goes to bytes 4..5 (DATA1..DATA0),
+        /// big-endian. Any index other than 0 or 1 is ignored. Outgoing packets are rebuilt by
+        /// MakePacket, so their range checks and CRC are applied again.
         /// </summary>
         public void setDataParamInt(int index, short param)
         {
@@ -294,13 +295,18 @@ namespace NorviNo
             int pos = 0;
             if (index == 0)
             {
-                pos = 2;
+                pos = (getDataParamCount() == 1) ? IPC.PACKET.INDEX_DATA1 : 2;
                 this._dataParam1 = param;
             }
             else
             {
                 pos = 4;
                 this._dataParam2 = param;
+            }
+            if (this._isRecv == false)
+            {
+                MakePacket();
+                return;
             }
             // Nothing is written when _packet is null or too short.
             IPC.InsertValueAtBytes(this._packet, param, pos);
@@ -320,13 +326,18 @@ namespace NorviNo
             int pos = 0;
             if(index == 0)
             {
-                pos = 2;
+                pos = (getDataParamCount() == 1) ? IPC.PACKET.INDEX_DATA1 : 2;
                 this._dataParam1 = conv;
             }
             else
             {
                 pos = 4;
                 this._dataParam2 = conv;
+            }
+            if (this._isRecv == false)
+            {
+                MakePacket();
+                return;
             }
             IPC.InsertValueAtBytes(this._packet, conv, pos);
         }
@@ -502,6 +513,7 @@ namespace NorviNo
             buf[IPC.PACKET.INDEX_STX] = IPC.PACKET.STX_VALUE;
             buf[IPC.PACKET.INDEX_ETX] = IPC.PACKET.ETX_VALUE;
             buf[IPC.PACKET.INDEX_CMD] = this._cmd;
+            this._isValid = false;
             switch (this._cmd)
             {
                 case IPC.CMD.SEND.CHECK_READY:
