@@ -57,6 +57,10 @@ public class ObjectBuilderScript : MonoBehaviour
 
 	void OnCollisionEnter( Collision collision )
 	{
+		if( bCollision )
+		{
+			return;
+		}
 		bCollision = true;
 		comRigidbody.AddRelativeTorque( AngularSpeed );
 		comRigidbody.drag = 0.75f;
