@@ -4332,9 +4332,8 @@ namespace ObnoTro
 
         /// <summary>
         /// Removes a pending request so that no reply or timeout reaches its action. An id that is
-        /// unknown, already answered or 0 only logs a warning. The request coroutine is not
-        /// stopped, so if it is already waiting, its timeout still calls Answer*. That call then
-        /// dequeues whatever else is pending for the same packet id, or finds nothing.
+        /// unknown, already answered or 0 only logs a warning. The request coroutine is stopped
+        /// as well, so its timeout does not call Answer* for other requests of the same packet id.
         /// </summary>
         public void CancelRequest(ulong requstId)
         {
@@ -4358,6 +4357,11 @@ namespace ObnoTro
                                 RequestHandler reqHandler = (RequestHandler)reqList[i];
                                 if (reqHandler.GetRequestId() == requstId)
                                 {
+                                    IEnumerator reqCoroutine = reqHandler.GetRequestCoroutine();
+                                    if (reqCoroutine != null)
+                                    {
+                                        StopCoroutine(reqCoroutine);
+                                    }
                                     reqHandler.Release();
                                     // Modifying reqList inside the for loop is fine only because
                                     // of the break right after it.
