@@ -559,6 +559,9 @@ public class Popup_QuaveVex_ScoreCard_Type1_Normal : MonoBehaviour
                                     break;
                             }
 
+                            if (comTryHole != null)
+                                comTryHole.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+
                             // A color that was already collected is drawn at half transparency, so
                             // it can be told apart from a new one.
                             if (bBeforeObtained)
@@ -633,6 +636,9 @@ public class Popup_QuaveVex_ScoreCard_Type1_Normal : MonoBehaviour
                                     comTryHole = m_oPlayerScoreInfo[nPlayerIdx].comQuaveVex_ScoreCard_Type1_Player_Pink_Hole[nCurTryIdx];
                                     break;
                             }
+
+                            if (comTryHole != null)
+                                comTryHole.GetComponent<Image>().color = new Color(1, 1, 1, 1);
 
                             if (bBeforeObtained)
                             {
@@ -749,6 +755,7 @@ public class Popup_QuaveVex_ScoreCard_Type1_Normal : MonoBehaviour
     public void HideDialog()
     {
         m_bHideProcess = false;
+        m_bFinishGame = false;
         m_fShowTime = Time.time;
 
         m_comGameProc.GetComPointer().GetQuaveVex_Play_Pointer().HideScoreCard();
