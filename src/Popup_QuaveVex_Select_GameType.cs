@@ -861,8 +861,8 @@ public class Popup_QuaveVex_Select_GameType : MonoBehaviour
         m_comGameProc.GetComPointer().GetQuaveVexInfo_Pointer().SetCurPlaySubType((byte)QUAVEVEX_SUB_GAME_TYPE.FSGT_GOLFDART_101SCORE);
 
 
-        // These steps follow ApplyDratGame in the same order, except that the dart is not placed
-        // and the sensor is not released.
+        // These steps follow ApplyDratGame in the same order. The dart is placed at the last
+        // chosen distance.
         m_comGameProc.GetComPointer().GetQuaveVex_Play_Pointer().SetCurrentPlayGameType(m_nCurPlayQuaveVexMainGameType, m_nCurPlayQuaveVexSubGameType, m_bTryBonus);
         ChangeDartWindow(false, false, false);
         ChangeMainWindow(false, true, false);
@@ -894,6 +894,25 @@ public class Popup_QuaveVex_Select_GameType : MonoBehaviour
         m_comGameProc.GetComPointer().GetQuaveVexInfo_Pointer().SetPossiblePlayQuaveVex(true);
         m_comGameProc.GetComPointer().GetQuaveVexInfo_Pointer().ClearDartImpactPosi();
         m_comGameProc.GetComPointer().GetBall_Mana_Pointer().SetPlayStatus(Ball_Mana.PLAY_STATUS.PSTATUS_REFRESH_PLAYER);
+
+        // Dart 위치.
+        if( m_comTRQuaveVex_Terrain_DartZone_DartObject )
+        {
+            GameObject  comTeeObj = GameObject.Find( "DartZone_TeePosi" );
+
+            if( comTeeObj )
+            {
+                Vector3     vecSrc = comTeeObj.GetComponent<Transform>().position;
+                Vector3     vecDest = m_comTRQuaveVex_Terrain_DartZone_DartObject.position;
+                vecSrc.y = vecDest.y;
+
+                Vector3     vecDir = Vector3.Normalize( vecDest - vecSrc );
+
+                m_comTRQuaveVex_Terrain_DartZone_DartObject.position = vecSrc + ( vecDir * m_fGolfDartDist );
+            }
+        }
+
+        m_comGameProc.GetComPointer().GetConnectSensorDlg_Pointer().SendReadySignalToSensor(true);
 
         m_comGameProc.GetComPointer().GetQuaveVex_Play_Pointer().ShowTargetZone_SelectTarget_UI(false);
         m_comGameProc.GetComPointer().GetQuaveVex_Play_Pointer().ShowTargetZone_AllColor_UI(false);
@@ -1951,7 +1970,8 @@ public class Popup_QuaveVex_Select_GameType : MonoBehaviour
         m_nCurPlayQuaveVexShotCount = 3;
         m_comGameProc.GetComPointer().GetQuaveVexInfo_Pointer().SetCurPlaySubType((byte)QUAVEVEX_SUB_GAME_TYPE.FSGT_GOLFDART_101SCORE);
 
-        // The try-bonus flag is not changed here, so it keeps whatever value the last path left.
+        // A mission round is never a try-bonus game.
+        m_bTryBonus = false;
         if (m_comGameProc.GetComPointer().GetCCManager_Pointer().CCEnv_GetUnitLength() == GolfParameter.UNIT_LENGTH.UL_YARD)
         {
             ApplyDratGame( 70.0f * m_comGameProc.GetComPointer().GetConstants_Pointer().Y2M );
