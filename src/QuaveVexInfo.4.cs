@@ -644,20 +644,24 @@ public partial class QuaveVexInfo : MonoBehaviour
             m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].nTotalShotCount++;
             if (m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].nTotalShotCount >= m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].nHaveGameBallCount)
             {
+                bool bBonusShot = m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].nTotalShotCount > m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].nHaveGameBallCount;
                 m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].nTotalShotCount = (short)(m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].nHaveGameBallCount);
-                // The shot that reaches the ball count already uses a bonus ball. With 3 balls and
-                // 1 bonus, the 3rd shot sets nBonusBallShotCount to 1 and ends play for that
-                // player. With 3 balls and 2 bonus, the 3rd and 4th shots use the bonus balls.
+                // Only shots after the ball count use a bonus ball. With 3 balls and
+                // 1 bonus, the 4th shot sets nBonusBallShotCount to 1 and ends play for that
+                // player. With 3 balls and 2 bonus, the 4th and 5th shots use the bonus balls.
                 if (m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].nBonusBallCount > m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].nBonusBallShotCount)
                 {
-                    m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].nBonusBallShotCount++;
-                    if (m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].nBonusBallShotCount >= m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].nBonusBallCount)
+                    if (bBonusShot)
                     {
-                        // Clearing bPossibleGame is what makes the NextPlayer methods skip this
-                        // player from now on.
-                        m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].bPossibleGame = false;
+                        m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].nBonusBallShotCount++;
+                        if (m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].nBonusBallShotCount >= m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].nBonusBallCount)
+                        {
+                            // Clearing bPossibleGame is what makes the NextPlayer methods skip this
+                            // player from now on.
+                            m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].bPossibleGame = false;
+                        }
+                        bCheckBonusBall = true;
                     }
-                    bCheckBonusBall = true;
                 }
                 else
                 {
