@@ -34,8 +34,8 @@ public class QuaveVex_Putting_BullsEye_Circle : MonoBehaviour {
 
 		byte byMiddle = 5;
 		//Line Length
-		if( toHoleDist >= 5f && toHoleDist <= 7f )				byMiddle = 6;
-		else if( toHoleDist >= 8f && toHoleDist <= 10f )		byMiddle = 7;
+		if( toHoleDist >= 5f && toHoleDist < 8f )				byMiddle = 6;
+		else if( toHoleDist >= 8f && toHoleDist < 11f )		byMiddle = 7;
 		else if( toHoleDist >= 11f && toHoleDist <= 13f )		byMiddle = 8;
 		else 													byMiddle = 5;
 
