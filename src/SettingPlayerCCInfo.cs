@@ -513,8 +513,7 @@ public class SettingPlayerCCInfo : MonoBehaviour
             CCSelectListView ccItem = m_comListButtons[i].GetComponent<CCSelectListView>();
             if (ccItem != null)
             {
-                // Only the search text is upper-cased; names are compared as they are, so the
-                // match is case-sensitive against any lower-case letters in names.
+                // The search text and the names are both upper-cased, so the match ignores case.
                 string searchText = m_comSearchCCEdit.text.ToUpper();
 
                 // 골프장 번호 비교.
@@ -526,13 +525,13 @@ public class SettingPlayerCCInfo : MonoBehaviour
                 }
 
                 // 보유 골프장 멤버쉽 이름 비교.
-                if (ccItem.m_textCCMembershipName.text.IndexOf(searchText) != -1)
+                if (ccItem.m_textCCMembershipName.text.ToUpper().IndexOf(searchText) != -1)
                 {
                     isOn = true;
                 }
 
                 // 골프장 이름 비교.
-                if (ccItem.m_strCCName.IndexOf(searchText) != -1) isOn = true;
+                if (ccItem.m_strCCName.ToUpper().IndexOf(searchText) != -1) isOn = true;
 
                 m_comListButtons[i].SetActive(isOn);
             }
@@ -842,10 +841,13 @@ public class SettingPlayerCCInfo : MonoBehaviour
         SingletonMonoBehaviour<CCEnv>.Instance.SetWindPower((byte)m_comWindPower.value);
         SingletonMonoBehaviour<CCEnv>.Instance.SetUseConcede(m_comUseConcedeCheck.isOn);
 
-        // Convert.ToUInt16 throws on an empty field, on non-digits and on values above 65535, so
-        // the concede text must already hold a whole number when either the previous or the next
-        // button is pressed.
-        SingletonMonoBehaviour<CCEnv>.Instance.SetConcedeLength(System.Convert.ToUInt16(m_comConcedeLength.text));
+        // An empty field, non-digits or values above 65535 leave the stored concede length as it
+        // was.
+        ushort concedeLength;
+        if (ushort.TryParse(m_comConcedeLength.text, out concedeLength))
+        {
+            SingletonMonoBehaviour<CCEnv>.Instance.SetConcedeLength(concedeLength);
+        }
 
         // Inverse of the shift in CCEnvValueToUI: option index 0 is stored as width 1.
         SingletonMonoBehaviour<CCEnv>.Instance.SetGreenGridWidth((byte)(m_comGreenGridWidth.value + 1));
@@ -854,9 +856,10 @@ public class SettingPlayerCCInfo : MonoBehaviour
 
     public void CCEnvConcedeValueEndEdit()
     {
-        // Same parse as in CCEnvValueFromUI, so an empty or non-numeric entry throws here before
-        // any clamping. In range, 15 becomes 30, 250 becomes 200 and 120 stays 120.
-        ushort concedeValue = System.Convert.ToUInt16(m_comConcedeLength.text);
+        // An empty or non-numeric entry is left as it is, and Next or Previous keep the stored
+        // length. In range, 15 becomes 30, 250 becomes 200 and 120 stays 120.
+        ushort concedeValue;
+        if (!ushort.TryParse(m_comConcedeLength.text, out concedeValue)) return;
 
         SingletonMonoBehaviour<GameModeMana>.Instance.DebugLog("[펀골프]" + concedeValue);
         // Only out-of-range entries are rewritten into the field; a value from 30 to 199 keeps the
