@@ -305,9 +305,9 @@ public class ShotPath : MonoBehaviour {
                     vTmp = vPath;
                     vTmp.y += 100f;
                     RaycastHit hitInfo;
-                    // The ray starts 100 above the point but is only 1 long, so it hits terrain
-                    // only when the ground is close to that height.
-                    isBallonTerrain = Physics.Raycast(vTmp, dir, out hitInfo, 1f, layermask);
+                    // The ray starts 100 above the point and runs down to the first surface below
+                    // it.
+                    isBallonTerrain = Physics.Raycast(vTmp, dir, out hitInfo, Mathf.Infinity, layermask);
 
                     if (isBallonTerrain)
                     {
