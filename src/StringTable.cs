@@ -2061,7 +2061,7 @@ public class StringTable : SingletonMonoBehaviour< StringTable > {
         m_StringTable.Add("ボール");
         m_StringTable.Add("9ホール利用券");
         m_StringTable.Add("18ホール利用券");
-        m_StringTable.Add("ボール5個");
+        m_StringTable.Add("ボール50個");
         m_StringTable.Add("ボール100個");
         m_StringTable.Add("ボール300個");
         m_StringTable.Add("ボール500個");
@@ -2396,12 +2396,12 @@ public class StringTable : SingletonMonoBehaviour< StringTable > {
         m_StringTable.Add("7日連続出席アイテム獲得");
         m_StringTable.Add("7日連続出席お祝いアイテムが支給されました。");
         m_StringTable.Add("今日の練習({0})の成功にアイテムが支給されました。");
-        m_StringTable.Add("今日の任務({0}})の成功にアイテムが支給されました。");
+        m_StringTable.Add("今日の任務({0})の成功にアイテムが支給されました。");
         m_StringTable.Add("ボール{0}個支給");
         m_StringTable.Add("9ホールの利用権{0}枚支給");
         m_StringTable.Add("18ホールの利用権{0}枚支給");
-        m_StringTable.Add("今日の任務({0}})に挑戦中、現在の課題の使命は、失敗処理されます。");
-        m_StringTable.Add("今日の任務({0}})の課題に失敗しました。");
+        m_StringTable.Add("今日の任務({0})に挑戦中、現在の課題の使命は、失敗処理されます。");
+        m_StringTable.Add("今日の任務({0})の課題に失敗しました。");
         m_StringTable.Add("パスワード変更");
         m_StringTable.Add("現在のパスワード");
         m_StringTable.Add("新しいパスワード");
