@@ -61,9 +61,8 @@ public class TreeBillboard : MonoBehaviour
 			}
 			else
 			{
-				// Find looks up by name, so trees sharing a name may hide another object than the
-				// one removed.
-				GameObject.Find (m_comTreeOBJList [index].name).SetActive (false);
+				// Hide the tree through its own object, so trees sharing a name do not matter.
+				m_comTreeOBJList [index].gameObject.SetActive (false);
                 m_comTreeOBJList.RemoveAt (index);
                 // Step back because RemoveAt shifted the next tree into this slot.
                 index--; // 物件已被移除
