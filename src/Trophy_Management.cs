@@ -558,7 +558,7 @@ public class Trophy_Management : MonoBehaviour
 
 				// Show First One
 
-				if(i == oRetTrophy.Count-1)
+				if(i == oRetTrophy.Count-1 && comTrophyParticleEffect)
 
 				{
 
