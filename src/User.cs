@@ -431,8 +431,8 @@ public class User : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Removing a player shifts later indices down by one, but queue entries above idx are left
-	/// unchanged, so they then point to different players.
+	/// Removing a player shifts later indices down by one, and queue entries above idx are shifted
+	/// down with them.
 	/// </summary>
 	public bool DelPlayer(byte idx){
 		if(idx >= m_vPlayersInfo.Count)
@@ -445,6 +445,9 @@ public class User : MonoBehaviour {
 			if(m_vShotHonor[i] == idx){
 				m_vShotHonor.RemoveAt(i);
 				i--;
+			}
+			else if(m_vShotHonor[i] > idx){
+				m_vShotHonor[i] = (byte)(m_vShotHonor[i] - 1);
 			}
 		}
 		
@@ -770,9 +773,9 @@ public class User : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The parameter is not ref, so the assignment does not reach the caller.
+	/// Hands out the player's own list by ref, as GetCurrentPlayerUseClubDistList does.
 	/// </summary>
-	public void GetPlayerUseClubDistList(byte playerIdx, List<float> useClueDistList){
+	public void GetPlayerUseClubDistList(byte playerIdx, ref List<float> useClueDistList){
 		if(playerIdx >= m_vPlayersInfo.Count || playerIdx == m_comGameProc.GetComPointer().GetConstants_Pointer().NULL_PLAYER_INDEX)
 			return;
 		useClueDistList = m_vPlayersInfo[playerIdx].oBaseInfo.fUseClubDist;
@@ -1544,9 +1547,8 @@ public class User : MonoBehaviour {
 			// Height is flattened to the hole's level so the direction is horizontal.
 			teePosi.y = holePosi.y;
 			ballPosi = Vector3.Normalize(holePosi-teePosi);
-			// This writes to the current shooter, not to player i, so only the last tee computed
-			// ends up stored there.
-			SetCurrentPlayerToHoleDirection(ballPosi);
+			// Stored for player i.
+			m_vPlayersInfo[i].oPlayInfo.vToHoleDir = ballPosi;
 		}
 	}
 	
