@@ -104,11 +104,12 @@ public class WaterArea : MonoBehaviour {
                     }
                     break;
                 }
-                // An area that does not contain the ball reopens capture; the search stops at the
-                // first area that contains it.
-                m_bFirstWaterArea = true;
+                // The search stops at the first area that contains the ball.
             }
         }
+        // Capture reopens only when no area contains the ball.
+        if (!m_bWaterArea)
+            m_bFirstWaterArea = true;
         // With no area of three or more points, the previous result is returned unchanged.
         return m_bWaterArea;
     }
