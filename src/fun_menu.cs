@@ -18,7 +18,7 @@ public class fun_menu : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Time.time - m_fStartTime >= m_ReadyTime || Input.touchCount > 0 || Input.GetMouseButton(0))
+        if (Time.time - m_fStartTime >= m_ReadyTime || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetMouseButtonDown(0))
         {
             SceneManager.LoadScene("fun_menu2");
         }
