@@ -69,7 +69,7 @@ public class SelectCC : MonoBehaviour
             m_trChildrenOBJ = new List<Transform>();
         }
 
-        gameObject.GetComponentsInChildren<Transform>(m_trChildrenOBJ);
+        gameObject.GetComponentsInChildren<Transform>(true, m_trChildrenOBJ);
 
         // ★ 첫번째 인덱스에는 본인이 들어옴;
         if(m_trChildrenOBJ.Count > 0)
