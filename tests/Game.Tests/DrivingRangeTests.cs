@@ -247,9 +247,13 @@ namespace Game.Tests
             GamePlay_GameSetting setting = popup.GetComponent<GamePlay_GameSetting>();
             Assert.Equal((int)GolfParameter.UNIT_LENGTH.UL_YARD, setting.m_comDistUnit.value);
             setting.m_comDistUnit.value = (int)GolfParameter.UNIT_LENGTH.UL_METTER;
+            // An emptied concede length is no number and keeps the stored one.
+            ushort concede = CCEnv.Instance.GetConcedeLength();
+            setting.m_comConcedeLength.text = string.Empty;
             _run.Do("call Popup_GameSetting_Root(Clone) Click_Apply");
             _run.Run(0.1f);
             Assert.False(GameRun.Active("Popup_GameSetting_Root(Clone)"));
+            Assert.Equal(concede, CCEnv.Instance.GetConcedeLength());
             Assert.Equal(GolfParameter.UNIT_LENGTH.UL_METTER, CCEnv.Instance.GetDistUnit());
             Assert.Equal(GolfParameter.UNIT_LENGTH.UL_METTER, Parts.GetCCManager_Pointer().CCEnv_GetUnitLength());
             Assert.True(UntilReady());

@@ -130,8 +130,12 @@ namespace Game.Tests
             Assert.True(_run.RunUntil(() => GameRun.TextOf("textChangePW_State") == Text(396), 5f));
             Assert.Equal("newpass1", SecurityPlayerPrefs.GetString("LoginPW", string.Empty));
             lock (_run.Server.State.Sync) Assert.Equal("newpass1", member.Password);
-            // The popup closes itself 2 s later.
+            // The popup closes itself 2 s later; opened again, it stays open with empty boxes.
             Assert.True(_run.RunUntil(() => !GameRun.Active("comChangePassword"), 3f));
+            _run.Do("call BaseInfoView Click_ChangePassword");
+            _run.Run(0.5f);
+            Assert.True(GameRun.Active("comChangePassword"));
+            Assert.Equal(string.Empty, Field("NewPW1"));
             Assert.Empty(Engine.Exceptions);
         }
 

@@ -654,6 +654,17 @@ namespace Game.Tests
             Assert.Equal(1, Player(0).nBonusBallCount);
             Assert.True(UntilReady());
             Assert.Equal("Bonus : 0/1", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Bonus"));
+
+            // The last charged ball is a plain shot; only the shot after it takes the bonus ball,
+            // and that ends the play.
+            Player(0).nHaveGameBallCount = Player(0).nTotalShotCount + 1;
+            ShotStopsAt(0f, 70f);
+            Assert.Equal(0, Player(0).nBonusBallShotCount);
+            Assert.True(Player(0).bPossibleGame);
+            Assert.True(UntilReady());
+            ShotStopsAt(0f, 70f);
+            Assert.Equal(1, Player(0).nBonusBallShotCount);
+            Assert.False(Player(0).bPossibleGame);
             Assert.Empty(Engine.Exceptions);
         }
 

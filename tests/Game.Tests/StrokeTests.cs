@@ -158,6 +158,10 @@ namespace Game.Tests
             _run.Do("type CCSelect_Root m_comSearchCCEdit 3");
             _run.Do("call CanvasSub SearchCC");
             Assert.Equal(new[] { "3. Mountain Ridge" }, Rows(list));
+            // A name search ignores case.
+            _run.Do("type CCSelect_Root m_comSearchCCEdit ridge");
+            _run.Do("call CanvasSub SearchCC");
+            Assert.Equal(new[] { "3. Mountain Ridge" }, Rows(list));
             _run.Do("call CCListViewItemButton(Clone) OnClick_SelectCC");
             Assert.Equal("3. Mountain Ridge", GameRun.TextOf("m_comCCNameText"));
             Assert.Contains(Text(460), GameRun.TextOf("textPossiblePlay"));
@@ -175,6 +179,14 @@ namespace Game.Tests
             Assert.Equal(Text(106), Caption("m_comDistUnit"));
             Assert.Equal(Text(120), Caption("m_comGreenSpeed"));
             Assert.Equal("1 m/s", Caption("m_comWindPower"));
+            Assert.Equal("100", Widget<InputField>("m_comConcedeLength").text);
+
+            // An emptied concede length is no number: Back keeps the stored 100.
+            _run.Do("type CCEnvRoot m_comConcedeLength");
+            _run.Do("call CanvasSub Click_CCEnv_PreviousButton");
+            Assert.True(GameRun.Active("CCSelect_Root") && !GameRun.Active("CCEnvRoot"));
+            Assert.Equal((ushort)100, CCEnv.Instance.GetConcedeLength());
+            _run.Do("call CanvasSub Click_CCSelect_NextButton");
             Assert.Equal("100", Widget<InputField>("m_comConcedeLength").text);
 
             // New settings; a concede length under 30 becomes 30; concede off locks its length.
