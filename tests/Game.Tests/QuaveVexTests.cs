@@ -538,6 +538,25 @@ namespace Game.Tests
             Assert.Empty(Engine.Exceptions);
         }
 
+        [Fact]
+        public void TodaysMissionSuccessMessageShowsInJapanese()
+        {
+            _run = new GameRun();
+            Platform.SystemLanguage = SystemLanguage.Japanese;
+            _run.ReachMainMenu(before: m => m.Day = _run.Server.State.Today);
+            _run.Do("call MainMenu Click_TodayMission");
+            _run.Do("call MainMenu Click_TodayMission_TargetScore_100");
+            Assert.True(_run.RunUntil(InScene, 10f));
+            Assert.True(UntilReady());
+            QuaveVexInfo.QUAVEVEX_PLAY_GAME_HIGHSCORE game = Player(0).oTargetGame.vecHighscore.Single();
+            game.nTryCnt = 19;
+            game.lTotalScore = 190;
+            ShotStopsAt(0f, 70f);
+            Assert.True(_run.RunUntil(() => GameRun.Active("AcquireItemRoot(Clone)"), 5f));
+            Assert.StartsWith("今日の任務(<color=#fd5a37ff>" + StringTable.Instance.GetString(36) + "</color>)の成功", GameRun.TextOf("m_strMsg"));
+            Assert.Empty(Engine.Exceptions);
+        }
+
         // ---------------------------------------------------------------- rules: target zones
 
         [Fact]
