@@ -6,7 +6,7 @@ public class QuaveVex_Type
 {
     public enum QUAVEVEX_CHARGING_TYPE
     {
-        FG_CHARGE_GAMEBALL = 0,     // QuaveVexInfo.9 tests charge type 0 as ball charging
+        FG_CHARGE_GAMEBALL = 0,     // QuaveVexInfo.GameData tests charge type 0 as ball charging
         FG_CHARGE_TIME,
     }
 

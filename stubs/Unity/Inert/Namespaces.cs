@@ -17,7 +17,7 @@ namespace Stores
 }
 
 // Namespaces that game-scene files import and take nothing from: the ootii message dispatcher
-// (Popup_QuaveVex_Select_GameType), two of the game's packet libraries (QuaveVexInfo.9) and
+// (Popup_QuaveVex_Select_GameType), two of the game's packet libraries (QuaveVexInfo.GameData) and
 // SetTittleParameterUI's jalrolix.
 namespace com.ootii.Messages
 {
