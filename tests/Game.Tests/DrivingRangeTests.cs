@@ -359,6 +359,8 @@ namespace Game.Tests
             Assert.True(Flight(50f, 15f, side: -5f).side < -5f);
             Assert.True(Flight(50f, 15f, sideSpin: 1000f).side < -1f);
             Assert.True(Flight(50f, 15f, sideSpin: -1000f).side > 1f);
+            // 1000 rpm of side spin bends a 150 m carry by more than 10 m.
+            Assert.True(Flight(50f, 15f, sideSpin: 1000f).side < -10f);
         }
 
         [Fact]
