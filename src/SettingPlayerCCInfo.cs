@@ -206,6 +206,7 @@ public class SettingPlayerCCInfo : MonoBehaviour
         // 일정 시간이 지나면 자동으로 다음 씬으로 넘어가도록 조절.
         if (m_bReadyPlay && (Time.time - m_fShowPrecautionPopupTime >= 4f))
         {
+            m_bReadyPlay = false;
             if (m_callbackNextFunc != null)
             {
                 m_callbackNextFunc();
