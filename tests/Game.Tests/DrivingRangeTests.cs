@@ -247,9 +247,13 @@ namespace Game.Tests
             GamePlay_GameSetting setting = popup.GetComponent<GamePlay_GameSetting>();
             Assert.Equal((int)GolfParameter.UNIT_LENGTH.UL_YARD, setting.m_comDistUnit.value);
             setting.m_comDistUnit.value = (int)GolfParameter.UNIT_LENGTH.UL_METTER;
+            // An emptied concede length is no number and keeps the stored one.
+            ushort concede = CCEnv.Instance.GetConcedeLength();
+            setting.m_comConcedeLength.text = string.Empty;
             _run.Do("call Popup_GameSetting_Root(Clone) Click_Apply");
             _run.Run(0.1f);
             Assert.False(GameRun.Active("Popup_GameSetting_Root(Clone)"));
+            Assert.Equal(concede, CCEnv.Instance.GetConcedeLength());
             Assert.Equal(GolfParameter.UNIT_LENGTH.UL_METTER, CCEnv.Instance.GetDistUnit());
             Assert.Equal(GolfParameter.UNIT_LENGTH.UL_METTER, Parts.GetCCManager_Pointer().CCEnv_GetUnitLength());
             Assert.True(UntilReady());
@@ -355,6 +359,8 @@ namespace Game.Tests
             Assert.True(Flight(50f, 15f, side: -5f).side < -5f);
             Assert.True(Flight(50f, 15f, sideSpin: 1000f).side < -1f);
             Assert.True(Flight(50f, 15f, sideSpin: -1000f).side > 1f);
+            // 1000 rpm of side spin bends a 150 m carry by more than 10 m.
+            Assert.True(Flight(50f, 15f, sideSpin: 1000f).side < -10f);
         }
 
         [Fact]

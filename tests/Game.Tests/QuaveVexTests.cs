@@ -538,6 +538,25 @@ namespace Game.Tests
             Assert.Empty(Engine.Exceptions);
         }
 
+        [Fact]
+        public void TodaysMissionSuccessMessageShowsInJapanese()
+        {
+            _run = new GameRun();
+            Platform.SystemLanguage = SystemLanguage.Japanese;
+            _run.ReachMainMenu(before: m => m.Day = _run.Server.State.Today);
+            _run.Do("call MainMenu Click_TodayMission");
+            _run.Do("call MainMenu Click_TodayMission_TargetScore_100");
+            Assert.True(_run.RunUntil(InScene, 10f));
+            Assert.True(UntilReady());
+            QuaveVexInfo.QUAVEVEX_PLAY_GAME_HIGHSCORE game = Player(0).oTargetGame.vecHighscore.Single();
+            game.nTryCnt = 19;
+            game.lTotalScore = 190;
+            ShotStopsAt(0f, 70f);
+            Assert.True(_run.RunUntil(() => GameRun.Active("AcquireItemRoot(Clone)"), 5f));
+            Assert.StartsWith("今日の任務(<color=#fd5a37ff>" + StringTable.Instance.GetString(36) + "</color>)の成功", GameRun.TextOf("m_strMsg"));
+            Assert.Empty(Engine.Exceptions);
+        }
+
         // ---------------------------------------------------------------- rules: target zones
 
         [Fact]
@@ -654,6 +673,17 @@ namespace Game.Tests
             Assert.Equal(1, Player(0).nBonusBallCount);
             Assert.True(UntilReady());
             Assert.Equal("Bonus : 0/1", GameRun.TextOf("QuaveVex_PlayerInfo_Type1_Player1_Bonus"));
+
+            // The last charged ball is a plain shot; only the shot after it takes the bonus ball,
+            // and that ends the play.
+            Player(0).nHaveGameBallCount = Player(0).nTotalShotCount + 1;
+            ShotStopsAt(0f, 70f);
+            Assert.Equal(0, Player(0).nBonusBallShotCount);
+            Assert.True(Player(0).bPossibleGame);
+            Assert.True(UntilReady());
+            ShotStopsAt(0f, 70f);
+            Assert.Equal(1, Player(0).nBonusBallShotCount);
+            Assert.False(Player(0).bPossibleGame);
             Assert.Empty(Engine.Exceptions);
         }
 
