@@ -4495,8 +4495,10 @@ namespace ObnoTro
         /// Finds the pending request that a reply or timeout belongs to. Replies are matched by
         /// packet id only, oldest first. A non-empty paramKey picks the first handler whose own key
         /// is equal. If no handler matches the key, reqIdx stays 0 and the oldest handler is taken
-        /// anyway. Returns null when nothing is pending for the packet id, for example after a
-        /// disconnect cleared everything or after the handler was evicted or cancelled.
+        /// anyway. A timeout takes the oldest request that has not timed out and leaves it in the
+        /// list for its late reply. Returns null when nothing is pending for the packet id, for
+        /// example after a disconnect cleared everything, after the handler was evicted or
+        /// cancelled, or for the late reply of a request that timed out.
         /// </summary>
         private RequestHandler DequeueRequestHandler(bool isTimeout, PublicClass.enumServerPacket rxPacketId, string paramKey)
         {
@@ -4520,6 +4522,12 @@ namespace ObnoTro
                         else
                         {
                             int reqIdx = 0;
+                            // A timeout skips requests that timed out before: each keeps its
+                            // place, released, until its late reply arrives.
+                            while (isTimeout && reqIdx < reqList.Count - 1 && reqList[reqIdx].GetResponseAction() == null)
+                            {
+                                ++reqIdx;
+                            }
                             // An empty key counts as "no key": matching falls back to the oldest
                             // request.
                             if (!String.IsNullOrEmpty(paramKey))
@@ -4543,14 +4551,23 @@ namespace ObnoTro
                             }
 
                             reqHandler = reqList[reqIdx];
-                            reqList.RemoveAt(reqIdx);
+                            if (!isTimeout)
+                            {
+                                reqList.RemoveAt(reqIdx);
+                                // The late reply of a request that timed out is not the next
+                                // request's: it is handled as one with nothing pending.
+                                if (reqHandler.GetResponseAction() == null)
+                                {
+                                    reqHandler = null;
+                                }
+                            }
                         }
                     }
 
                     if (reqHandler != null)
                     {
-                        // The id entry is removed here as well as from the list, so a later
-                        // CancelRequest for this id only logs "has no request id".
+                        // The id entry is removed here, so a later CancelRequest for this id
+                        // only logs "has no request id".
                         _reqHandlerIdDic.Remove(reqHandler.GetRequestId());
 
                         IEnumerator reqCoroutine = reqHandler.GetRequestCoroutine();

@@ -136,5 +136,40 @@ namespace Game.Tests
                 raw.Shutdown(string.Empty);
             }
         }
+
+        [Fact]
+        public void ALateAnswerToATimedOutRequestIsNotTakenForTheNextOne()
+        {
+            NetServer raw = new NetServer(new NetPeerConfiguration(ServerOptions.DefaultAppIdentifier));
+            raw.Start();
+            try
+            {
+                Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + raw.Port);
+                Connect();
+                Assert.True(PumpUntil(() => raw.ConnectionsCount == 1));
+
+                // The first nickname check times out at once; the second is still waiting when
+                // the first one's answer (taken) arrives, then its own (free).
+                List<bool> first = new List<bool>(), second = new List<bool>();
+                ClientPacketHelper.Instance.RequestPlayerJoinNickNameCheckSum(0f, "Kim", ok => first.Add(ok));
+                Assert.True(PumpUntil(() => first.Count == 1));
+                ClientPacketHelper.Instance.RequestPlayerJoinNickNameCheckSum("Lee", ok => second.Add(ok));
+                foreach (int ack in new[] { 0, 1 })
+                {
+                    NetOutgoingMessage answer = raw.CreateMessage();
+                    answer.Write(4);
+                    answer.Write(ack);
+                    raw.SendMessage(answer, raw.Connections[0], NetDeliveryMethod.ReliableOrdered);
+                }
+
+                Assert.True(PumpUntil(() => second.Count == 1));
+                Assert.Equal(new[] { false }, first);
+                Assert.Equal(new[] { true }, second);
+            }
+            finally
+            {
+                raw.Shutdown(string.Empty);
+            }
+        }
     }
 }
