@@ -698,10 +698,10 @@ public class StringTable : SingletonMonoBehaviour< StringTable > {
         m_StringTable.Add( "http://www.terms-site.example/m_fun_app/eng/agree/agree.php?type=0" );
         m_StringTable.Add( "http://www.terms-site.example/m_fun_app/china/agree/agree.php?type=0" );
         m_StringTable.Add( "http://www.terms-site.example/m_fun_app/eng/agree/agree.php?type=0" );
-        m_StringTable.Add( "http://203.0.113.10/m_fun_app/kor/qna/qna.php?web_login_token=" );
-        m_StringTable.Add( "http://203.0.113.10/m_fun_app/eng/qna/qna.php?web_login_token=" );
-        m_StringTable.Add( "http://203.0.113.10/m_fun_app/china/qna/qna.php?web_login_token=" );
-        m_StringTable.Add( "http://203.0.113.10/m_fun_app/eng/qna/qna.php?web_login_token=" );
+        m_StringTable.Add( "https://203.0.113.10/m_fun_app/kor/qna/qna.php?web_login_token=" );
+        m_StringTable.Add( "https://203.0.113.10/m_fun_app/eng/qna/qna.php?web_login_token=" );
+        m_StringTable.Add( "https://203.0.113.10/m_fun_app/china/qna/qna.php?web_login_token=" );
+        m_StringTable.Add( "https://203.0.113.10/m_fun_app/eng/qna/qna.php?web_login_token=" );
 #if UNITY_ANDROID
         m_StringTable.Add( "market://details?id=kr.co.Midera.QuaveVex" );
 #else
@@ -1349,10 +1349,10 @@ public class StringTable : SingletonMonoBehaviour< StringTable > {
         m_StringTable.Add("http://www.terms-site.example/m_fun_app/eng/agree/agree.php?type=0");
         m_StringTable.Add("http://www.terms-site.example/m_fun_app/china/agree/agree.php?type=0");
         m_StringTable.Add("http://www.terms-site.example/m_fun_app/eng/agree/agree.php?type=0");
-        m_StringTable.Add("http://203.0.113.10/m_fun_app/kor/qna/qna.php?web_login_token=");
-        m_StringTable.Add("http://203.0.113.10/m_fun_app/eng/qna/qna.php?web_login_token=");
-        m_StringTable.Add("http://203.0.113.10/m_fun_app/china/qna/qna.php?web_login_token=");
-        m_StringTable.Add("http://203.0.113.10/m_fun_app/eng/qna/qna.php?web_login_token=");
+        m_StringTable.Add("https://203.0.113.10/m_fun_app/kor/qna/qna.php?web_login_token=");
+        m_StringTable.Add("https://203.0.113.10/m_fun_app/eng/qna/qna.php?web_login_token=");
+        m_StringTable.Add("https://203.0.113.10/m_fun_app/china/qna/qna.php?web_login_token=");
+        m_StringTable.Add("https://203.0.113.10/m_fun_app/eng/qna/qna.php?web_login_token=");
 #if UNITY_ANDROID
         m_StringTable.Add("market://details?id=kr.co.Midera.QuaveVex");
 #else
@@ -2001,10 +2001,10 @@ public class StringTable : SingletonMonoBehaviour< StringTable > {
         m_StringTable.Add("http://www.terms-site.example/m_fun_app/eng/agree/agree.php?type=0");
         m_StringTable.Add("http://www.terms-site.example/m_fun_app/china/agree/agree.php?type=0");
         m_StringTable.Add("http://www.terms-site.example/m_fun_app/eng/agree/agree.php?type=0");
-        m_StringTable.Add("http://203.0.113.10/m_fun_app/kor/qna/qna.php?web_login_token=");
-        m_StringTable.Add("http://203.0.113.10/m_fun_app/eng/qna/qna.php?web_login_token=");
-        m_StringTable.Add("http://203.0.113.10/m_fun_app/china/qna/qna.php?web_login_token=");
-        m_StringTable.Add("http://203.0.113.10/m_fun_app/eng/qna/qna.php?web_login_token=");
+        m_StringTable.Add("https://203.0.113.10/m_fun_app/kor/qna/qna.php?web_login_token=");
+        m_StringTable.Add("https://203.0.113.10/m_fun_app/eng/qna/qna.php?web_login_token=");
+        m_StringTable.Add("https://203.0.113.10/m_fun_app/china/qna/qna.php?web_login_token=");
+        m_StringTable.Add("https://203.0.113.10/m_fun_app/eng/qna/qna.php?web_login_token=");
 #if UNITY_ANDROID
         m_StringTable.Add("market://details?id=kr.co.Midera.QuaveVex");
 #else
@@ -2654,10 +2654,10 @@ public class StringTable : SingletonMonoBehaviour< StringTable > {
         m_StringTable.Add("http://service-site.example/m_fun_app/eng/agree/agree.php?type=0");
         m_StringTable.Add("http://service-site.example/m_fun_app/china/agree/agree.php?type=0");
         m_StringTable.Add("http://service-site.example/m_fun_app/eng/agree/agree.php?type=0");
-        m_StringTable.Add("http://service-site.example/m_fun_app/kor/qna/qna.php?web_login_token=");
-        m_StringTable.Add("http://service-site.example/m_fun_app/eng/qna/qna.php?web_login_token=");
-        m_StringTable.Add("http://service-site.example/m_fun_app/china/qna/qna.php?web_login_token=");
-        m_StringTable.Add("http://service-site.example/m_fun_app/japan/qna/qna.php?web_login_token=");
+        m_StringTable.Add("https://service-site.example/m_fun_app/kor/qna/qna.php?web_login_token=");
+        m_StringTable.Add("https://service-site.example/m_fun_app/eng/qna/qna.php?web_login_token=");
+        m_StringTable.Add("https://service-site.example/m_fun_app/china/qna/qna.php?web_login_token=");
+        m_StringTable.Add("https://service-site.example/m_fun_app/japan/qna/qna.php?web_login_token=");
 #if UNITY_ANDROID
         m_StringTable.Add("market://details?id=kr.co.Midera.QuaveVex");
 #else

@@ -268,12 +268,13 @@ namespace Game.Tests
             _run.Do("call AppSettingView Click_ServiceCenter");
             Assert.Equal("http://www.terms-site.example/m_fun_app/eng/service/service.php", Platform.OpenedUrls[2]);
 
-            // The inquiry page carries the token the server gave at login.
+            // The inquiry page carries the token the server gave at login, over https.
             _run.Do("call AppSettingView Click_Inquire");
             string token;
             lock (_run.Server.State.Sync) token = member.WebLoginToken;
             Assert.NotEmpty(token);
             Assert.Equal(Text(638) + token, Platform.OpenedUrls[3]);
+            Assert.StartsWith("https://", Platform.OpenedUrls[3]);
 
             _run.Do("call MemberInfo_Main Click_CleanCache");
             _run.Do("call MemberInfo_Main Click_GoToMainMenu");
