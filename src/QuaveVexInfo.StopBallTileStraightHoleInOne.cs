@@ -439,8 +439,6 @@ public partial class QuaveVexInfo : MonoBehaviour
             m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].nCurSetIdx = 1;
         }
 
-        //순위처리.
-        ProcessRank_Putting_HoleInOne();
         bSuccess = m_BallStop_Result.bPutting_HoleInOne_HoleIn;
 
         // The ball's resting terrain also counts. Ending on TP_HOLEIN is a success even when the
@@ -458,6 +456,9 @@ public partial class QuaveVexInfo : MonoBehaviour
         {
             m_oQuaveVexPlayInfo[m_nCurShotPlayerIndex].oPuttingGame.vecHoleinone[nCurGameIdx].nSuccessCnt++;
         }
+
+        //순위처리.
+        ProcessRank_Putting_HoleInOne();
 
 
         if (bSuccess == true)

@@ -447,6 +447,21 @@ namespace Game.Tests
             Assert.Equal(new short[] { 1, 2, 3 }, Enumerable.Range(0, 3).Select(i => Player(i).oDartGame.vecDart101[0].nRank));
             Assert.Equal(2, Parts.GetUser_Pointer().GetCurrentShotPlayerIndex());
 
+            // Hole in one, a putt each in turn: the ranks count the putt just made.
+            _run.Do("call Canvas OnClickSelQuaveVex_Menu");
+            _run.Do("call MessagePopupWindowRoot(Clone) OnClick_YESNO_Yes");
+            _run.Run(0.1f);
+            Select("OnClickPopup_Putting", "OnClickPopup_Holeinone", "OnClickPopup_Challenge_5", "OnClickPopup_ShotCount_1");
+            int missed = Parts.GetUser_Pointer().GetCurrentShotPlayerIndex();
+            ShotStopsAt(Parts.GetHolecup_Pointer().GetHolecupPosi().position.x + 0.3f, Parts.GetHolecup_Pointer().GetHolecupPosi().position.z);
+            Assert.True(UntilReady());
+            int holed = Parts.GetUser_Pointer().GetCurrentShotPlayerIndex();
+            Assert.NotEqual(missed, holed);
+            ShotStopsAt(Parts.GetHolecup_Pointer().GetHolecupPosi().position.x, Parts.GetHolecup_Pointer().GetHolecupPosi().position.z);
+            Assert.Equal(1, Player(holed).oPuttingGame.vecHoleinone.Single().nSuccessCnt);
+            Assert.Equal(new short[] { 1, 2 }, new[] { holed, missed }.Select(i => Player(i).oPuttingGame.vecHoleinone.Single().nRank));
+            Assert.Equal("1", TextIn("QuaveVex_ScoreCard_Type1_Player" + (holed + 1) + "_Rank"));
+
             // Leaving goes back to the main menu.
             _run.Do("call Canvas OnClickSelQuaveVex_Menu");
             _run.Do("call MessagePopupWindowRoot(Clone) OnClick_YESNO_Yes");
