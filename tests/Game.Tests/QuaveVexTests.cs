@@ -453,11 +453,13 @@ namespace Game.Tests
             _run.Run(0.1f);
             Select("OnClickPopup_Putting", "OnClickPopup_Holeinone", "OnClickPopup_Challenge_5", "OnClickPopup_ShotCount_1");
             int missed = Parts.GetUser_Pointer().GetCurrentShotPlayerIndex();
-            ShotStopsAt(Parts.GetHolecup_Pointer().GetHolecupPosi().position.x + 0.3f, Parts.GetHolecup_Pointer().GetHolecupPosi().position.z);
+            Vector3 cup = Parts.GetHolecup_Pointer().GetHolecupPosi().position;
+            ShotStopsAt(cup.x + 0.3f, cup.z);
             Assert.True(UntilReady());
             int holed = Parts.GetUser_Pointer().GetCurrentShotPlayerIndex();
             Assert.NotEqual(missed, holed);
-            ShotStopsAt(Parts.GetHolecup_Pointer().GetHolecupPosi().position.x, Parts.GetHolecup_Pointer().GetHolecupPosi().position.z);
+            cup = Parts.GetHolecup_Pointer().GetHolecupPosi().position;
+            ShotStopsAt(cup.x, cup.z);
             Assert.Equal(1, Player(holed).oPuttingGame.vecHoleinone.Single().nSuccessCnt);
             Assert.Equal(new short[] { 1, 2 }, new[] { holed, missed }.Select(i => Player(i).oPuttingGame.vecHoleinone.Single().nRank));
             Assert.Equal("1", TextIn("QuaveVex_ScoreCard_Type1_Player" + (holed + 1) + "_Rank"));
